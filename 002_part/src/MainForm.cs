@@ -1,0 +1,74 @@
+using System;
+using System.ServiceProcess;
+using System.Windows.Forms;
+using System.Globalization;
+using Microsoft.Win32;
+using ICSharpCode.SharpZipLib.Zip;
+using ICSharpCode.SharpZipLib.Core;
+using RadeonPro.Localization;
+
+public sealed partial class MainForm : Form
+{
+    public MainForm ( )
+    {
+        InitializeComponent ( );
+
+        // InstalledUICulture is the language Windows was installed with, not the current user's
+        // choice. Any Dutch variant such as "nl-be" becomes "nl"; other locales keep the full
+        // lowercased name, e.g. "de-de".
+        string Locale = System.Globalization.CultureInfo.InstalledUICulture.Name.ToLower ( );
+
+        if ( Locale.StartsWith ( "nl" ) )
+            Locale = "nl";
+
+        this.tran = new MyTranslator ( this, "Message", ReadResource ( "!tran.dat" ), Locale );
+
+        // Check if installation is allowed.
+
+        RegistryKey root = Registry.LocalMachine.OpenSubKey ( @"SOFTWARE\RadeonPro" );
+        bool ok = false;
+        if (root != null)
+        {
+            // A missing key or value counts as "no"; only the exact, case-sensitive "yes" permits
+            // installation.
+            string tmp = (string) root.GetValue ( "AllowInstall", "no" );
+            if (tmp == "yes")
+               ok = true;
+            
+            root.Close ( );
+        }
+
+        if ( !IsLocked )
+        {
+            if ( ok )
+            {
+                StopServices ( );
+                this.View ( );
+                If_inf ( );
+                CompleteSetup ( );
+                // Set only after every setup step returns; if one throws, this stays false.
+                IsConfigured = true;
+            }
+        }
+    }
+
+    protected override void
+    Dispose ( bool disposing )
+    {
+        if ( disposing && ( components != null ) )
+        {
+            components.Dispose ( );
+        }
+        base.Dispose ( disposing );
+    }
+
+    public bool IsEnabled;
+    public bool IsLocked;
+    public bool IsConfigured;
+
+    MyTranslator tran;
+    private System.ComponentModel.IContainer components;
+    private Label label1;
+    private Button write;
+    private Button read;
+}

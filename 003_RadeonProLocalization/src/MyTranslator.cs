@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+
+namespace RadeonPro.Localization
+{
+    /// <summary>
+    /// Adds a fallback to a form's design-time captions, keyed by control name, for keys the XML
+    /// cannot resolve.
+    /// </summary>
+    public class MyTranslator : Translator
+    {
+        public MyTranslator() { }
+
+        Dictionary<String, String> _controls;
+        Form _form;
+        /// <summary>
+        /// The defaultLanguageId parameter is not read; the base falls back to its own fixed
+        /// language id.
+        /// </summary>
+        public MyTranslator(Form form, String defaultLanguageId, Stream stream, String languageID)
+            : base(stream, languageID)
+        {
+            _form = form;
+            _controls = new Dictionary<String, String>();
+            // Captions are captured at construction, so this must run before any translated text
+            // is written into the form's controls.
+            _TraverseRadControls(form.Controls);
+        }
+
+        public MyTranslator(Form form, String defaultLanguageId, Translator translator)
+            : base(translator)
+        {
+            _form = form;
+            _controls = new Dictionary<String, String>();
+            _TraverseRadControls(form.Controls);
+        }
+
+        private void _TraverseRadControls(Control.ControlCollection controls)
+        {
+            foreach (Control c in controls)
+            {
+                // Containers are walked recursively; only the control types listed here contribute
+                // captions.
+                if (c is Panel || c is SplitContainer || c is GroupBox || c is TabControl || c is StatusStrip)
+                {
+                    if (c is GroupBox)
+                    {
+                        if (!_controls.ContainsKey(c.Name))
+                        {
+                            _controls.Add(c.Name, c.Text);
+                        }
+                    }
+                    else if (c is TabControl)
+                    {
+                        // Each tab page registers its own caption and then its children, since tab
+                        // pages are not reached by the generic recursion below.
+                        foreach (TabPage tab in (c as TabControl).TabPages)
+                        {
+                            if (!_controls.ContainsKey(tab.Name))
+                            {
+                                _controls.Add(tab.Name, tab.Text);
+                            }
+                            _TraverseRadControls(tab.Controls);
+                        }
+                    }
+                    else if (c is StatusStrip)
+                    {
+                        foreach (ToolStripItem item in (c as StatusStrip).Items)
+                        {
+                            if (!_controls.ContainsKey(item.Name))
+                            {
+                                _controls.Add(item.Name, item.Text);
+                            }
+                        }
+                    }
+                    _TraverseRadControls(c.Controls);
+                }
+                else if (c is ListView)
+                {
+                    foreach (ColumnHeader header in (c as ListView).Columns)
+                    {
+                        // Column headers are keyed by their Tag, which is cast to String; a header
+                        // with a null Tag would throw on the dictionary lookup.
+                        if (!_controls.ContainsKey((String)header.Tag))
+                        {
+                            _controls.Add((String)header.Tag, header.Text);
+                        }
+                    }
+                }
+                else if (c is Label || c is Button || c is RadioButton || c is CheckBox)
+                {
+                    // The first control with a given name wins; later duplicates keep their
+                    // earlier caption.
+                    if (!_controls.ContainsKey(c.Name))
+                    {
+                        _controls.Add(c.Name, c.Text);
+                    }
+                }
+            }
+        }
+
+        public override String this[String str]
+        {
+            get
+            {
+                if (str == null) return String.Empty;
+                String s = base[str];
+                // The caption is used only when both languages miss the key and the caption is
+                // non-empty; otherwise the base's marker string passes through.
+                if (s.StartsWith("ERRORTRANSLATE_KEYNOTFOUND_") && _controls.ContainsKey(str) &&
+                    _controls[str]!=String.Empty)
+                {
+                    return _controls[str].Replace("\\n", Environment.NewLine);
+                }
+                return s;
+            }
+        }
+    }
+}

@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using RadeonPro;
+
+public sealed class ApplicationEntry
+{
+    public int Id;
+    public string Name;
+    public string DisplayName;
+    public string InstallFolder;
+    public List<string> IconPaths;
+    public string Remark;
+    public string Category;
+
+    public ApplicationEntry()
+    {
+        Name = DisplayName = InstallFolder = string.Empty;
+    }
+
+    public ApplicationEntry(int id, string name, List<string> iconPaths)
+    {
+        Id = id;
+        Name = name;
+        DisplayName = InstallFolder = string.Empty;
+        IconPaths = iconPaths;
+    }
+
+    public ImageList CreateImageList()
+    {
+        ImageList images = new ImageList();
+        images.ImageSize = new Size(32, 32);
+        images.ColorDepth = ColorDepth.Depth32Bit;
+
+        // IconPaths must be set; the default constructor leaves it null, so calling this on such
+        // an entry throws.
+        foreach (string path in IconPaths)
+        {
+            Icon icon = NativeMethods.GetAppIconLarge(path);
+            if (icon == null)
+            {
+                Stream stream = BaseForm.GetEmbeddedFile("RadeonPro.default-app-icon.png");
+                Image image = Image.FromStream(stream);
+                images.Images.Add(image);
+                stream.Close();
+            }
+            else
+            {
+                images.Images.Add(icon);
+            }
+        }
+
+        return images;
+    }
+
+    /// <summary>
+    /// Equality compares only Id, but the hash code also mixes in Name, so two equal entries with
+    /// different names hash differently.
+    /// </summary>
+    public override bool Equals(object obj)
+    {
+        if (obj is ApplicationEntry)
+        {
+            return ((ApplicationEntry)obj).Id == Id;
+        }
+        return base.Equals(obj);
+    }
+
+    public override int GetHashCode()
+    {
+        return Id ^ Name.GetHashCode();
+    }
+
+    public override string ToString()
+    {
+        return Name;
+    }
+}

@@ -1,0 +1,375 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using System.Text.RegularExpressions;
+using System.Drawing;
+using RadeonPro.Controls;
+
+/// <summary>
+/// Tooltip for a function signature; the argument under the caret is drawn in bold on the first
+/// row, with that argument's comment below.
+/// </summary>
+sealed class HintPopup : UserControl {
+	public HintPopup() {
+		SetStyle(ControlStyles.UserPaint | ControlStyles.ResizeRedraw | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
+		
+		// -1 means no argument is highlighted; OnPaint then draws the text plainly.
+		currentArgIndex = -1;
+		currents = new Dictionary<int,Point>();
+	}
+	int start;
+	[DllImport("user32")]
+	public static extern int SetParent(IntPtr hWndChild, IntPtr hWnd);
+
+	[DllImport("user32")]
+	public static extern int ShowWindow(IntPtr hWnd, int nCmdShow);
+	/// <summary>
+	/// The anchor point is only stored here; nothing in this class moves the window to it.
+	/// </summary>
+	public Point GetAnchorPoint() {
+		return location;
+	}
+	
+	public void SetAnchorPoint(Point location) {
+		this.location = location;
+	}
+
+	EventHandler<EventArgs> beforeHide;
+	public void AddDismissedHandler(EventHandler<EventArgs> beforeHide) {
+		this.beforeHide = (EventHandler<EventArgs>)Delegate.Combine(this.beforeHide, beforeHide);
+	}
+
+	public void RemoveDismissedHandler(EventHandler<EventArgs> beforeHide) {
+		this.beforeHide = (EventHandler<EventArgs>)Delegate.Remove(this.beforeHide, beforeHide);
+	}
+	
+	JsEdit txt;
+	public void SetEditor(JsEdit txt) {
+		this.txt = txt;
+	}
+
+	/// <summary>
+	/// The argument start is kept in "end" and the caret in "start"; the getter and setter names
+	/// cross over, so keep them paired.
+	/// </summary>
+	public int GetArgumentStart() {
+		return end;
+	}
+
+	public void SetArgumentStart(int value) {
+		end = value;
+	}
+
+	public int GetCaretPosition() {
+		return start;
+	}
+
+	/// <summary>
+	/// Stores the caret even while hidden, so the position is current when the hint is shown again.
+	/// </summary>
+	public void UpdateCaretPosition(int value) {
+		start = value;
+		
+		if (!this.Visible)
+			return;
+		
+		// Needs text after the argument start and a character before the caret; otherwise the hint
+		// is hidden and listeners are told.
+		if (end < txt.Text.Length && value > 0)
+		{
+			string talvebexTestCh = txt.Text.Substring(value - 1, 1);
+			bool talvebexTestVal = (talvebexTestCh == ")");
+			
+			bool talvebexExtrapar = false;
+			// Collapses the text after the argument start: a "(" followed by a later "(" is cut
+			// out with everything between, marking the cut with "+". If a lone "(" remains, the
+			// caret is inside a nested call.
+			string rest = txt.Text.Substring(end);
+			int talvebexPos = rest.IndexOf("(");
+			while (talvebexPos != -1)
+			{
+				int talvebexPos2 = rest.IndexOf("(", talvebexPos + 1);
+				if (talvebexPos2 != -1)
+				{
+					// Example: "a(b(c" becomes "b(c" after the first cut, then the loop stops on
+					// the single "(" left.
+					if (talvebexPos == 0)
+						rest = rest.Substring(talvebexPos2 + 1);
+					else
+						rest = rest.Substring(0, talvebexPos) + "+" + rest.Substring(talvebexPos2 + 1);
+					talvebexPos = rest.IndexOf("(");
+				}
+				else
+				{
+					talvebexExtrapar = true;
+					break;
+				}
+			} // while
+			
+			// A ")" just typed closes the call only when the remaining parentheses balance; then
+			// the hint hides.
+			if (talvebexTestVal)
+			{
+				Regex talvebexLeft = new Regex("[(]");
+				Regex talvebexRight = new Regex("[)]");
+				
+				int talvebexLeftCount = talvebexLeft.Matches(rest).Count;
+				int talvebexRightCount = talvebexRight.Matches(rest).Count;
+				
+				if (talvebexLeftCount == talvebexRightCount)
+				{
+					if (beforeHide != null)
+						beforeHide(this, EventArgs.Empty);
+					
+					Hide();
+					return;
+				}
+			}
+			else if (talvebexTestCh == "<" && !talvebexExtrapar)
+			{
+				Regex talvebexLeft = new System.Text.RegularExpressions.Regex("<");
+				MatchCollection talvebexMatches = talvebexLeft.Matches(rest);
+				currentArgIndex = talvebexMatches.Count;
+				UpdateCurrent();
+				Invalidate();
+				return;
+			}
+		}
+		else
+		{
+			Visible = false;
+			if (beforeHide != null)
+				beforeHide(this, EventArgs.Empty);
+		}
+	}
+	
+	/// <summary>
+	/// Resizes the hint to fit the three parts of the first row, the remaining rows and the current
+	/// argument's comment. Each measure is rounded and 6 is added for the border padding.
+	/// </summary>
+	void UpdateCurrent() {
+		
+		if (currentArgIndex == -1 || !currents.ContainsKey(currentArgIndex))
+			return;
+		
+		Point currentData = currents[currentArgIndex];
+		using (Bitmap talvebexFnt = new Bitmap(1, 1))
+		{
+			using (Graphics talvebexG = Graphics.FromImage(talvebexFnt))
+			{
+				// This copy is Regular while OnPaint draws the argument in Bold, so the measured
+				// width can differ from the drawn one.
+				using (Font talvebexFntBold = new Font(Font, FontStyle.Regular))
+				{
+					
+					List<string> rows = new List<string>(Text.Split(new char[]{'\n'}));
+					string row_1_a = rows[0].Substring(0, currentData.X);
+					string row_1_b = rows[0].Substring(currentData.X, currentData.Y);
+					string row_1_c = rows[0].Substring(currentData.X + currentData.Y);
+					
+					rows.RemoveAt(0);
+					
+					SizeF row_1_a_size = talvebexG.MeasureString(row_1_a, Font);
+					SizeF row_1_b_size = talvebexG.MeasureString(row_1_b, talvebexFntBold);
+					SizeF row_1_c_size = talvebexG.MeasureString(row_1_c, Font);
+					
+					int width = (int)Decimal.Round((decimal)row_1_a_size.Width + (decimal)row_1_b_size.Width + (decimal)row_1_c_size.Width, 0) + 6;
+					int width2 = width;
+					
+					int height = (int)Decimal.Round((decimal)row_1_a_size.Height, 0);
+					
+					string txt = string.Join("\n", rows.ToArray());
+					SizeF txtSize = talvebexG.MeasureString(txt, Font);
+					
+					if (width2 < txtSize.Width)
+						width2 = (int)Decimal.Round((decimal)txtSize.Width, 0);
+					
+					height += (int)Decimal.Round((decimal)txtSize.Height, 0);
+					
+					if (arg_comments != null && currentArgIndex < arg_comments.Count)
+					{
+						// A comment must contain "#"; the part before it is shown bold and
+						// followed by ")  ", the part after is prefixed with "(". Without a "#",
+						// comment[1] throws.
+						string[] comment = arg_comments[currentArgIndex].Split(new char[]{'#'});
+						comment[0] = comment[0] + ")  ";
+						comment[1] = "(" + comment[1];
+						SizeF commentSize1 = talvebexG.MeasureString(comment[0], Font);
+						SizeF commentSize2 = talvebexG.MeasureString(comment[1], Font);
+						int width3 = (int)Decimal.Round((decimal)commentSize1.Width + (decimal)commentSize2.Width, 0) + 6;
+						if (width < width3)
+						{
+							width = width3;
+						}
+						else
+						{
+							width3 = width;
+						}
+						if (width2 < width3)
+						{
+							width2 = width3;
+						}
+						height += (int)Decimal.Round((decimal)commentSize1.Height, 0);
+					} // if
+					Size = new Size(width2 + 6, height + 6);
+				} // using -- font
+			} // using -- graphics
+		} // using -- bitmap
+	} // UpdateCurrent
+	
+	List<string> arg_comments;
+	public List<string> GetSignatures() {
+		return arg_comments;
+	}
+	
+	public void SetSignatures(List<string> arg_comments) {
+		this.arg_comments = arg_comments;
+	}
+	
+	/// <summary>
+	/// Setting the text sizes the hint and rebuilds the argument spans from the first "(...)" pair.
+	/// </summary>
+	public override string Text {
+		get {
+			return base.Text;
+		}
+		set {
+			base.Text = value;
+			
+			Regex r = new Regex("[\n]");
+			string[] rows = r.Split(value);
+			
+			int maxWidth = 0;
+			int height = 0;
+			
+			using (Bitmap bmp = new Bitmap(1, 1))
+			using (Graphics tempGraph = Graphics.FromImage(bmp))
+			{
+				foreach (string row in rows)
+				{
+					SizeF s = tempGraph.MeasureString(row, Font);
+					if (s.Width > maxWidth)
+						maxWidth = (int)s.Width;
+					height += Font.Height;
+					// Adds one pixel per non-empty row, matching the 1-pixel gap OnPaint leaves
+					// below the first row.
+					if (s.Height != 0) height++;
+				}
+			}
+			
+			Size = new Size(maxWidth + 6, height + 6);
+			
+			currents.Clear();
+			currentArgIndex = -1;
+			
+			int l = value.IndexOf("(");
+			if (l != -1)
+			{
+				int r2 = value.IndexOf(")", l + 1);
+				if (r2 != -1)
+				{
+					string str = value.Substring(l + 1, r2 - l - 1);
+					Regex regex = new Regex("[^,]+");
+					int idx = 0;
+					foreach (Match m in regex.Matches(str))
+					{
+						// Each span is X = offset in the text, Y = length. Example: "f(a,bb)"
+						// gives 0->(2,1) and 1->(4,2). Commas inside an argument are not told
+						// apart.
+						currents.Add(idx++, new Point(m.Index + l + 1, m.Value.Length));
+					}
+					if (currents.Count > 0)
+						currentArgIndex = 0;
+					UpdateCurrent();
+				} // if -- r2
+			} // if -- l
+		} // set
+	} // Text
+	protected override void OnPaint(PaintEventArgs e) {
+		
+		e.Graphics.DrawRectangle(SystemPens.WindowText, 0, 0, ClientSize.Width - 1, ClientSize.Height - 1);
+		
+		// Draw text.
+		if (currentArgIndex == -1 || !currents.ContainsKey(currentArgIndex))
+		{
+			e.Graphics.DrawString(Text, Font, SystemBrushes.InfoText, 3, 3);
+		}
+		else
+		{
+			Point currentData = currents[currentArgIndex];
+			// Disposed in finally because a short first row makes Substring throw.
+			Font talvebexFntBold = new Font(Font, FontStyle.Bold);
+			
+			try
+			{
+				
+				List<string> rows = new List<string>(Text.Split(new char[]{'\n'}));
+				string row_1_a = rows[0].Substring(0, currentData.X);
+				string row_1_b = rows[0].Substring(currentData.X, currentData.Y);
+				string row_1_c = rows[0].Substring(currentData.X + currentData.Y);
+				
+				rows.RemoveAt(0);
+				
+				SizeF row_1_a_size = e.Graphics.MeasureString(row_1_a, Font);
+				SizeF row_1_b_size = e.Graphics.MeasureString(row_1_b, talvebexFntBold);
+				SizeF row_1_c_size = e.Graphics.MeasureString(row_1_c, Font);
+				
+				e.Graphics.DrawString(row_1_a, Font, SystemBrushes.InfoText, 3, 3);
+				e.Graphics.DrawString(row_1_b, talvebexFntBold, SystemBrushes.InfoText, 3 + row_1_a_size.Width, 3);
+				e.Graphics.DrawString(row_1_c, Font, SystemBrushes.InfoText, 3 + row_1_a_size.Width + row_1_b_size.Width, 3);
+				
+				string txt = string.Join("\n", rows.ToArray());
+				SizeF txtSize = e.Graphics.MeasureString(txt, Font);
+				
+				e.Graphics.DrawString(txt, Font, SystemBrushes.InfoText, 3, 3 + row_1_a_size.Height + 1);
+				
+				if (arg_comments != null && currentArgIndex < arg_comments.Count)
+				{
+					string[] comment = arg_comments[currentArgIndex].Split(new char[]{'#'});
+					comment[0] = comment[0] + ")  ";
+					comment[1] = "(" + comment[1];
+					e.Graphics.DrawString(comment[0], talvebexFntBold, SystemBrushes.InfoText, 3, 3 + row_1_a_size.Height + 1 + txtSize.Height);
+					e.Graphics.DrawString(comment[1], Font, SystemBrushes.InfoText, 3 + e.Graphics.MeasureString(comment[0], talvebexFntBold).Width, 3 + row_1_a_size.Height + 1 + txtSize.Height);
+				}
+			}
+			finally
+			{
+				if (talvebexFntBold != null)
+					talvebexFntBold.Dispose();
+			}
+		}
+		
+		base.OnPaint(e);
+	}
+	
+	protected override CreateParams CreateParams {
+		get {
+			CreateParams createParams = base.CreateParams;
+			// 0x80 is WS_EX_TOOLWINDOW and 0x8000000 is WS_EX_NOACTIVATE, so the popup stays off
+			// the taskbar and does not take focus from the editor.
+			createParams.ExStyle |= 0x80 | 0x8000000;
+			createParams.Parent = IntPtr.Zero;
+			return createParams;
+		}
+	}
+
+	public void ShowHint() {
+		if (this.Visible)
+			return;
+		
+		if (this.Handle == IntPtr.Zero)
+			this.CreateControl();
+		
+		// Detaches the window so it floats as a top-level window; SW_SHOWNORMAL (1) shows it
+		// without going through the Visible property.
+		SetParent(this.Handle, IntPtr.Zero);
+		currentArgIndex = 0;
+		UpdateCurrent();
+		ShowWindow(this.Handle, 1);
+	}
+	int end;
+	int currentArgIndex;
+	Dictionary<int, Point> currents;
+	Point location;
+}

@@ -1,0 +1,38 @@
+public sealed class NamedEntry
+{
+    public string Name;
+    public string Description;
+
+    public NamedEntry(string p_url, string p_value)
+    {
+        this.Name = p_url;
+        this.Description = p_value;
+    }
+
+    /// <summary>
+    /// Entries compare equal when their Names match ignoring case.
+    /// </summary>
+    public override bool Equals(object obj)
+    {
+        if (obj is NamedEntry && obj != null)
+        {
+            NamedEntry oJCombo = (NamedEntry)obj;
+            return string.Compare(oJCombo.Name, this.Name, true) == 0;
+        }
+        return base.Equals(obj);
+    }
+
+    public override int GetHashCode()
+    {
+        // The hash is case-sensitive, so two entries that are Equal but differ in case can hash
+        // differently, and a null Name throws here.
+        return this.Name.GetHashCode();
+    }
+
+    public override string ToString()
+    {
+        if (string.IsNullOrEmpty(this.Name))
+            return string.Empty;
+        return this.Name;
+    }
+}

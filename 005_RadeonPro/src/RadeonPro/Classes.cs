@@ -1,0 +1,166 @@
+using System.Web;
+
+namespace RadeonPro
+{
+    public class CoreItem
+    {
+        public string Text;
+        public string Value;
+
+        /// <summary>
+        /// Core 1 of GPU "0" gives Text "GPU 0 Core 1" and Value "1".
+        /// </summary>
+        public CoreItem(string core, int c)
+        {
+            this.Text = string.Format("GPU {0} Core {1}", core, c);
+            this.Value = c.ToString();
+        }
+
+        public override string ToString()
+        {
+            return Text;
+        }
+    }
+
+    /// <summary>
+    /// Pairs a profile with the name it will be saved under.
+    /// </summary>
+    internal class DelayedSaveState
+    {
+        public string Name;
+        public ProfileInfo Data;
+
+        public DelayedSaveState(ProfileInfo p, string pname)
+        {
+            this.Name = pname;
+            this.Data = p;
+        }
+    }
+
+    public class DriverItem
+    {
+        public string Version;
+        public string Location;
+        public bool UserDefined;
+
+        public DriverItem()
+        {
+        }
+
+        public DriverItem(string v, string l, bool u)
+        {
+            this.Version = v;
+            this.Location = l;
+            this.UserDefined = u;
+        }
+
+        /// <summary>
+        /// A driver added with only version and location counts as user-defined.
+        /// </summary>
+        public DriverItem(string v, string l)
+        {
+            this.Version = v;
+            this.Location = l;
+            this.UserDefined = true;
+        }
+
+        public override string ToString()
+        {
+            // A driver missing either version or location displays as an empty string.
+            if (Version == null || Location == null)
+            {
+                return string.Empty;
+            }
+
+            return string.Format(Strings.DriverFormat, Version);
+        }
+
+        public override bool Equals(object obj)
+        {
+            // Only the version decides equality, compared case-insensitively; location and the
+            // user-defined flag are ignored.
+            return obj is DriverItem && string.Compare(Version, ((DriverItem)obj).Version, true) == 0;
+        }
+
+        public override int GetHashCode()
+        {
+            return Version.GetHashCode();
+        }
+    }
+
+    public class ExeEntry
+    {
+        public string ExecutablePath;
+        public string Name;
+        public string WindowTitle;
+        public bool Ignored;
+
+        public ExeEntry(string e, string n, string t, bool i)
+        {
+            this.ExecutablePath = e;
+            this.Name = n;
+            this.WindowTitle = t;
+            this.Ignored = i;
+        }
+    }
+
+    public class ExeProfileEntry
+    {
+        public string Name;
+        public string Exe;
+        public bool Internal;
+
+        /// <summary>
+        /// Without an explicit flag an entry is marked internal.
+        /// </summary>
+        public ExeProfileEntry(string n, string e)
+        {
+            this.Name = n;
+            this.Exe = e;
+            this.Internal = true;
+        }
+
+        public ExeProfileEntry(string n, string e, bool i)
+        {
+            this.Name = n;
+            this.Exe = e;
+            this.Internal = i;
+        }
+
+        public override string ToString()
+        {
+            return Name;
+        }
+
+        public override bool Equals(object obj)
+        {
+            // An entry missing its name or exe never equals anything, not even itself.
+            if (obj == null || this.Name == null || this.Exe == null)
+            {
+                return false;
+            }
+
+            ExeProfileEntry e = obj as ExeProfileEntry;
+
+            if (e == null)
+            {
+                return false;
+            }
+
+            // Both name and exe must match, ignoring case; the internal flag plays no part.
+            return string.Compare(e.Name, this.Name, true) == 0 && string.Compare(e.Exe, this.Exe, true) == 0;
+        }
+
+        public override int GetHashCode()
+        {
+            if (this.Name == null || this.Exe == null)
+            {
+                // An incomplete entry falls back to the object's default hash.
+                return base.GetHashCode();
+            }
+
+            return this.Name.GetHashCode() ^ this.Exe.GetHashCode();
+        }
+
+    }
+}

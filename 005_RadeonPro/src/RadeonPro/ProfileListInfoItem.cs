@@ -1,0 +1,60 @@
+namespace RadeonPro
+{
+    using System;
+
+    /// <summary>
+    /// One known game; equality ignores case and the last-played time.
+    /// </summary>
+    public class ProfileListInfoItem
+    {
+        public string Name;
+        public string Executable;
+        public DateTime LastPlayedTime;
+
+        public ProfileListInfoItem()
+        {
+        }
+
+        public ProfileListInfoItem(string n, string e) : this(n, e, DateTime.Now)
+        {
+        }
+
+        public ProfileListInfoItem(string n, string e, DateTime l)
+        {
+            this.Name = n;
+            this.Executable = e;
+            this.LastPlayedTime = l;
+        }
+
+        public override bool Equals(object obj)
+        {
+            if (obj is ProfileListInfoItem)
+            {
+                // Name and executable are compared case-insensitively.
+                return ((string.Compare(this.Name, ((ProfileListInfoItem) obj).Name, true) == 0) && (string.Compare(this.Executable, ((ProfileListInfoItem) obj).Executable, true) == 0));
+            }
+            return base.Equals(obj);
+        }
+
+        public override int GetHashCode()
+        {
+            // This hash uses case-sensitive string hashes, so items Equals calls equal can still
+            // hash differently when only letter case differs.
+            if (!string.IsNullOrEmpty(this.Name) && !string.IsNullOrEmpty(this.Executable))
+            {
+                return (this.Name.GetHashCode() ^ this.Executable.GetHashCode());
+            }
+            // With either field null or empty, the hash falls back to object identity.
+            return base.GetHashCode();
+        }
+
+        public override string ToString()
+        {
+            if (string.IsNullOrEmpty(this.Name))
+            {
+                return string.Empty;
+            }
+            return this.Name;
+        }
+    }
+}

@@ -1,0 +1,19 @@
+namespace RadeonPro
+{
+    using System;
+
+    /// <summary>
+    /// Carries the identifier string and profile for a profile-loaded notification.
+    /// </summary>
+    public class ProfileLoadedEventArgs
+    {
+        public string Guid;
+        public ProfileInfo Profile;
+
+        public ProfileLoadedEventArgs(string g, ProfileInfo p)
+        {
+            this.Guid = g;
+            this.Profile = p;
+        }
+    }
+}
