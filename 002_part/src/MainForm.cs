@@ -6,6 +6,7 @@ using Microsoft.Win32;
 using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.Core;
 using RadeonPro.Localization;
+namespace RadeonPro {
 
 public sealed partial class MainForm : Form
 {
@@ -71,4 +72,5 @@ public sealed partial class MainForm : Form
     private Label label1;
     private Button write;
     private Button read;
+}
 }

@@ -2,6 +2,7 @@ using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.Globalization;
 using System.Resources;
+namespace RadeonPro {
 
 /// <summary>
 ///   A strongly-typed resource class, for looking up localized strings, etc.
@@ -138,4 +139,5 @@ public sealed class ImageResources
         object obj = GetResourceManager().GetObject("image17", resourceCulture);
         return (System.Drawing.Bitmap)obj;
     }
+}
 }

@@ -5,6 +5,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
+namespace RadeonPro {
 
 public sealed partial class MainForm : Form {
     protected override void OnClosed(EventArgs e) {
@@ -915,4 +916,5 @@ public sealed partial class MainForm : Form {
             }
         }
     }
+}
 }

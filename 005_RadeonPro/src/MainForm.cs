@@ -10,6 +10,7 @@ using Microsoft.Win32;
 
 using RadeonPro;
 using RadeonPro.Localization;
+namespace RadeonPro {
 
 public sealed partial class MainForm : Form
 {
@@ -897,4 +898,5 @@ public sealed partial class MainForm : Form
 	}
 
 	#endregion
+}
 }

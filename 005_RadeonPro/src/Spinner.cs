@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
+namespace RadeonPro {
 
 /// <summary>
 /// Animated spinner drawing twelve spokes that fade in opacity behind the leading spoke.
@@ -233,4 +234,5 @@ public sealed class Spinner : UserControl
         Clockwise,
         AntiClockwise
     }
+}
 }

@@ -15,7 +15,7 @@ using ICSharpCode.SharpZipLib.BZip2;
 
 namespace RadeonPro
 {
-    public class BaseForm : System.Windows.Forms.Form
+    public partial class BaseForm : System.Windows.Forms.Form
     {
         private System.Windows.Forms.ComboBox combo_driver;
         public static string RadeonProLocalData;
