@@ -103,12 +103,20 @@ namespace RadeonPro.Localization
                     {
                         // A missing key in both languages yields a marker prefixed string rather
                         // than null.
-                        return String.Format("ERRORTRANSLATE_KEYNOTFOUND_{0}", str);
+                        return InvalidLanguageString + str;
                     }
                 }
                 String ret = node.Attributes["val"].Value.Replace("\\n", Environment.NewLine).Replace("\\t", "\t");
                 return ret;
             }
+        }
+
+        /// <summary>
+        /// The prefix of what a lookup returns for a key that no language holds.
+        /// </summary>
+        public String InvalidLanguageString
+        {
+            get { return "ERRORTRANSLATE_KEYNOTFOUND_"; }
         }
 
         public List<String> InstalledLanguages

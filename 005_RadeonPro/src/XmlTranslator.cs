@@ -65,9 +65,9 @@ public sealed class XmlTranslator: RadeonPro.Localization.MyTranslator {
 			if (n.Attributes["txt"] != null)
 				return n.Attributes["txt"].Value;
 		}
-		// Missing keys return a "_NOT_" marker string instead of null; the indexer tests for this
-		// prefix.
-		return "_NOT_" + elname + "_NOT_FOUND_IN_SCRIPT_RES.xml_";
+		// Missing keys return the translator's "not found" marker instead of null; the indexer tests
+		// for this prefix.
+		return InvalidLanguageString + elname;
 	}
 	
 	public override string this[string key] {
@@ -78,9 +78,9 @@ public sealed class XmlTranslator: RadeonPro.Localization.MyTranslator {
 			// this file's XML.
 			if (string.IsNullOrEmpty(AppConfig.aaz())) {
 				string val_english = base[k];
-				if (val_english.StartsWith("_NOT_")) {
+				if (val_english.StartsWith(InvalidLanguageString)) {
 					val_english = base[key];
-					if (val_english.StartsWith("_NOT_"))
+					if (val_english.StartsWith(InvalidLanguageString))
 						val_english = LookupXmlValue(k);
 				}
 				return val_english;
@@ -98,9 +98,9 @@ public sealed class XmlTranslator: RadeonPro.Localization.MyTranslator {
 			}
 
 			string val = base[k];
-			if (val.StartsWith("_NOT_")) {
+			if (val.StartsWith(InvalidLanguageString)) {
 				val = base[key];
-				if (val.StartsWith("_NOT_"))
+				if (val.StartsWith(InvalidLanguageString))
 					val = LookupXmlValue(k);
 			}
 			return val;

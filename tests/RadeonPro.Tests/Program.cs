@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using RadeonPro;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace RadeonPro.Tests
+{
+    /// <summary>
+    /// Gives each test a fresh local data folder and the main window as the program's start creates it.
+    /// </summary>
+    public abstract class ProgramTest : IDisposable
+    {
+        protected readonly string DataFolder;
+        private BaseForm _window;
+
+        protected ProgramTest()
+        {
+            DataFolder = Path.Combine(Path.GetTempPath(), "rp-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(DataFolder);
+            BaseForm.RadeonProLocalData = DataFolder;
+        }
+
+        protected BaseForm Start(params string[] args)
+        {
+            _window = Startup.CreateMainWindow(args);
+            _window.Show();
+            Application.DoEvents();
+            return _window;
+        }
+
+        /// <summary>
+        /// Runs the message loop until the condition holds or five seconds pass.
+        /// </summary>
+        protected static void WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(5);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        public virtual void Dispose()
+        {
+            if (_window != null && !_window.IsDisposed)
+                _window.Quit();
+            try { Directory.Delete(DataFolder, true); } catch (IOException) { }
+        }
+    }
+}
