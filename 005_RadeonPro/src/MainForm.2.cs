@@ -10,8 +10,8 @@ namespace RadeonPro {
 public sealed partial class MainForm : Form {
     protected override void OnClosed(EventArgs e) {
         base.OnClosed(e);
-        // Saves any pending translation changes after the form has closed.
-        RadeonPro.BaseForm.Translator.FlushChanges();
+        // Closes the translation context that HandleFormLoad opened.
+        RadeonPro.BaseForm.Translator.PopContext();
     }
 
     /// <summary>
@@ -43,14 +43,14 @@ public sealed partial class MainForm : Form {
 
         // Layout is suspended while all rows are rebuilt. The finally block resumes it even if a
         // lookup or an array index throws partway through.
-        SummaryList.SuspendLayout();
-        SummaryList.Items.Clear();
+        ToolsListView.SuspendLayout();
+        ToolsListView.Items.Clear();
         try {
             AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_SpecifiedExePath"], ExecPath);
             AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_SpecifiedExeCaption"], ExecCaption);
             AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_ProcessToController"], string.IsNullOrEmpty(ExecArgs) ? RadeonPro.BaseForm.Translator["FlipQueue_None"] : ExecArgs);
-            // -1 means default. Values 0 to 2 index texts[], and the last branch gives 3. When the
-            // Off radio gives 3, line 80 indexes one past the end of the four-entry texts array.
+            // -1 means default. Values 0 to 3 index the four entries of texts[]; the Off radio
+            // gives 3, the last entry.
             int lodbiaslevel = AnisotropicDefaultRadio.Checked ? -1 : AnisotropicHighRadio.Checked ? 0 : AnisotropicMediumRadio.Checked ? 1 : AnisotropicLowRadio.Checked ? 2 : 3;
             if (RadeonPro.BaseForm.Radeon.SupportMLAA) {
                 AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_MultisampleAntiAliasing"], MlaaEnabledCheck.Checked ? on : defaultText);
@@ -164,7 +164,7 @@ public sealed partial class MainForm : Form {
             AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_MultiMonitorPerformance"], ForceTripleBufferCheck.Checked ? on : off);
 
             if (SharpenEnabledCheck.Checked) {
-                AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_AntiAliasarmm"], string.Format("{0} (AA {1})", on, SharpenUltraRadio.Checked ? sharpenModes[0] : SharpenHighRadio.Checked ? sharpenModes[1] : SharpenMediumRadio.Checked ? sharpenModes[2] : sharpenModes[3]));
+                AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_AntiAliasarmm"], string.Format("{0} (AA {1})", on, SharpenDefaultRadio.Checked ? sharpenModes[0] : SharpenHighRadio.Checked ? sharpenModes[1] : SharpenMediumRadio.Checked ? sharpenModes[2] : sharpenModes[3]));
             }
             else {
                 AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_AntiAliasarmm"], off);
@@ -212,7 +212,7 @@ public sealed partial class MainForm : Form {
             AddSummaryRow(RadeonPro.BaseForm.Translator[StringTable.Get(-1860795921)], allCores == checkedCores ? RadeonPro.BaseForm.Translator[StringTable.Get(-1860790710)] : checkedCores.ToString());
         }
         finally {
-            SummaryList.ResumeLayout();
+            ToolsListView.ResumeLayout();
         }
     }
 
@@ -221,14 +221,14 @@ public sealed partial class MainForm : Form {
     /// </summary>
     private void AddSummaryRow(string key, string value) {
         ListViewItem item = new ListViewItem(new string[] { key, value });
-        SummaryList.Items.Add(item);
+        ToolsListView.Items.Add(item);
     }
 
     /// <summary>
     /// Инициализация формы при первом появлении.
     /// </summary>
     private void HandleFormLoad(object sender, EventArgs e) {
-        RadeonPro.BaseForm.Translator.SetPageToTranslate("FlipQueue");
+        RadeonPro.BaseForm.Translator.PushContext("FlipQueue");
         // expand section tree
         SectionTree.ExpandAll();
 
@@ -240,7 +240,7 @@ public sealed partial class MainForm : Form {
 
         // Runs before the saved settings are applied, so dependent controls start out matching the
         // checkbox defaults. LoadSettingsFile runs it again after the LOD section is read.
-        HandleLodBiasCheckChanged(sender, e);
+        HandleLodBiasEnabledCheckedChanged(sender, e);
         string core = RadeonPro.BaseForm.Translator["FlipQueue_AllCore"];
         // fill core list
         for (int i = 0; i < RadeonPro.BaseForm.SystemInfo.CoreCount; i++) {
@@ -298,6 +298,8 @@ public sealed partial class MainForm : Form {
             SuperSamplingLowRadio.Visible = false;
         }
 
+        LoadProfileLists();
+
         // Must come after the combo and list are filled, because the saved indexes and the core
         // mask refer to those items.
         LoadRegistrySettings();
@@ -309,6 +311,8 @@ public sealed partial class MainForm : Form {
 
         //перевод интерфейса
         TranslateControls(Controls);
+
+        View();
     }
 
     /// <summary>
@@ -432,7 +436,7 @@ public sealed partial class MainForm : Form {
 
         ReadControlStates(doc, "texture_anti_aliasing", new Object[] {
 			TextureDefaultRadio,
-			TextureMaxRadio,
+			TextureHighestRadio,
 			TextureHighRadio,
 			TextureMediumRadio,
 			TextureLowRadio});
@@ -442,7 +446,7 @@ public sealed partial class MainForm : Form {
 			LodBiasTrackBar
 		});
 
-        HandleLodBiasCheckChanged(this, EventArgs.Empty);
+        HandleLodBiasEnabledCheckedChanged(this, EventArgs.Empty);
 
         ReadControlStates(doc, "wait_for_vertical_blank", new Object[] {
 			MlaaTemporalCheck});
@@ -461,7 +465,7 @@ public sealed partial class MainForm : Form {
 			MlaaDefaultRadio,
 			MlaaHighRadio,
 			MlaaLowRadio,
-			MlaaMinimumRadio});
+			MlaaMediumRadio});
 
         ReadControlStates(doc, "surface_format_opt", new Object[] {
 				ReflectionDefaultRadio,
@@ -494,7 +498,7 @@ public sealed partial class MainForm : Form {
 
         ReadControlStates(doc, "AASamplesOverride", new Object[] {
 			SharpenEnabledCheck,
-			SharpenUltraRadio,
+			SharpenDefaultRadio,
 			SharpenHighRadio,
 			SharpenMediumRadio,
 			SharpenLowRadio
@@ -644,7 +648,7 @@ public sealed partial class MainForm : Form {
 
         WriteControlStates(doc, "texture_anti_aliasing", new Object[] {
 			TextureDefaultRadio,
-			TextureMaxRadio,
+			TextureHighestRadio,
 			TextureHighRadio,
 			TextureMediumRadio,
 			TextureLowRadio});
@@ -672,7 +676,7 @@ public sealed partial class MainForm : Form {
 			MlaaDefaultRadio,
 			MlaaHighRadio,
 			MlaaLowRadio,
-			MlaaMinimumRadio});
+			MlaaMediumRadio});
 
         WriteControlStates(doc, "surface_format_opt", new Object[] {
 				ReflectionDefaultRadio,
@@ -705,7 +709,7 @@ public sealed partial class MainForm : Form {
 
         WriteControlStates(doc, "AASamplesOverride", new Object[] {
 			SharpenEnabledCheck,
-			SharpenUltraRadio,
+			SharpenDefaultRadio,
 			SharpenHighRadio,
 			SharpenMediumRadio,
 			SharpenLowRadio
@@ -810,7 +814,7 @@ public sealed partial class MainForm : Form {
     private void HandleCancelClick(object sender, EventArgs e) {
         // On the start page the dialog closes without asking. On any later page the user is asked
         // to confirm first.
-        if (currentPanel == StartPanel) {
+        if (currentPanel == WelcomePanel) {
             base.DialogResult = DialogResult.Cancel;
             return;
         }
@@ -857,15 +861,14 @@ public sealed partial class MainForm : Form {
         if (RegistryAutoApplyCheck.Checked) {
             SaveSettingsFile();
         }
-        // The key is opened for writing and never created here, so if it is absent nothing is
-        // written.
-        Microsoft.Win32.RegistryKey rk2 = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(
-            @"Software\ATI Technologies\RadeonPro",
-            true
+        // The key and value are the ones LoadRegistrySettings reads; the key is created when
+        // absent.
+        Microsoft.Win32.RegistryKey rk2 = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(
+            StringTable.Get(-1860789354)
         );
         if (rk2 != null) {
             try {
-                rk2.SetValue("RadeonPro", RegistryAutoApplyCheck.Checked ? 1 : 0);
+                rk2.SetValue(StringTable.Get(-1860789427), RegistryAutoApplyCheck.Checked ? 1 : 0);
             }
             finally {
                 rk2.Close();
@@ -901,14 +904,13 @@ public sealed partial class MainForm : Form {
     }
 
     private void HandleStartupCheckChanged(object sender, EventArgs e) {
-        Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(
-            @"Software\ATI Technologies\RadeonPro",
-            true
+        Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(
+            StringTable.Get(-1860789354)
         );
         if (rk != null) {
             try {
                 // Writes the startup choice as soon as the box changes, independent of OK or
-                // Cancel. Nothing is written when the key does not exist.
+                // Cancel, into the key LoadSavedFlag reads.
                 rk.SetValue(StringTable.Get(-1860789329), StartupCheck.Checked ? 1 : 0);
             }
             finally {

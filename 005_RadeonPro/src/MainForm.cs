@@ -183,6 +183,9 @@ public sealed partial class MainForm : Form
 		// Subscriptions are disposed only when no handler cancelled the close.
 		base.OnClosing(e);
 
+		if (confirmingClose != null)
+			confirmingClose(this, e);
+
 		if (!e.Cancel)
 		{
 			DisposeSubscriptions();

@@ -239,6 +239,17 @@ namespace RadeonPro
 			this.SharpenDescriptionLabel = new System.Windows.Forms.Label();
 			this.OptimizationTitleLabel = new System.Windows.Forms.Label();
 			this.HintToolTip = new System.Windows.Forms.ToolTip(this.components);
+			this.StandardOptionPanel = new System.Windows.Forms.Panel();
+			this.AntialiasModeOffRadio = new System.Windows.Forms.RadioButton();
+			this.AntialiasModeOnRadio = new System.Windows.Forms.RadioButton();
+			this.StandardDetailPanel = new System.Windows.Forms.Panel();
+			this.MlaaOptionPanel = new System.Windows.Forms.Panel();
+			this.MlaaSectionLabel = new System.Windows.Forms.Label();
+			this.MlaaDetailPanel = new System.Windows.Forms.Panel();
+			this.AdvancedCaptionLabel = new System.Windows.Forms.Label();
+			this.AdvancedHintLabel = new System.Windows.Forms.Label();
+			this.AdvancedNoteLabel = new System.Windows.Forms.Label();
+			this.LowLatencyCheck = new System.Windows.Forms.CheckBox();
 			this.ButtonPanel.SuspendLayout();
 			this.MainSplitContainer.Panel1.SuspendLayout();
 			this.MainSplitContainer.Panel2.SuspendLayout();
@@ -325,7 +336,7 @@ namespace RadeonPro
 			this.NextButton.Name = "ix";
 			this.NextButton.Size = new System.Drawing.Size(120, 34);
 			this.NextButton.TabIndex = 1;
-			this.NextButton.Text = "Back";
+			this.NextButton.Text = "Next";
 			this.NextButton.UseVisualStyleBackColor = true;
 			this.NextButton.Click += new System.EventHandler(this.HandleNextClick);
 			// 
@@ -336,7 +347,7 @@ namespace RadeonPro
 			this.PreviousButton.Name = "iy";
 			this.PreviousButton.Size = new System.Drawing.Size(120, 35);
 			this.PreviousButton.TabIndex = 0;
-			this.PreviousButton.Text = "Next";
+			this.PreviousButton.Text = "Back";
 			this.PreviousButton.UseVisualStyleBackColor = true;
 			this.PreviousButton.Click += new System.EventHandler(this.HandlePreviousClick);
 			// 
@@ -491,6 +502,7 @@ namespace RadeonPro
 			this.GeneralPanel.Controls.Add(this.GeneralDescriptionLabel);
 			this.GeneralPanel.Controls.Add(this.GeneralTitleLabel);
 			this.GeneralPanel.Controls.Add(this.FastSyncCheck);
+			this.GeneralPanel.Controls.Add(this.LowLatencyCheck);
 			this.GeneralPanel.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.GeneralPanel.Location = new System.Drawing.Point(0, 0);
 			this.GeneralPanel.Name = "iq";
@@ -737,11 +749,13 @@ namespace RadeonPro
 			// ToolsNameColumn
 			// 
 			this.ToolsNameColumn.Text = "Name";
+			this.ToolsNameColumn.Tag = "ToolsNameColumn";
 			this.ToolsNameColumn.Width = 260;
 			// 
 			// ToolsValueColumn
 			// 
 			this.ToolsValueColumn.Text = "Response";
+			this.ToolsValueColumn.Tag = "ToolsValueColumn";
 			this.ToolsValueColumn.Width = 366;
 			// 
 			// OverrideEnabledCheck
@@ -834,6 +848,7 @@ namespace RadeonPro
 			// ExtraExecutablesColumn
 			// 
 			this.ExtraExecutablesColumn.Text = "System";
+			this.ExtraExecutablesColumn.Tag = "ExtraExecutablesColumn";
 			this.ExtraExecutablesColumn.Width = 543;
 			// 
 			// BrowseExtraExecutableButton
@@ -1021,6 +1036,13 @@ namespace RadeonPro
 			this.EffectsPanel.Controls.Add(this.ReflectionGroup);
 			this.EffectsPanel.Controls.Add(this.EffectsDescriptionLabel);
 			this.EffectsPanel.Controls.Add(this.EffectsTitleLabel);
+			this.EffectsPanel.Controls.Add(this.StandardOptionPanel);
+			this.EffectsPanel.Controls.Add(this.StandardDetailPanel);
+			this.EffectsPanel.Controls.Add(this.MlaaOptionPanel);
+			this.EffectsPanel.Controls.Add(this.MlaaDetailPanel);
+			this.EffectsPanel.Controls.Add(this.AdvancedCaptionLabel);
+			this.EffectsPanel.Controls.Add(this.AdvancedHintLabel);
+			this.EffectsPanel.Controls.Add(this.AdvancedNoteLabel);
 			this.EffectsPanel.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.EffectsPanel.Location = new System.Drawing.Point(0, 0);
 			this.EffectsPanel.Name = "jn";
@@ -2548,6 +2570,69 @@ namespace RadeonPro
 			this.OptimizationTitleLabel.Size = new System.Drawing.Size(311, 29);
 			this.OptimizationTitleLabel.TabIndex = 0;
 			this.OptimizationTitleLabel.Text = "Model-specific options";
+			// 
+			// StandardOptionPanel
+			// 
+			this.StandardOptionPanel.Controls.Add(this.AntialiasModeOffRadio);
+			this.StandardOptionPanel.Controls.Add(this.AntialiasModeOnRadio);
+			this.StandardOptionPanel.Location = new System.Drawing.Point(0, 0);
+			this.StandardOptionPanel.Name = "StandardOptionPanel";
+			this.StandardOptionPanel.Size = new System.Drawing.Size(0, 0);
+			// 
+			// AntialiasModeOffRadio
+			// 
+			this.AntialiasModeOffRadio.Checked = true;
+			this.AntialiasModeOffRadio.Name = "AntialiasModeOffRadio";
+			// 
+			// AntialiasModeOnRadio
+			// 
+			this.AntialiasModeOnRadio.Name = "AntialiasModeOnRadio";
+			// 
+			// StandardDetailPanel
+			// 
+			this.StandardDetailPanel.Location = new System.Drawing.Point(0, 0);
+			this.StandardDetailPanel.Name = "StandardDetailPanel";
+			this.StandardDetailPanel.Size = new System.Drawing.Size(0, 10);
+			// 
+			// MlaaOptionPanel
+			// 
+			this.MlaaOptionPanel.Controls.Add(this.MlaaSectionLabel);
+			this.MlaaOptionPanel.Name = "MlaaOptionPanel";
+			this.MlaaOptionPanel.Size = new System.Drawing.Size(0, 0);
+			this.MlaaOptionPanel.Visible = false;
+			// 
+			// MlaaSectionLabel
+			// 
+			this.MlaaSectionLabel.Name = "MlaaSectionLabel";
+			// 
+			// MlaaDetailPanel
+			// 
+			this.MlaaDetailPanel.Name = "MlaaDetailPanel";
+			this.MlaaDetailPanel.Size = new System.Drawing.Size(0, 0);
+			this.MlaaDetailPanel.Visible = false;
+			// 
+			// AdvancedCaptionLabel
+			// 
+			this.AdvancedCaptionLabel.Name = "AdvancedCaptionLabel";
+			this.AdvancedCaptionLabel.Size = new System.Drawing.Size(0, 0);
+			// 
+			// AdvancedHintLabel
+			// 
+			this.AdvancedHintLabel.Name = "AdvancedHintLabel";
+			this.AdvancedHintLabel.Size = new System.Drawing.Size(0, 0);
+			// 
+			// AdvancedNoteLabel
+			// 
+			this.AdvancedNoteLabel.Name = "AdvancedNoteLabel";
+			this.AdvancedNoteLabel.Size = new System.Drawing.Size(0, 0);
+			// 
+			// LowLatencyCheck
+			// 
+			this.LowLatencyCheck.AutoSize = true;
+			this.LowLatencyCheck.Location = new System.Drawing.Point(390, 364);
+			this.LowLatencyCheck.Name = "LowLatencyCheck";
+			this.LowLatencyCheck.Text = "Low latency";
+			this.LowLatencyCheck.UseVisualStyleBackColor = true;
 			// 
 			// MainForm
 			// 
