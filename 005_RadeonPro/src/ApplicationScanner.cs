@@ -335,7 +335,7 @@ public sealed class ApplicationScanner
             "https://api.games.example/games/{0}.json", gamebaseid);
 
         HttpDownloader wr = new HttpDownloader();
-        wr.SetRequestUri(strRequest);
+        wr.SetUrl(strRequest);
         wr.PostContentBufferSize = 16384;
         wr.GetRequestCookies().Add(new Uri("http://api.games.example"), new System.Net.Cookie("ATIAppDetection", "True", "/"));
         wr.GetRequestCookies().Add(new Uri("http://api.games.example"), new System.Net.Cookie("ATIGameDetection", "True", "/"));

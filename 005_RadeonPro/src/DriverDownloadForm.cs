@@ -247,9 +247,9 @@ public sealed class DriverDownloadForm : Form
     {
         // Expects XML with //updates/update/downloadurl nodes that carry "value" and "size"
         // attributes.
-        var getUrl = string.Format("{0}/updatesv2.php", BaseForm.RadeonProSite);
+        var getUrl = string.Format("http://{0}/updatesv2.php", BaseForm.RadeonProSite);
         var wc = new HttpDownloader();
-        wc.AddDownloadFileInfo(getUrl);
+        wc.SetUrl(getUrl);
         var updatePackage = wc.DownloadString("GET");
 
         var doc = new XmlDocument();
@@ -268,9 +268,9 @@ public sealed class DriverDownloadForm : Form
                 int.TryParse(node.Attributes["size"].Value, out size);
                 // A missing or non-numeric size parses to 0, and that entry is skipped. Entries
                 // the installed checker already records are also left out.
-                if (size > 0 && !installedChecker.HasConfigEntry(location))
+                if (size > 0 && !installedChecker.HasConfigEntry(Path.GetFileNameWithoutExtension(location)))
                 {
-                    var descr = string.Format("ApproxFileSize: {0}{1}{2}", size.ToString(), BaseForm.RadeonProSite,
+                    var descr = string.Format("{0}|http://{1}{2}", size.ToString(), BaseForm.RadeonProSite,
                         location);
                     var item = new DriverItem(location, descr);
                     cbAvailableUpdates.Items.Add(item);
@@ -300,8 +300,8 @@ public sealed class DriverDownloadForm : Form
 
     /// <summary>
     /// DownloadProc reads Location as "size|url". The total here comes from the part before the
-    /// pipe, and an unparsable size counts as 0. For example, "1200|/a.zip" and "800|/b.zip" give
-    /// totalSteps 2000.
+    /// pipe, and an unparsable size counts as 0. For example, "1200|http://site/a.zip" and
+    /// "800|http://site/b.zip" give totalSteps 2000.
     /// </summary>
     private void Update(object sender, EventArgs e)
     {
@@ -357,7 +357,7 @@ public sealed class DriverDownloadForm : Form
             output = target;
 
             downloader = new HttpDownloader();
-            downloader.AddDownloadFileInfo(file);
+            downloader.SetUrl(file);
             downloader.AddDownloadCallBack(DownloadCallBackProc);
             var size = downloader.DownloadFile("GET", output);
 

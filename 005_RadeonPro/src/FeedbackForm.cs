@@ -19,7 +19,7 @@ using System.Web;
 public sealed class FeedbackForm : Form
 {
     private SystemInfo2 systemInfo;
-    private MyTranslator translator;
+    private MyTranslator translator = BaseForm.Translator;
     private string contactAddress = null;
     private string title = null;
 
@@ -27,7 +27,7 @@ public sealed class FeedbackForm : Form
 
     private readonly IContainer components;
     private Label label1;
-    private TextBox textBox1;
+    private RichTextBox textBox1;
     private Button button3;
     private Button button2;
     private Label label2;
@@ -103,7 +103,7 @@ public sealed class FeedbackForm : Form
         }
         sb.Append(@"\par }");
 
-        textBox1.Text = sb.ToString();
+        textBox1.Rtf = sb.ToString();
     }
 
     protected override void Dispose(bool disposing)
@@ -119,7 +119,7 @@ public sealed class FeedbackForm : Form
     {
         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FeedbackForm));
         this.label1 = new System.Windows.Forms.Label();
-        this.textBox1 = new System.Windows.Forms.TextBox();
+        this.textBox1 = new System.Windows.Forms.RichTextBox();
         this.button3 = new System.Windows.Forms.Button();
         this.button2 = new System.Windows.Forms.Button();
         this.label2 = new System.Windows.Forms.Label();
@@ -143,7 +143,7 @@ public sealed class FeedbackForm : Form
         this.textBox1.Multiline = true;
         this.textBox1.Name = "textBox1";
         this.textBox1.ReadOnly = true;
-        this.textBox1.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+        this.textBox1.ScrollBars = System.Windows.Forms.RichTextBoxScrollBars.Vertical;
         this.textBox1.Size = new System.Drawing.Size(750, 186);
         this.textBox1.TabIndex = 1;
         // 
@@ -240,7 +240,7 @@ public sealed class FeedbackForm : Form
             var wc = new HttpDownloader();
             try
             {
-                wc.AddDownloadFileInfo(@"https://site.example/register.php");
+                wc.SetUrl("http://" + BaseForm.RadeonProSite + "/register.php");
                 wc.QueryString.Add(@"value", GetContactAddress());
                 wc.QueryString.Add(@"data", regData);
                 wc.QueryString.Add(@"query", query);

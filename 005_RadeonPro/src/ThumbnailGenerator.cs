@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Threading;
 using RadeonPro;
@@ -58,9 +59,9 @@ internal sealed class ThumbnailGenerator
                 return filepath;
             }
 
-            string url = string.Format("https://images.games.example/banners/{0}.jpg", gameId);
+            string url = string.Format("http://{0}/banners/{1}.jpg", BaseForm.RadeonProSite, gameId);
             HttpDownloader downloader = new HttpDownloader();
-            downloader.SetRequestUri(url);
+            downloader.SetUrl(url);
 
             // On a failed download, the id minus 10 is tried once; cancellation ends the attempt
             // with an empty path.
@@ -75,19 +76,19 @@ internal sealed class ThumbnailGenerator
                 return string.Empty;
             }
 
-            // The stream is closed before the save so the same file can be overwritten.
-            Stream stream = new FileStream(filepath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+            // The file is read into memory, which the image needs while it lives, so the same
+            // file can be overwritten.
+            Stream stream = new MemoryStream(File.ReadAllBytes(filepath));
             using (Image original = Image.FromStream(stream))
             {
-                stream.Close();
                 using (Image thumbnail = original.GetThumbnailImage(655, 371, null, IntPtr.Zero))
                 {
-                    thumbnail.Save(filepath);
-                    thumbnail.Save(Path.Combine(Path.GetDirectoryName(filepath), Path.GetFileName(filepath).Replace("_banner.", "_banner_thumb.")));
+                    thumbnail.Save(filepath, ImageFormat.Jpeg);
+                    thumbnail.Save(Path.Combine(Path.GetDirectoryName(filepath), Path.GetFileName(filepath).Replace("_banner.", "_banner_thumb.")), ImageFormat.Jpeg);
                     // Crops a 409x211 region starting at (220,41) of the 655x371 thumbnail.
                     using (Image cropped = CropImage(thumbnail, new Rectangle(220, 41, 409, 211)))
                     {
-                        cropped.Save(Path.Combine(Path.GetDirectoryName(filepath), Path.GetFileName(filepath).Replace("_banner.", "_banner_crop.")));
+                        cropped.Save(Path.Combine(Path.GetDirectoryName(filepath), Path.GetFileName(filepath).Replace("_banner.", "_banner_crop.")), ImageFormat.Jpeg);
                     }
                 }
             }
@@ -131,10 +132,10 @@ internal sealed class ThumbnailGenerator
                     return filepath;
                 }
 
-                string url = string.Format("https://images.games.example/covers/{0}.jpg", gameId);
+                string url = string.Format("http://{0}/covers/{1}.jpg", BaseForm.RadeonProSite, gameId);
                 downloader = new HttpDownloader();
-                downloader.CancelEvent = cancelEvent;
-                downloader.SetRequestUri(url);
+                downloader.Trigger = cancelEvent;
+                downloader.SetUrl(url);
             }
             while (downloader.DownloadFile("GET", filepath) != -1 && !cancelEvent.WaitOne(0, false));
 

@@ -300,7 +300,7 @@ public sealed class TranslationDialog : Form
         {
             try
             {
-                content = w.GetResponseAsString(StringTable.GetString(-1860784162));
+                content = w.DownloadString(StringTable.GetString(-1860784162));
             }
             catch (WebException)
             {

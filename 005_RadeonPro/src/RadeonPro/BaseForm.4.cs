@@ -301,7 +301,7 @@ namespace RadeonPro
                     int newUpdateVersion = ui.versionToDownload;
                     int installedVersion = ui.versionCurrent;
 
-                    if (newUpdateVersion >= installedVersion)
+                    if (newUpdateVersion <= installedVersion)
                     {
                         int skinselfupdateresults = CheckSkins();
                         int changelogsupdateresults = checkProfileUpdates();
@@ -405,7 +405,7 @@ namespace RadeonPro
             HttpDownloader downloader = new HttpDownloader();
 
             downloader.UserAgent = BuildUserAgent();
-            downloader.createConnection(url);
+            downloader.SetUrl(url);
 
             string downloadPath;
             string resp;
@@ -413,7 +413,7 @@ namespace RadeonPro
 
             try
             {
-                resp = downloader.download("RT_STRING");
+                resp = downloader.DownloadString("RT_STRING");
 
                 if (resp.StartsWith("<?xml"))
                 {
@@ -440,11 +440,14 @@ namespace RadeonPro
                             {
                                 url = string.Format("http://{0}/skins/{1}/{2}.zip", RadeonProSite, reg_key, urlNodeGetSkin);
 
-                                downloader.createConnection(url);
+                                downloader.SetUrl(url);
 
                                 try
                                 {
-                                    downloader.downloadFile("RT_STRING", downloadPath);
+                                    if (downloader.DownloadFile("RT_STRING", downloadPath) == -1)
+                                    {
+                                        throw new IOException(url);
+                                    }
                                     n = n + 1;
                                 }
                                 catch
@@ -544,9 +547,9 @@ namespace RadeonPro
                     HttpDownloader downloader = new HttpDownloader();
 
                     downloader.UserAgent = BuildUserAgent();
-                    downloader.createConnection(_ui.connection);
+                    downloader.SetUrl(_ui.connection);
 
-                    string resp = downloader.download("RT_STRING");
+                    string resp = downloader.DownloadString("RT_STRING");
 
                     if (resp.Contains("<?xml"))
                     {
@@ -735,11 +738,11 @@ namespace RadeonPro
             HttpDownloader client = new HttpDownloader();
             client.UserAgent = BuildUserAgent();
 
-            client.createConnection(diagUrl);
+            client.SetUrl(diagUrl);
 
             try
             {
-                client.download("RT_STRING");
+                client.DownloadString("RT_STRING");
             }
             catch
             {
