@@ -753,7 +753,7 @@ namespace RadeonPro
 
             try
             {
-                rpgAppDataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\RadeonPro\rpc.exe";
+                rpgAppDataPath = RadeonProLocalData + @"\rpc.exe";
 
                 rpClient = new RPClient();
                 rpClient.Connect();
