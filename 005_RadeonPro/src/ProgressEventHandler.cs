@@ -1,0 +1,1 @@
+public delegate void ProgressEventHandler(object sender, ProgressEventArgs e);

@@ -1,0 +1,34 @@
+using System;
+using System.Windows.Forms;
+
+namespace RadeonPro.Controls
+{
+    /// <summary>
+    /// A list view whose rows carry editor controls; an editor reports a changed value through bth,
+    /// which raises ItemValueChanged.
+    /// </summary>
+    public class MultiControlListView : ListView
+    {
+        public sealed class MultiListViewItemValueChangedEventArgs : EventArgs
+        {
+            private ListViewItem _item;
+
+            public MultiListViewItemValueChangedEventArgs(ListViewItem item)
+            {
+                _item = item;
+            }
+
+            public ListViewItem Item { get { return _item; } }
+        }
+
+        public event EventHandler<MultiListViewItemValueChangedEventArgs> ItemValueChanged;
+
+        public void bth(object sender, MultiListViewItemValueChangedEventArgs e)
+        {
+            if (ItemValueChanged != null)
+            {
+                ItemValueChanged(sender, e);
+            }
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace RadeonPro
+{
+  public delegate void JumpListItemRemovedEventHandler(object sender, JumpListItemRemovedEventArgs e);
+}
