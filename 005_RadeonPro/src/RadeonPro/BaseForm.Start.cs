@@ -14,7 +14,7 @@ namespace RadeonPro
     {
         public static XmlTranslator Translator { get; private set; }
         public static new BaseForm Form { get; private set; }
-        public static string RadeonProSite { get { return (string)RPConfig.GetConfigValue("RadeonProSite", "127.0.0.1:8080"); } }
+        public static string RadeonProSite { get { return (string)RPConfig.GetConfigValue("RadeonProSite", "127.0.0.1:8642"); } }
         public static Radeon Radeon { get; private set; }
         public static SystemInfo2 SystemInfo { get { return _systemInfo; } }
         public static readonly CultureInfo EnUS = new CultureInfo("en-US");
@@ -84,7 +84,8 @@ namespace RadeonPro
             InitializeComponent();
             using (Stream s = GetEmbeddedFile("RadeonPro.translation.xml"))
                 my_lang = Translator = new XmlTranslator(this, "RadeonPro", s, AppConfig.GetLanguage());
-            RadeonPro.Controls.JsEdit.Translator = new ScriptingTranslator();
+            using (Stream s = GetEmbeddedFile("RadeonPro.scripting-functions.xml"))
+                RadeonPro.Controls.JsEdit.Translator = new ScriptingTranslator(s);
             Icon = notify_tray.Icon = Icon.ExtractAssociatedIcon(Application.ExecutablePath);
             notify_tray.Visible = true;
             text_pre_script.ParentForm = this;
@@ -193,8 +194,10 @@ namespace RadeonPro
 
         private void SetCallback()
         {
-            if (!_masterDisabled && _windowHandle != IntPtr.Zero)
-                _hooked = NativeMethods.SetCallbackHWND(_windowHandle) != 0;
+            if (_masterDisabled || _windowHandle == IntPtr.Zero)
+                return;
+            NativeMethods.SetCallbackHWND(_windowHandle);
+            _hooked = true;
         }
 
         private void ResetCallback()

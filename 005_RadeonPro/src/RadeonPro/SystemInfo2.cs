@@ -17,6 +17,8 @@ namespace RadeonPro
         public string AdapterMemory = string.Empty;
         public string CatalystVersion = string.Empty;
         public string DriverVersion;
+        public int CoreCount = Environment.ProcessorCount;
+        public string DriverKeyPath = @"SYSTEM\CurrentControlSet\Control\Class\{4d36e968-e325-11ce-bfc1-08002be10318}\0000";
 
         public SystemInfo2()
         {
