@@ -161,12 +161,12 @@ public sealed class DriverDownloadForm : Form
     protected override void OnClosed(EventArgs e)
     {
         base.OnClosed(e);
-        BaseForm.Translator.Free();
+        BaseForm.Translator.PopContext();
     }
 
     /// <summary>
     /// Walks the control tree and replaces each Text with its translation. A lookup that starts
-    /// with "Text47" is treated as having no translation, and the designer text is kept.
+    /// with the translator's not-found marker is treated as having no translation, and the designer text is kept.
     /// </summary>
     private void TranslateForm(Control.ControlCollection Controls)
     {
@@ -187,7 +187,7 @@ public sealed class DriverDownloadForm : Form
                     foreach (TabPage t in ((TabControl) c).TabPages)
                     {
                         var translated = BaseForm.Translator[t.Name];
-                        if (!translated.StartsWith("Text47"))
+                        if (!translated.StartsWith(BaseForm.Translator.InvalidLanguageString))
                         {
                             t.Text = translated;
                         }
@@ -202,7 +202,7 @@ public sealed class DriverDownloadForm : Form
                         // then hold a string.
                         var name = String.IsNullOrEmpty(h.Name) ? (String) h.Tag : h.Name;
                         var translated = BaseForm.Translator[name];
-                        if (!translated.StartsWith("Text47"))
+                        if (!translated.StartsWith(BaseForm.Translator.InvalidLanguageString))
                         {
                             h.Text = translated;
                         }
@@ -214,7 +214,7 @@ public sealed class DriverDownloadForm : Form
                     {
                         var name = tsi.Name;
                         var translated = BaseForm.Translator[name];
-                        if (!translated.StartsWith("Text47"))
+                        if (!translated.StartsWith(BaseForm.Translator.InvalidLanguageString))
                         {
                             tsi.Text = translated;
                         }
@@ -223,7 +223,7 @@ public sealed class DriverDownloadForm : Form
 
                 var controlName = c.Name;
                 var translation = BaseForm.Translator[controlName];
-                if (!translation.StartsWith("Text47"))
+                if (!translation.StartsWith(BaseForm.Translator.InvalidLanguageString))
                 {
                     c.Text = translation;
                 }
@@ -238,7 +238,7 @@ public sealed class DriverDownloadForm : Form
     /// </summary>
     private void WindowLoad(object sender, EventArgs e)
     {
-        BaseForm.Translator.Init("UpdateForm");
+        BaseForm.Translator.PushContext("UpdateForm");
         TranslateForm(Controls);
         checkForUpdates();
     }

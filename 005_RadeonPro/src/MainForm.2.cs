@@ -334,9 +334,9 @@ public sealed partial class MainForm : Form {
                     foreach (TabPage page in ((TabControl)control).TabPages) {
                         string name = RadeonPro.BaseForm.Translator[page.Name];
 
-                        // A result starting with "@!" is treated as "no translation", and the
+                        // A result starting with the translator's not-found marker is treated as "no translation", and the
                         // existing text is kept.
-                        if (!name.StartsWith("@!")) {
+                        if (!name.StartsWith(RadeonPro.BaseForm.Translator.InvalidLanguageString)) {
                             page.Text = name;
                         }
 
@@ -352,7 +352,7 @@ public sealed partial class MainForm : Form {
                         // Tag is cast to a string.
                         string name = string.IsNullOrEmpty(header.Name) ? (string)header.Tag : header.Name;
                         string nameText = RadeonPro.BaseForm.Translator[name];
-                        if (!nameText.StartsWith("@!")) {
+                        if (!nameText.StartsWith(RadeonPro.BaseForm.Translator.InvalidLanguageString)) {
                             header.Text = nameText;
                         }
                     }
@@ -362,7 +362,7 @@ public sealed partial class MainForm : Form {
                         string name = item.Name;
                         string nameText = RadeonPro.BaseForm.Translator[name];
 
-                        if (!nameText.StartsWith("@!")) {
+                        if (!nameText.StartsWith(RadeonPro.BaseForm.Translator.InvalidLanguageString)) {
                             item.Text = nameText;
                         }
 					}
@@ -371,7 +371,7 @@ public sealed partial class MainForm : Form {
                 string name1 = control.Name;
                 string nameText1 = RadeonPro.BaseForm.Translator[name1];
 
-                if (!nameText1.StartsWith("@!")) {
+                if (!nameText1.StartsWith(RadeonPro.BaseForm.Translator.InvalidLanguageString)) {
                     control.Text = nameText1;
                 }
 			}
@@ -383,7 +383,7 @@ public sealed partial class MainForm : Form {
             string name = string.IsNullOrEmpty(node.Name) ? (string)node.Tag : node.Name;
             string nameText = RadeonPro.BaseForm.Translator[name];
 
-            if (!nameText.StartsWith("@!")) {
+            if (!nameText.StartsWith(RadeonPro.BaseForm.Translator.InvalidLanguageString)) {
                 node.Text = nameText;
             }
 			if (node.Nodes != null) {

@@ -150,12 +150,12 @@ public sealed class SelectionDialog : Form
     protected override void OnClosed(EventArgs e)
     {
         base.OnClosed(e);
-        BaseForm.Translator.Close();
+        BaseForm.Translator.PopContext();
     }
 
     private void DialogDriverSelect_Load(object sender, EventArgs e)
     {
-        BaseForm.Translator.Apply("RadeonPro.DialogDriverSelect");
+        BaseForm.Translator.PushContext("RadeonPro.DialogDriverSelect");
 
         Translate(Controls);
     }
@@ -188,9 +188,9 @@ public sealed class SelectionDialog : Form
                 foreach (TabPage pg in tab.TabPages)
                 {
                     string translation = BaseForm.Translator[pg.Name];
-                    // A lookup result starting with "[" is treated as untranslated, and the
+                    // A lookup result starting with the translator's not-found marker is treated as untranslated, and the
                     // designer text is kept.
-                    if (!translation.StartsWith("["))
+                    if (!translation.StartsWith(BaseForm.Translator.InvalidLanguageString))
                         pg.Text = translation;
 
                     Translate(pg.Controls);
@@ -209,7 +209,7 @@ public sealed class SelectionDialog : Form
                     string cname = string.IsNullOrEmpty(column.Name) ? (string)column.Tag : column.Name;
 
                     string translation = BaseForm.Translator[cname];
-                    if (!translation.StartsWith("["))
+                    if (!translation.StartsWith(BaseForm.Translator.InvalidLanguageString))
                         column.Text = translation;
                 }
             }
@@ -222,7 +222,7 @@ public sealed class SelectionDialog : Form
                     string tname = item.Name;
 
                     string translation = BaseForm.Translator[tname];
-                    if (!translation.StartsWith("["))
+                    if (!translation.StartsWith(BaseForm.Translator.InvalidLanguageString))
                         item.Text = translation;
                 }
             }
@@ -230,7 +230,7 @@ public sealed class SelectionDialog : Form
             {
                 string name = ctrl.Name;
                 string translation = BaseForm.Translator[name];
-                if (!translation.StartsWith("["))
+                if (!translation.StartsWith(BaseForm.Translator.InvalidLanguageString))
                     ctrl.Text = translation;
             }
         }

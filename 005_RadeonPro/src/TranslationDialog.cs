@@ -193,7 +193,7 @@ public sealed class TranslationDialog : Form
     }
     /// <summary>
     /// Recurses through containers. Each control's Name is the lookup key, and a result starting
-    /// with "!" is taken as a missing key, so the designer text is kept.
+    /// with the translator's not-found marker is taken as a missing key, so the designer text is kept.
     /// </summary>
     private void translateControls(Control.ControlCollection controls)
     {
@@ -217,7 +217,7 @@ public sealed class TranslationDialog : Form
                     foreach (TabPage tabPage in ((TabControl)control).TabPages)
                     {
                         string translation = ((Translator)BaseForm.Translator)[tabPage.Name];
-                        if (!translation.StartsWith("!"))
+                        if (!translation.StartsWith(BaseForm.Translator.InvalidLanguageString))
                         {
                             tabPage.Text = translation;
                         }
@@ -232,7 +232,7 @@ public sealed class TranslationDialog : Form
                         // not a string throws here.
                         var key = string.IsNullOrEmpty(item.Name) ? (string)item.Tag : item.Name;
                         string translation = ((Translator)BaseForm.Translator)[key];
-                        if (!translation.StartsWith("!"))
+                        if (!translation.StartsWith(BaseForm.Translator.InvalidLanguageString))
                         {
                             item.Text = translation;
                         }
@@ -244,7 +244,7 @@ public sealed class TranslationDialog : Form
                     {
                         var key = toolStripItem.Name;
                         string translation = ((Translator)BaseForm.Translator)[key];
-                        if (!translation.StartsWith("!"))
+                        if (!translation.StartsWith(BaseForm.Translator.InvalidLanguageString))
                         {
                             toolStripItem.Text = translation;
                         }
@@ -252,7 +252,7 @@ public sealed class TranslationDialog : Form
                 }
                 var k = control.Name;
                 string t = ((Translator)BaseForm.Translator)[k];
-                if (!t.StartsWith("!"))
+                if (!t.StartsWith(BaseForm.Translator.InvalidLanguageString))
                 {
                     control.Text = t;
                 }
@@ -264,14 +264,14 @@ public sealed class TranslationDialog : Form
     {
         // Clears the shared translation table loaded in frmVersionString_Load, so closing this
         // dialog empties it for every other user of BaseForm.Translator.
-        BaseForm.Translator.clear();
+        BaseForm.Translator.PopContext();
         base.OnClosed(e);
     }
 
     private void frmVersionString_Load(object sender, EventArgs e)
     {
         // The table must be loaded before translateControls runs, or every lookup fails.
-        BaseForm.Translator.load(StringTable.GetString(-1860826388));
+        BaseForm.Translator.PushContext(StringTable.GetString(-1860826388));
 
         translateControls(Controls);
 

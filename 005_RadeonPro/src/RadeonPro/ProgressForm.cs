@@ -180,7 +180,7 @@ namespace RadeonPro
     /// </summary>
     private void Progress_Load(object sender, EventArgs eventArgs)
     {
-      RadeonPro.BaseForm.Translator.LoadLanguage(Languages.SimplifiedChinese);
+      RadeonPro.BaseForm.Translator.PushContext(Languages.SimplifiedChinese.ToString());
       this.SetLanguage(this.Controls);
 
       if (this.progressBar1.Style == ProgressBarStyle.Marquee)
@@ -226,7 +226,7 @@ namespace RadeonPro
     {
       base.OnClosed(eventArgs);
       // Disposes the shared Translator, so it is unusable after this dialog closes until reloaded.
-      RadeonPro.BaseForm.Translator.Dispose();
+      RadeonPro.BaseForm.Translator.PopContext();
     }
 
     #endregion Form coordination
