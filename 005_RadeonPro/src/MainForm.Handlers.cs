@@ -523,6 +523,29 @@ public sealed partial class MainForm : Form
 
 	#endregion
 
+	#region Launcher
+
+	private void HandleBrowseLauncherClick(object sender, EventArgs e)
+	{
+		string path = BrowseExecutable();
+
+		if (path != null)
+			LauncherBox.Text = path;
+	}
+
+	private void HandleBrowseExtraOptionsClick(object sender, EventArgs e)
+	{
+		using (FolderBrowserDialog dialog = new FolderBrowserDialog())
+		{
+			dialog.SelectedPath = ExtraOptionsBox.Text.Trim();
+
+			if (dialog.ShowDialog(this) == DialogResult.OK)
+				ExtraOptionsBox.Text = dialog.SelectedPath;
+		}
+	}
+
+	#endregion
+
 	#region Setup
 
 	private Stream ReadResource(string name)

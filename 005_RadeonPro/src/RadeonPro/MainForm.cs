@@ -926,6 +926,7 @@ namespace RadeonPro
 			this.BrowseExtraOptionsButton.TabIndex = 10;
 			this.BrowseExtraOptionsButton.Text = "Browse...";
 			this.BrowseExtraOptionsButton.UseVisualStyleBackColor = true;
+			this.BrowseExtraOptionsButton.Click += new System.EventHandler(this.HandleBrowseExtraOptionsClick);
 			// 
 			// ExtraOptionsLabel
 			// 
@@ -984,6 +985,7 @@ namespace RadeonPro
 			this.BrowseLauncherButton.TabIndex = 4;
 			this.BrowseLauncherButton.Text = "Browse...";
 			this.BrowseLauncherButton.UseVisualStyleBackColor = true;
+			this.BrowseLauncherButton.Click += new System.EventHandler(this.HandleBrowseLauncherClick);
 			// 
 			// LauncherBox
 			// 
