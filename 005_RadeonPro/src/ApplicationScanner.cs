@@ -933,8 +933,11 @@ public sealed class ApplicationScanner
         foreach (Match m in reggamenames.Matches(foldername))
         {
             string part = m.Groups[0].Value;
+            // The regex also matches an empty string at the end, which is skipped.
+            if (part.Length == 0)
+                continue;
             // Each match begins with a hyphen when one is present, so only the hyphen is
-            // uppercased and the following letter is lowered; an empty match would throw here.
+            // uppercased and the following letter is lowered.
             string first = part.Substring(0, 1).ToUpper();
             string rest = part.Substring(1).ToLower();
             sb.AppendFormat("{0}{1} ", first, rest);

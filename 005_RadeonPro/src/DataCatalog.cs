@@ -31,14 +31,14 @@ public sealed class DataCatalog
         foreach (XmlNode fileNode in doc.SelectNodes("/patches/file"))
         {
             string checksum = fileNode.Attributes["checksum"].Value;
+            // The checksum is parsed as hex and reformatted as eight decimal digits, e.g. "1A"
+            // becomes "00000026", matching Find's D8 form; group names are keyed the same way.
+            String sClass = Convert.ToInt32(checksum, 16).ToString("D8");
             // The first file element for a checksum wins; a repeated checksum is skipped, patches
             // included.
-            if (!GroupNames.ContainsKey(checksum))
+            if (!GroupNames.ContainsKey(sClass))
             {
-                GroupNames.Add(checksum, fileNode.Attributes["filename"].Value);
-                // The checksum is parsed as hex and reformatted as eight decimal digits, e.g. "1A"
-                // becomes "00000026", matching Find's D8 form.
-                String sClass = Convert.ToInt32(checksum, 16).ToString("D8");
+                GroupNames.Add(sClass, fileNode.Attributes["filename"].Value);
 
                 foreach (XmlNode pNode in fileNode.SelectNodes("patch"))
                 {

@@ -431,11 +431,11 @@ public sealed partial class MainForm : Form
 			List<string> list = new List<string>();
 			foreach (ResourceEntry item in DataCatalog.GetEntries())
 			{
-				// Only the first entry per GroupId adds a combo item. Group IDs are parsed as hex.
+				// Only the first entry per GroupId adds a combo item. Group IDs are decimal.
 				if (list.Contains(item.GroupId)) continue;
 
 				list.Add(item.GroupId);
-				int id = Convert.ToInt32(item.GroupId, 16);
+				int id = Convert.ToInt32(item.GroupId);
 				string description = DataCatalog.GetGroupNames()[item.GroupId];
 				SpoofEntryCombo.Items.Add(new SpoofEntry(id, description));
 			}

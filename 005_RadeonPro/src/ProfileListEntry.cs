@@ -6,7 +6,7 @@ using RadeonPro;
 public sealed class ProfileListEntry : ProfileListInfo
 {
     public ProfileListEntry(string procName)
-        : base(procName + ".exe", "Microsoft app")
+        : base(procName + ".exe", "MicrosoftApp")
     {
     }
 }

@@ -99,8 +99,8 @@ namespace RadeonPro
       return string.Format("{0}:{1}:{2}", new object[]
       {
             this.Api.ToString().ToLower(),
-            (this.Mode > 255) ? "0x" + this.Mode.ToString("X2") : this.Mode.ToString(),
-            this.DeviceId
+            (this.Mode > 255) ? (this.Mode / 256) + "," + (this.Mode % 256) : this.Mode.ToString(),
+            "0x" + this.DeviceId.ToString("X")
       });
     }
 

@@ -588,7 +588,7 @@ namespace RadeonPro.Controls
                 foreach (string str in split)
                 {
                     string item = str;
-                    if (item == "\t" || item == " " || item == Environment.NewLine)
+                    if (item == "\t" || item == " ")
                     {
                         item = @"\~" + item;
                     }
@@ -659,7 +659,7 @@ namespace RadeonPro.Controls
                                 }
                                 else if (item == "\r" || item == "\n")
                                 {
-                                    result.AppendFormat(@"\par");
+                                    result.AppendFormat(@"\par ");
                                 }
                                 else
                                 {
@@ -676,7 +676,7 @@ namespace RadeonPro.Controls
                                         result.Append(@"\cf1");
                                     }
 
-                                    result.Append(@"\par");
+                                    result.Append(@"\par ");
                                 }
                                 else if (item == @"'" && endTypeQuoting == 1)
                                 {

@@ -1,0 +1,19 @@
+using System.Xml;
+
+namespace RadeonPro
+{
+    public partial class BaseForm
+    {
+        /// <summary>
+        /// The window's translatable captions as AddControlsToLangFile collects them, under a root
+        /// element named by its root path.
+        /// </summary>
+        internal XmlDocument GetLangFileEntries()
+        {
+            XmlDocument xml = new XmlDocument();
+            xml.AppendChild(xml.CreateElement(StringTable.Get(-1860798843)));
+            AddControlsToLangFile(xml, Controls);
+            return xml;
+        }
+    }
+}
