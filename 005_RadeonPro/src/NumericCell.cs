@@ -41,10 +41,6 @@ public sealed class NumericCell : DataGridViewTextBoxCell
 
     public void setDecimalPlaces(int value)
     {
-        if (value < 0 || value > 99)
-        {
-            throw new ArgumentOutOfRangeException("value");
-        }
         this.decimalPlaces = value;
     }
 
@@ -61,10 +57,6 @@ public sealed class NumericCell : DataGridViewTextBoxCell
 
     public void setIncrement(decimal value)
     {
-        if (value < 0m)
-        {
-            throw new ArgumentOutOfRangeException("value");
-        }
         this.increment = value;
     }
 
