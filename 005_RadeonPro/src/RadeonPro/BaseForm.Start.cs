@@ -106,12 +106,14 @@ namespace RadeonPro
             SetupContextItems();
             SyncDrivers();
             SignalStart();
+            OpenRPSSD();
             _initialized = true;
         }
 
         public static Stream GetEmbeddedFile(string name)
         {
-            return typeof(BaseForm).Assembly.GetManifestResourceStream(name);
+            // The build embeds a name's backslashes as slashes on this platform.
+            return typeof(BaseForm).Assembly.GetManifestResourceStream(name) ?? typeof(BaseForm).Assembly.GetManifestResourceStream(name.Replace('\\', '/'));
         }
 
         protected override void OnShown(EventArgs e)
