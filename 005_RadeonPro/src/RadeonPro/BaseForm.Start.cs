@@ -21,7 +21,6 @@ namespace RadeonPro
         public static string CurrentLang { get { return AppConfig.GetLanguage(); } }
         public static string MainDeviceName { get { return Screen.PrimaryScreen.DeviceName; } }
         public static Version CurrentVersion { get { return typeof(BaseForm).Assembly.GetName().Version; } }
-        public const string DefaultCulture = "en-US";
 
         private static XmlDocument helpSections;
         private static Dictionary<string, Shell> _shell = new Dictionary<string, Shell>();
@@ -64,6 +63,8 @@ namespace RadeonPro
         private bool _crashTest;
         private bool _dontKeepRecentlyPlayedJumpList;
         private bool _needLaunchContextUpdate;
+        private Dictionary<string, string> _friendlyNames = new Dictionary<string, string>();
+        private Dictionary<string, string> _friendlyValues = new Dictionary<string, string>();
 
         public BaseForm()
         {
@@ -217,12 +218,6 @@ namespace RadeonPro
                 if (screen.WorkingArea.IntersectsWith(Bounds))
                     return;
             Location = Screen.PrimaryScreen.WorkingArea.Location;
-        }
-
-        private void NotifyTaskbarHidden()
-        {
-            if (_jumpLists != null && _jumpListsType != null)
-                _jumpListsType.InvokeMember("HideFromTaskbar", BindingFlags.InvokeMethod, null, _jumpLists, null);
         }
 
         /// <summary>
