@@ -1,0 +1,150 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using RadeonPro;
+using Xunit;
+
+namespace RadeonPro.Tests
+{
+    public class MainWindowTests : ProgramTest
+    {
+        [Fact]
+        public void StartShowsWindowWithTrayIconAndTakesMonitoringArgument()
+        {
+            BaseForm window = Start("--disable");
+            WaitFor(() => (int)RPConfig.GetConfigValue("ApiMonitoring", 1) == 0);
+
+            Assert.True(window.Visible);
+            Assert.True(Field<NotifyIcon>(window, "notify_tray").Visible);
+            Assert.Equal(0, (int)RPConfig.GetConfigValue("ApiMonitoring", 1));
+        }
+
+        [Fact]
+        public void CloseBoxHidesToTrayAndExitSavesPosition()
+        {
+            BaseForm window = Start();
+            window.Close();
+            Application.DoEvents();
+            Assert.False(window.IsDisposed);
+            Assert.False(window.Visible);
+
+            Field<ToolStripMenuItem>(window, "tool_exit").PerformClick();
+            Application.DoEvents();
+
+            Assert.True(window.IsDisposed);
+            Assert.Contains("name=\"Width\"", File.ReadAllText(Path.Combine(DataFolder, "config.xml")));
+        }
+
+        [Fact]
+        public void HelpOpensTheControlsHelpPageInTheBrowser()
+        {
+            string seen = Path.Combine(DataFolder, "url.txt");
+            string browser = Path.Combine(DataFolder, "browser.sh");
+            File.WriteAllText(browser, "#!/bin/sh\necho \"$1\" > " + seen + "\n");
+            File.SetAttributes(browser, FileAttributes.Normal);
+            System.Diagnostics.Process.Start("chmod", "+x " + browser).WaitForExit();
+            using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(@"HTTP\shell\open\command"))
+                key.SetValue(null, browser);
+            Start();
+
+            BaseForm.LaunchHelp("group_aa");
+            WaitFor(() => File.Exists(seen));
+
+            Assert.Contains("/help/", File.ReadAllText(seen));
+            Assert.EndsWith("/fidelityfx/profiles", File.ReadAllText(seen).Trim());
+        }
+
+        [Fact]
+        public void RadeonPictureShowsDeviceInformation()
+        {
+            BaseForm window = Start();
+            string text = null;
+            OnDialog<DeviceInfoForm>(f => { text = f.ReportText; f.Close(); });
+
+            Invoke(window, "picture_radeon_Click", null, EventArgs.Empty);
+
+            Assert.Equal(BaseForm.Radeon.GetDeviceInformationString().Replace("\r\n", "\n"), text.Replace("\r\n", "\n"));
+        }
+
+        [Fact]
+        public void SettingsDialogSavesAnEditedValue()
+        {
+            BaseForm window = Start();
+            RPConfig.SetConfigValue("LastUsedFolder", "before");
+            OnDialog<SettingsForm>(f =>
+            {
+                DataGridView grid = (DataGridView)f.Controls.Find("data_settings", true)[0];
+                grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "LastUsedFolder").Cells[1].Value = "after";
+                ((Button)f.Controls.Find("button_ok", true)[0]).PerformClick();
+            });
+
+            window.ShowSettingsDialog();
+
+            Assert.Equal("after", RPConfig.GetConfigValue("LastUsedFolder", string.Empty));
+        }
+
+        [Fact]
+        public void RememberedDecisionIsKeptInTheRegistry()
+        {
+            Start();
+            string name = "remember" + Guid.NewGuid().ToString("N");
+            Registry.CurrentUser.CreateSubKey(@"Software\AMD\RadeonPro\V1\Script").Close();
+            using (FormRememberSetting form = new FormRememberSetting())
+            {
+                form.Buttons = MessageBoxButtons.YesNo;
+                form.RememberRegistryKey = name;
+                Assert.False(form.CheckRememberedSetting());
+                form.RememberChecked = true;
+                OnDialog<FormRememberSetting>(f => ((Button)f.Controls.Find("button_yes", true)[0]).PerformClick());
+                form.ShowDialog();
+                Assert.True(form.CheckRememberedSetting());
+            }
+        }
+
+        [Fact]
+        public void ProgressFormFollowsItsWorker()
+        {
+            Start();
+            int percent = -1;
+            using (ProgressForm form = new ProgressForm())
+            {
+                form.totalSteps = 100;
+                form.itemCount = 2;
+                Thread worker = new Thread(() =>
+                {
+                    form.loadedEvent.WaitOne();
+                    percent = form.ReportProgress("file", 1, 50);
+                    form.Invoke(new MethodInvoker(() => form.Controls.OfType<Button>().First().PerformClick()));
+                });
+                worker.Start();
+                form.ShowDialog();
+                worker.Join(5000);
+            }
+            Assert.InRange(percent, 1, 100);
+        }
+
+        [Fact]
+        public void TranslatorAnswersKeysContextsAndCaptions()
+        {
+            Start();
+            XmlTranslator t = BaseForm.Translator;
+
+            Assert.Equal("Yes", t["IDS_YES"]);
+            Assert.StartsWith(t.InvalidLanguageString, t["no_such_key"]);
+            Assert.Equal("Multisample", t["radio_MS"]);
+            t.PushContext("Page.");
+            try
+            {
+                Assert.Equal("Yes", t["IDS_YES"]);
+            }
+            finally
+            {
+                t.PopContext();
+            }
+        }
+    }
+}
