@@ -261,9 +261,9 @@ namespace RadeonPro
         {
             try
             {
-                // The state name is matched to TaskbarProgressBarState ignoring case, so "normal"
-                // and "Normal" both work; an unknown name leaves the state unchanged.
-                TaskbarProgressBarState pState = (TaskbarProgressBarState)Enum.Parse(typeof(TaskbarProgressBarState), state, ignoreCase: true);
+                // The state name is matched to TaskbarProgressBarState ignoring case, so "normal",
+                // "Normal" and the native "TBPF_NORMAL" all work; an unknown name leaves the state unchanged.
+                TaskbarProgressBarState pState = (TaskbarProgressBarState)Enum.Parse(typeof(TaskbarProgressBarState), state.Replace("TBPF_", ""), ignoreCase: true);
                 TaskbarManager.Instance.SetProgressState(pState);
             }
             catch { }

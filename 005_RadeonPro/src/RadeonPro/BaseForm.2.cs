@@ -35,7 +35,7 @@ namespace RadeonPro
 			if (!IsSpecialCommand(path, e, p))
 			{
 				string resourcePath = Path.Combine(base_path, path);
-				if (File.Exists(resourcePath) && Path.GetFullPath(resourcePath).StartsWith(Path.GetFullPath(base_path) + @"\", StringComparison.OrdinalIgnoreCase))
+				if (File.Exists(resourcePath) && Path.GetFullPath(resourcePath).StartsWith(Path.GetFullPath(base_path) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
 				{
 					if (IsImageResource(path))
 					{

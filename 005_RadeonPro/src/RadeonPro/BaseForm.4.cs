@@ -966,7 +966,7 @@ namespace RadeonPro
                 {
                     if (_jumpLists != null && _jumpListsType != null)
                     {
-                        _jumpListsType.InvokeMember("ShowJumpLists", BindingFlags.InvokeMethod, null, _jumpLists, null);
+                        _jumpListsType.InvokeMember("InvokeRefresh", BindingFlags.InvokeMethod, null, _jumpLists, null);
                     }
                 }
                 catch
