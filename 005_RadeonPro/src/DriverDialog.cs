@@ -179,7 +179,7 @@ public sealed class DriverPathForm : Form
   {
     base.OnClosed(ev);
     // This closes the translation section opened in DriverPathForm_Load.
-    BaseForm.Translator.Close();
+    BaseForm.Translator.PopContext();
   }
 
   private void loadFormTranslation(Control.ControlCollection cols)
@@ -207,9 +207,9 @@ public sealed class DriverPathForm : Form
         foreach (TabPage s in ((TabControl)item).TabPages)
         {
           String itemSec = BaseForm.Translator[s.Name];
-          // A lookup result starting with "#" is treated as untranslated, and the designer text is
-          // kept.
-          if (!itemSec.StartsWith("#")) { s.Text = itemSec; }
+          // A lookup result starting with the translator's not-found marker is treated as
+          // untranslated, and the designer text is kept.
+          if (!itemSec.StartsWith(BaseForm.Translator.InvalidLanguageString)) { s.Text = itemSec; }
 
           this.loadFormTranslation(s.Controls);
         }
@@ -222,7 +222,7 @@ public sealed class DriverPathForm : Form
           // Column headers without a Name fall back to their Tag as the lookup key.
           String itemName = String.IsNullOrEmpty(s.Name) ? (String)s.Tag : s.Name;
           String itemSec = BaseForm.Translator[itemName];
-          if (!itemSec.StartsWith("#")) { s.Text = itemSec; }
+          if (!itemSec.StartsWith(BaseForm.Translator.InvalidLanguageString)) { s.Text = itemSec; }
         }
       }
 
@@ -232,7 +232,7 @@ public sealed class DriverPathForm : Form
         {
           String itemName = s.Name;
           String itemSec = BaseForm.Translator[itemName];
-          if (!itemSec.StartsWith("#"))
+          if (!itemSec.StartsWith(BaseForm.Translator.InvalidLanguageString))
           {
             s.Text = itemSec;
           }
@@ -241,7 +241,7 @@ public sealed class DriverPathForm : Form
 
       String exposeName = item.Name;
       String exposeText = BaseForm.Translator[exposeName];
-      if (!exposeText.StartsWith("#"))
+      if (!exposeText.StartsWith(BaseForm.Translator.InvalidLanguageString))
       {
         item.Text = exposeText;
       }
@@ -253,7 +253,7 @@ public sealed class DriverPathForm : Form
   /// </summary>
   private void DriverPathForm_Load(Object sender, EventArgs e)
   {
-    BaseForm.Translator.Open("DriverDialog");
+    BaseForm.Translator.PushContext("DriverDialog");
     this.loadFormTranslation(this.Controls);
   }
 
@@ -282,7 +282,7 @@ public sealed class DriverPathForm : Form
         if (name.StartsWith("NAME: ", StringComparison.InvariantCultureIgnoreCase))
         {
           // Remove any name mark
-          name = name.Substring(8).Trim();
+          name = name.Substring(6).Trim();
         }
 
         // The name is matched exactly against the Name attribute.
@@ -439,10 +439,10 @@ public sealed class DriverPathForm : Form
       select.SetInstalledChecker(this);
       if (DialogResult.OK == select.ShowDialog(this)) // Show the install driver dialog for a single driver to install.
       {
-        // Every *.zip in the local drivers folder is unpacked and registered, not only the one
-        // picked in the download dialog. Each archive "X.zip" is unpacked into a sibling folder
-        // "X".
-        String driverLocalPath = Path.Combine(BaseForm.RadeonProLocalData, "drivers");
+        // Every *.zip in the Updates folder, where the download dialog saves them, is unpacked
+        // and registered, not only the one picked in the download dialog. Each archive "X.zip" is
+        // unpacked into a sibling folder "X".
+        String driverLocalPath = Path.Combine(BaseForm.RadeonProLocalData, "Updates");
         DirectoryInfo diPkgs = new DirectoryInfo(driverLocalPath);
 
         // Search all zip files in the local driver directory.
@@ -481,6 +481,13 @@ public sealed class DriverPathForm : Form
                 if (!isInsideFolder(installDir, final))
                 {
                   // Entries that point outside the driver folder are skipped.
+                  break;
+                }
+
+                // An entry in a subfolder needs that folder; a folder entry has nothing to write.
+                Directory.CreateDirectory(Path.GetDirectoryName(final));
+                if (e1.IsDirectory)
+                {
                   break;
                 }
 
@@ -533,7 +540,7 @@ public sealed class DriverPathForm : Form
               // Remove any name mark
               if (itemName.StartsWith("NAME: ", StringComparison.InvariantCultureIgnoreCase))
               {
-                itemName = itemName.Substring(8).Trim();
+                itemName = itemName.Substring(6).Trim();
               }
 
               String xpath = String.Format("/Setting/Install[@Name=\"{0}\"]", itemName);

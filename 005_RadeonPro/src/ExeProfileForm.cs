@@ -27,7 +27,8 @@ public sealed partial class ExeProfileForm : Form
 
     /// <summary>
     /// Walks the control tree and replaces each Text with its translation. A lookup result that
-    /// starts with "[" is taken as a missing key, so the design-time text is kept.
+    /// starts with the translator's not-found marker is taken as a missing key, so the design-time
+    /// text is kept.
     /// </summary>
     private void localizeForm(Control.ControlCollection controls)
     {
@@ -51,7 +52,7 @@ public sealed partial class ExeProfileForm : Form
                 {
                     string locTxt = ((Translator)BaseForm.Translator)[page.Name];
 
-                    if (!locTxt.StartsWith("["))
+                    if (!locTxt.StartsWith(BaseForm.Translator.InvalidLanguageString))
                         page.Text = locTxt;
 
                     localizeForm(page.Controls);
@@ -67,7 +68,7 @@ public sealed partial class ExeProfileForm : Form
                     locText = string.IsNullOrEmpty(col.Name) ? (string)(col.Tag) : col.Name;
 
                     string locTxt = ((Translator)BaseForm.Translator)[locText];
-                    if (!locTxt.StartsWith("["))
+                    if (!locTxt.StartsWith(BaseForm.Translator.InvalidLanguageString))
                         col.Text = locTxt;
                 }
             }
@@ -79,7 +80,7 @@ public sealed partial class ExeProfileForm : Form
                         string locText = obj.Name;
                         string locTxt = ((Translator)BaseForm.Translator)[locText];
 
-                        if (!locTxt.StartsWith("["))
+                        if (!locTxt.StartsWith(BaseForm.Translator.InvalidLanguageString))
                             obj.Text = locTxt;
                     }
                 }
@@ -90,7 +91,7 @@ public sealed partial class ExeProfileForm : Form
             string locStr = ctl.Name;
             string locTx = ((Translator)BaseForm.Translator)[locStr];
 
-            if (!locTx.StartsWith("["))
+            if (!locTx.StartsWith(BaseForm.Translator.InvalidLanguageString))
                 ctl.Text = locTx;
         }
     }
@@ -118,9 +119,9 @@ public sealed partial class ExeProfileForm : Form
             try
             {
                 ProfileDocument.Load(p);
-                // Only "Exe" nodes feed the autocomplete sources, and the Contains checks keep
+                // The saved entries feed the autocomplete sources, and the Contains checks keep
                 // each suggestion single.
-                foreach (XmlNode node in ProfileDocument.SelectNodes("//Exe"))
+                foreach (XmlNode node in ProfileDocument.SelectNodes("//Entry"))
                 {
                     if (node.Attributes["name"] != null && !addGameTx.AutoCompleteCustomSource.Contains(node.Attributes["name"].Value))
                         addGameTx.AutoCompleteCustomSource.Add(node.Attributes["name"].Value);
@@ -348,7 +349,7 @@ public sealed partial class ExeProfileForm : Form
         {
             bool dupliEntry = addDb(bx, addGameTx.Text.Trim(), addExeTx.Text.Trim());
             if (!dupliEntry)
-                dupliEntry = OwnerForm.FindInList(bx.Name.EndsWith("2"), addGameTx.Text.Trim(), addExeTx.Text.Trim());
+                dupliEntry = OwnerForm.FindInList(bx == allowedListBox, addGameTx.Text.Trim(), addExeTx.Text.Trim());
 
             return !dupliEntry;
         }
@@ -458,8 +459,8 @@ public sealed partial class ExeProfileForm : Form
         {
             ExeProfileEntry oldItem = (ExeProfileEntry)bx.Items[index];
             ExeProfileEntry newItem = new ExeProfileEntry(addGameTx.Text.Trim(), addExeTx.Text.Trim());
-            // The "2" suffix picks the list name, the same rule verifyForm uses.
-            updateEntry(bx.Name.EndsWith("2") ? "Whitelist" : "Blacklist", oldItem, newItem);
+            // The white list box picks the list name, the same rule verifyForm uses.
+            updateEntry(bx == allowedListBox ? "Whitelist" : "Blacklist", oldItem, newItem);
             bx.Items[index] = newItem;
             addExeTx.Text = string.Empty;
             addGameTx.Text = string.Empty;
@@ -476,13 +477,13 @@ public sealed partial class ExeProfileForm : Form
     {
         base.OnClosed(e);
 
-        // Pairs with extractNewStrings in the Load handler.
-        BaseForm.Translator.cleanStringExtractor();
+        // Pairs with PushContext in the Load handler.
+        BaseForm.Translator.PopContext();
     }
 
     private void gibMauerStachel(object sender, System.EventArgs e)
     {
-        BaseForm.Translator.extractNewStrings("FM_Compatibility");
+        BaseForm.Translator.PushContext("FM_Compatibility");
         localizeForm(this.Controls);
     }
 }

@@ -560,12 +560,12 @@ FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 
 		public void SyncCompatibilityProfiles(XmlDocument xml)
 		{
-			foreach (XmlNode it in xml.SelectNodes(@"/application-compatibility/profile"))
+			foreach (XmlNode it in xml.SelectNodes(@"//Entry"))
 			{
-				var what = it.Attributes["what"].Value;
-				var title = it.Attributes["title"].Value;
+				var what = it.Attributes["list"].Value;
+				var title = it.Attributes["name"].Value;
 				var exe = it.Attributes["exe"].Value;
-				var list = string.Compare(what, "aa", true) == 0 ? combo_aa_profile : combo_xfire_compat;
+				var list = string.Compare(what, "Whitelist", true) == 0 ? combo_aa_profile : combo_xfire_compat;
 				var found = false;
 				for (int i = 0; i < list.Items.Count; i++)
 				{

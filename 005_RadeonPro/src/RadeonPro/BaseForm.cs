@@ -106,6 +106,16 @@ namespace RadeonPro
             {
                 document.Save(xmlFilePath);
             }
+            // The driver folders that DriverPathForm keeps in the "drivers" file are offered too.
+            string installsPath = Path.Combine(BaseForm.RadeonProLocalData, "drivers");
+            if (File.Exists(installsPath))
+            {
+                document.Load(installsPath);
+                foreach (XmlNode node in document.SelectNodes("/Setting/Install"))
+                {
+                    this.combo_driver.Items.Add(new DriverItem(node.Attributes["Name"].Value, node.Attributes["Path"].Value));
+                }
+            }
             this.combo_driver.SelectedIndex = 0;
         }
     }
