@@ -1076,7 +1076,7 @@ namespace RadeonPro
             try
             {
                 ProcessInfo pInfo = ProcessInfo.OpenById(ProcessId);
-                processName = Path.GetFileNameWithoutExtension(pInfo.details.Name);
+                processName = Path.GetFileNameWithoutExtension(pInfo.details.FilePath);
             }
             catch (ArgumentException)
             {

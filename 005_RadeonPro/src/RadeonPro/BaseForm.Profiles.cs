@@ -21,7 +21,7 @@ namespace RadeonPro
         const string TAG_TIP_DISABLED_EXE = "DISABLED_EXE";
         const string TAG_TIP_UNHANDLED_EXE = "UNHANDLED_EXE";
 
-        static string DefaultCulture = "en-US";
+        public static string DefaultCulture = "en-US";
 
         #region Controls of the profile jobs (created and placed by the designer)
 
