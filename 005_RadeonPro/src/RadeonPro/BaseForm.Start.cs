@@ -106,6 +106,8 @@ namespace RadeonPro
             RebuildLists();
             SetupContextItems();
             SyncDrivers();
+            LoadCompatibilityProfiles();
+            LoadScriptTemplates();
             SignalStart();
             OpenRPSSD();
             _initialized = true;

@@ -2,7 +2,7 @@ namespace RadeonPro
 {
     internal static class Strings
     {
-        public const string DriverFormat = "Driver {0}";
+        public const string DriverFormat = "NAME: {0}";
         public const string Dummy = "Dummy";
         public const string SomeOperationInProgress = "An operation is in progress...";
         public const string Cancel = "Cancel";
