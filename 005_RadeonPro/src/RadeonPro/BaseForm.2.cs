@@ -79,7 +79,7 @@ namespace RadeonPro
 					sb.AppendFormat("{{\"KEY\":\"{0}\",\"NAME\":\"{1}\",\"FILE\":\"{2}\",\"TRIGGERS\":\"{3}\"}}, ", GetEscapeString(key), GetEscapeString(pi.Name), GetEscapeString(pi.Executable), GetEscapeString(pi.GetTriggers()));
 				}
 				if (me._profiles.Count > 0)
-					sb.Length -= 3;
+					sb.Length -= 2;
 				sb.Append("]}");
 				e.Response = sb.ToString();
 				e.Kind = ResponseKind.Json;
@@ -118,9 +118,9 @@ namespace RadeonPro
 			var sb = new StringBuilder();
 			sb.AppendFormat("{{\"KEY\":\"{0}\",\"NAME\":\"{1}\",\"FILE\":\"{2}\",\"TRIGGERS\":\"{3}\",\"ITEMS\":[", GetEscapeString(pi.Key), GetEscapeString(pi.Name), GetEscapeString(pi.Executable), GetEscapeString(pi.GetTriggers()));
 			foreach (var item in pi.Items)
-				sb.AppendFormat("{{\"PROP\":{0},\"VALUE\":\"{1}\"}}, ", item.Property, GetEscapeString(item.Value));
+				sb.AppendFormat("{{\"PROP\":\"{0}\",\"VALUE\":\"{1}\"}}, ", item.Property, GetEscapeString(item.Value));
 			if (pi.Items.Count > 0)
-				sb.Length -= 3;
+				sb.Length -= 2;
 			sb.Append("]}");
 			return sb.ToString();
 		}

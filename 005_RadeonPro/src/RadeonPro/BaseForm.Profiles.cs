@@ -229,12 +229,12 @@ namespace RadeonPro
         }
 
         /// <summary>
-        /// A radio button keeps a value only while checked.
+        /// A group or radio button keeps a value only while checked.
         /// </summary>
         private static string GetControlValue(Control c)
         {
             if (c is GroupBoxCheckBoxTitle g)
-                return g.Checked ? "1" : "0";
+                return g.Checked ? "1" : null;
             if (c is RadioButton r)
                 return r.Checked ? "1" : null;
             if (c is CheckBox b)
@@ -287,7 +287,8 @@ namespace RadeonPro
             foreach (Control c in EditorControls)
             {
                 _editorDefaults[c.Name] = GetControlValue(c);
-                _friendlyNames[c.Name] = c is ButtonBase || c is GroupBox || c.Parent == null ? c.Text : c.Parent.Text;
+                string name = c is ButtonBase || c is GroupBox ? c.Text : c.Parent is GroupBox ? c.Parent.Text : string.Empty;
+                _friendlyNames[c.Name] = name.Length > 0 ? name : c.Name;
                 if (c is ComboBox combo)
                     for (int i = 0; i < combo.Items.Count; i++)
                         _friendlyValues[c.Name + "=" + i] = combo.Items[i].ToString();
@@ -338,8 +339,8 @@ namespace RadeonPro
         }
 
         /// <summary>
-        /// Takes the editor's values into the current profile; the file is written a second
-        /// later, or sooner by CheckPendingSave.
+        /// Takes the editor's values into the current profile, leaving out those at their
+        /// default; the file is written a second later, or sooner by CheckPendingSave.
         /// </summary>
         protected void SaveChange()
         {
@@ -348,10 +349,12 @@ namespace RadeonPro
             ProfileInfo pi = GetCurrentProfileInfo();
             if (pi == null)
                 return;
+            if (_editorDefaults == null)
+                InitializeEditorDefaults();
 
             foreach (Control c in EditorControls)
-                pi.SetProperty(c.Name, IsOverridden(c) ? GetControlValue(c) : null);
-            pi.SetProperty(data_smaa.Name, IsOverridden(data_smaa) ? getSmaaCustomString() : null);
+                SetChangedProperty(pi, c, GetControlValue(c));
+            SetChangedProperty(pi, data_smaa, getSmaaCustomString());
             if (pi != _globalProfile)
             {
                 pi.Method = combo_launcher.SelectedIndex > 0 ? combo_launcher.SelectedIndex.ToString() : null;
@@ -367,6 +370,11 @@ namespace RadeonPro
             }
             _saveTimer.Stop();
             _saveTimer.Start();
+        }
+
+        private void SetChangedProperty(ProfileInfo pi, Control c, string value)
+        {
+            pi.SetProperty(c.Name, IsOverridden(c) && value != _editorDefaults[c.Name] ? value : null);
         }
 
         /// <summary>
