@@ -606,7 +606,8 @@ namespace RadeonPro
 
         /// <summary>
         /// Serves the web interface on 127.0.0.1 at the port set as WebInterfacePort (0, the
-        /// default, leaves it off). The pages are put into htdocs the first time.
+        /// default, leaves it off). The pages are put into htdocs for the current language the
+        /// first time.
         /// </summary>
         public void StartWebInterface()
         {
@@ -614,7 +615,7 @@ namespace RadeonPro
             if (port <= 0 || _webListener != null)
                 return;
 
-            string htdocs = Path.Combine(Path.Combine(RadeonProLocalData, "htdocs"), DefaultCulture);
+            string htdocs = Path.Combine(Path.Combine(RadeonProLocalData, "htdocs"), string.IsNullOrEmpty(AppConfig.CurrentCulture) ? DefaultCulture : AppConfig.CurrentCulture);
             if (!Directory.Exists(htdocs))
             {
                 Directory.CreateDirectory(htdocs);
