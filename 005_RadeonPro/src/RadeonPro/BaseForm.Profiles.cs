@@ -55,7 +55,7 @@ namespace RadeonPro
         /// Loads every profiles\*.xml that names an executable, the global settings, and creates
         /// the empty AO list (RadeonPro.xml) when it is missing.
         /// </summary>
-        protected void LoadApplicationProfiles()
+        public void LoadApplicationProfiles()
         {
             string folder = Path.Combine(RadeonProLocalData, "profiles");
             Directory.CreateDirectory(folder);
@@ -88,7 +88,7 @@ namespace RadeonPro
         /// Fills list_profiles (name, executable, triggers) sorted by name; each item's Tag is the
         /// profile key. A disabled profile is greyed.
         /// </summary>
-        protected void RebuildLists()
+        public void RebuildLists()
         {
             list_profiles.BeginUpdate();
             list_profiles.Items.Clear();
@@ -396,7 +396,7 @@ namespace RadeonPro
         /// <summary>
         /// Writes the profile's file and keeps it under the key (none for the global settings).
         /// </summary>
-        protected void SaveProfileXml(ProfileInfo pi, string key)
+        public void SaveProfileXml(ProfileInfo pi, string key)
         {
             pi.Save();
             if (key == null)
@@ -495,7 +495,7 @@ namespace RadeonPro
         /// <summary>
         /// Sets up the jump list once, then its tasks and the favorites and recently played lists.
         /// </summary>
-        protected void SetupContextItems()
+        public void SetupContextItems()
         {
             RPJumpLists jl = _jumpLists as RPJumpLists;
             if (jl != null)
@@ -559,7 +559,7 @@ namespace RadeonPro
         /// Turns the hook's API monitoring off or on for every application; while it is off the
         /// taskbar button carries the busy overlay. The choice is kept as MasterDisabled.
         /// </summary>
-        protected void ToggleCurrentApiMonitoring()
+        public void ToggleCurrentApiMonitoring()
         {
             _masterDisabled = !_masterDisabled;
             RPConfig.SetConfigValue("MasterDisabled", _masterDisabled ? 1 : 0);
