@@ -55,7 +55,7 @@ namespace RadeonPro
         /// Loads every profiles\*.xml that names an executable, the global settings, and creates
         /// the empty AO list (RadeonPro.xml) when it is missing.
         /// </summary>
-        protected void LoadApplicationProfiles()
+        public void LoadApplicationProfiles()
         {
             string folder = Path.Combine(RadeonProLocalData, "profiles");
             Directory.CreateDirectory(folder);
@@ -88,7 +88,7 @@ namespace RadeonPro
         /// Fills list_profiles (name, executable, triggers) sorted by name; each item's Tag is the
         /// profile key. A disabled profile is greyed.
         /// </summary>
-        protected void RebuildLists()
+        public void RebuildLists()
         {
             list_profiles.BeginUpdate();
             list_profiles.Items.Clear();
@@ -229,12 +229,12 @@ namespace RadeonPro
         }
 
         /// <summary>
-        /// A radio button keeps a value only while checked.
+        /// A group or radio button keeps a value only while checked.
         /// </summary>
         private static string GetControlValue(Control c)
         {
             if (c is GroupBoxCheckBoxTitle g)
-                return g.Checked ? "1" : "0";
+                return g.Checked ? "1" : null;
             if (c is RadioButton r)
                 return r.Checked ? "1" : null;
             if (c is CheckBox b)
@@ -287,7 +287,8 @@ namespace RadeonPro
             foreach (Control c in EditorControls)
             {
                 _editorDefaults[c.Name] = GetControlValue(c);
-                _friendlyNames[c.Name] = c is ButtonBase || c is GroupBox || c.Parent == null ? c.Text : c.Parent.Text;
+                string name = c is ButtonBase || c is GroupBox ? c.Text : c.Parent is GroupBox ? c.Parent.Text : string.Empty;
+                _friendlyNames[c.Name] = name.Length > 0 ? name : c.Name;
                 if (c is ComboBox combo)
                     for (int i = 0; i < combo.Items.Count; i++)
                         _friendlyValues[c.Name + "=" + i] = combo.Items[i].ToString();
@@ -338,8 +339,8 @@ namespace RadeonPro
         }
 
         /// <summary>
-        /// Takes the editor's values into the current profile; the file is written a second
-        /// later, or sooner by CheckPendingSave.
+        /// Takes the editor's values into the current profile, leaving out those at their
+        /// default; the file is written a second later, or sooner by CheckPendingSave.
         /// </summary>
         protected void SaveChange()
         {
@@ -348,10 +349,12 @@ namespace RadeonPro
             ProfileInfo pi = GetCurrentProfileInfo();
             if (pi == null)
                 return;
+            if (_editorDefaults == null)
+                InitializeEditorDefaults();
 
             foreach (Control c in EditorControls)
-                pi.SetProperty(c.Name, IsOverridden(c) ? GetControlValue(c) : null);
-            pi.SetProperty(data_smaa.Name, IsOverridden(data_smaa) ? getSmaaCustomString() : null);
+                SetChangedProperty(pi, c, GetControlValue(c));
+            SetChangedProperty(pi, data_smaa, getSmaaCustomString());
             if (pi != _globalProfile)
             {
                 pi.Method = combo_launcher.SelectedIndex > 0 ? combo_launcher.SelectedIndex.ToString() : null;
@@ -367,6 +370,11 @@ namespace RadeonPro
             }
             _saveTimer.Stop();
             _saveTimer.Start();
+        }
+
+        private void SetChangedProperty(ProfileInfo pi, Control c, string value)
+        {
+            pi.SetProperty(c.Name, IsOverridden(c) && value != _editorDefaults[c.Name] ? value : null);
         }
 
         /// <summary>
@@ -388,7 +396,7 @@ namespace RadeonPro
         /// <summary>
         /// Writes the profile's file and keeps it under the key (none for the global settings).
         /// </summary>
-        protected void SaveProfileXml(ProfileInfo pi, string key)
+        public void SaveProfileXml(ProfileInfo pi, string key)
         {
             pi.Save();
             if (key == null)
@@ -487,7 +495,7 @@ namespace RadeonPro
         /// <summary>
         /// Sets up the jump list once, then its tasks and the favorites and recently played lists.
         /// </summary>
-        protected void SetupContextItems()
+        public void SetupContextItems()
         {
             RPJumpLists jl = _jumpLists as RPJumpLists;
             if (jl != null)
@@ -551,7 +559,7 @@ namespace RadeonPro
         /// Turns the hook's API monitoring off or on for every application; while it is off the
         /// taskbar button carries the busy overlay. The choice is kept as MasterDisabled.
         /// </summary>
-        protected void ToggleCurrentApiMonitoring()
+        public void ToggleCurrentApiMonitoring()
         {
             _masterDisabled = !_masterDisabled;
             RPConfig.SetConfigValue("MasterDisabled", _masterDisabled ? 1 : 0);
@@ -598,7 +606,8 @@ namespace RadeonPro
 
         /// <summary>
         /// Serves the web interface on 127.0.0.1 at the port set as WebInterfacePort (0, the
-        /// default, leaves it off). The pages are put into htdocs the first time.
+        /// default, leaves it off). The pages are put into htdocs for the current language the
+        /// first time.
         /// </summary>
         public void StartWebInterface()
         {
@@ -606,7 +615,7 @@ namespace RadeonPro
             if (port <= 0 || _webListener != null)
                 return;
 
-            string htdocs = Path.Combine(Path.Combine(RadeonProLocalData, "htdocs"), DefaultCulture);
+            string htdocs = Path.Combine(Path.Combine(RadeonProLocalData, "htdocs"), string.IsNullOrEmpty(AppConfig.CurrentCulture) ? DefaultCulture : AppConfig.CurrentCulture);
             if (!Directory.Exists(htdocs))
             {
                 Directory.CreateDirectory(htdocs);
