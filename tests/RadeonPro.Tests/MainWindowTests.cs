@@ -16,11 +16,11 @@ namespace RadeonPro.Tests
         public void StartShowsWindowWithTrayIconAndTakesMonitoringArgument()
         {
             BaseForm window = Start("--disable");
-            WaitFor(() => (int)RPConfig.GetConfigValue("ApiMonitoring", 1) == 0);
+            WaitFor(() => (int)RPConfig.GetConfigValue("MasterDisabled", 0) == 1);
 
             Assert.True(window.Visible);
             Assert.True(Field<NotifyIcon>(window, "notify_tray").Visible);
-            Assert.Equal(0, (int)RPConfig.GetConfigValue("ApiMonitoring", 1));
+            Assert.Equal(1, (int)RPConfig.GetConfigValue("MasterDisabled", 0));
         }
 
         [Fact]

@@ -139,6 +139,10 @@ namespace RadeonPro
             this.tool_open = new ToolStripMenuItem();
             this.ctx_updates = new ToolStripMenuItem();
             this.tool_tray_exit = new ToolStripMenuItem();
+            this.tool_favorites = new ToolStripMenuItem();
+            this.tool_recent = new ToolStripMenuItem();
+            this.radio_scope_global = new RadioButton();
+            this.radio_scope_profile = new RadioButton();
             this.notify_tray = new NotifyIcon(this.components);
             this.open = new OpenFileDialog();
             this.browser = new FolderBrowserDialog();
@@ -250,7 +254,11 @@ namespace RadeonPro
             // 
             // ctx_tray
             // 
-            this.ctx_tray.Items.AddRange(new ToolStripItem[] { this.tool_open, this.ctx_updates, this.tool_tray_exit });
+            this.ctx_tray.Items.AddRange(new ToolStripItem[] { this.tool_open, this.tool_favorites, this.tool_recent, this.ctx_updates, this.tool_tray_exit });
+            this.tool_favorites.Name = "tool_favorites";
+            this.tool_favorites.Text = "Favorites";
+            this.tool_recent.Name = "tool_recent";
+            this.tool_recent.Text = "Recently played";
             this.ctx_tray.Name = "ctx_tray";
             SetMenuItem(this.tool_open, "tool_open", "Open", this.tool_open_Click);
             SetMenuItem(this.ctx_updates, "ctx_updates", "Updates", this.ctx_updates_Click);
@@ -283,6 +291,22 @@ namespace RadeonPro
             this.list_profiles.Name = "list_profiles";
             this.list_profiles.Size = new Size(360, 420);
             this.list_profiles.View = View.Details;
+            this.list_profiles.SelectedIndexChanged += new EventHandler(this.list_profiles_SelectedIndexChanged);
+            this.list_profiles.KeyPress += new KeyPressEventHandler(this.list_profiles_KeyPress);
+            this._textFilter.TextChanged += new EventHandler(this._textFilter_TextChanged);
+            this._listFilter.Click += new EventHandler(this._listFilter_Click);
+            this._buttonClearFilter.Click += new EventHandler(this._buttonClearFilter_Click);
+            this.radio_scope_global.Location = new Point(380, 510);
+            this.radio_scope_global.Name = "radio_scope_global";
+            this.radio_scope_global.Size = new Size(120, 20);
+            this.radio_scope_global.Text = "Global";
+            this.radio_scope_global.CheckedChanged += new EventHandler(this.radio_scope_CheckedChanged);
+            this.radio_scope_profile.Checked = true;
+            this.radio_scope_profile.Location = new Point(510, 510);
+            this.radio_scope_profile.Name = "radio_scope_profile";
+            this.radio_scope_profile.Size = new Size(120, 20);
+            this.radio_scope_profile.Text = "Profile";
+            this.radio_scope_profile.CheckedChanged += new EventHandler(this.radio_scope_CheckedChanged);
             this._textFilter.Location = new Point(8, 30);
             this._textFilter.Name = "_textFilter";
             this._textFilter.Size = new Size(300, 20);
@@ -370,6 +394,7 @@ namespace RadeonPro
             this.data_smaa.Rows.Add("SMAA_MAX_SEARCH_STEPS", 16M);
             this.data_smaa.Rows.Add("SMAA_MAX_SEARCH_STEPS_DIAG", 8M);
             this.data_smaa.Rows.Add("SMAA_CORNER_ROUNDING", 25M);
+            this.data_smaa.CellValueChanged += new DataGridViewCellEventHandler(this.data_smaa_CellValueChanged);
             SetGroup(this.group_fxaa, "group_fxaa", "FXAA", 4, 362, 185, 56, this.group_fxaa_TitleCheckedChanged);
             this.group_fxaa.Controls.Add(this.comboFXAAQuality);
             SetCombo(this.comboFXAAQuality, "comboFXAAQuality", 8, 22, this.comboFXAAQuality_SelectedIndexChanged);
@@ -426,6 +451,7 @@ namespace RadeonPro
             // tab_launcher
             // 
             SetCombo(this.combo_launcher, "combo_launcher", 8, 8, this.combo_launcher_SelectedIndexChanged);
+            this.combo_launcher.Items.AddRange(new object[] { "None", "Launcher", "Game", "Launcher and game" });
             this.group_launcher.Controls.AddRange(new Control[] { this.text_launcher, this.link_launcher_browse });
             this.group_launcher.Location = new Point(8, 36);
             this.group_launcher.Name = "group_launcher";
@@ -465,7 +491,7 @@ namespace RadeonPro
             // BaseForm
             // 
             this.ClientSize = new Size(784, 566);
-            this.Controls.AddRange(new Control[] { this.tabs, this.list_profiles, this._textFilter, this._buttonClearFilter, this._listFilter, this.label_current_profile, this.label_current_settings, this.button_save, this.button_discard, this.picture_radeon, this.picture_donate, this.linkLabel1, this.menu_main });
+            this.Controls.AddRange(new Control[] { this.tabs, this.list_profiles, this._textFilter, this._buttonClearFilter, this._listFilter, this.label_current_profile, this.label_current_settings, this.radio_scope_global, this.radio_scope_profile, this.button_save, this.button_discard, this.picture_radeon, this.picture_donate, this.linkLabel1, this.menu_main });
             this.MainMenuStrip = this.menu_main;
             this.Name = "BaseForm";
             this.Text = "RadeonPro";

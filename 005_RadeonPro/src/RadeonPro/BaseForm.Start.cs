@@ -74,7 +74,7 @@ namespace RadeonPro
             _rootPath = _installPath = Path.GetDirectoryName(Application.ExecutablePath);
             _currentSkin = (string)RPConfig.GetConfigValue("Skin_Path", string.Empty);
             _lastUsedFolder = (string)RPConfig.GetConfigValue("LastUsedFolder", string.Empty);
-            _masterDisabled = (int)RPConfig.GetConfigValue("ApiMonitoring", 1) == 0;
+            _masterDisabled = (int)RPConfig.GetConfigValue("MasterDisabled", 0) == 1;
             _currentControlSet = @"SYSTEM\CurrentControlSet";
             _isVistaOrGreater = Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major >= 6;
             _isSevenOrGreater = _isVistaOrGreater && Environment.OSVersion.Version >= new Version(6, 1);
@@ -105,6 +105,7 @@ namespace RadeonPro
             LoadApplicationProfiles();
             RebuildLists();
             SetupContextItems();
+            StartWebInterface();
             SyncDrivers();
             LoadCompatibilityProfiles();
             LoadScriptTemplates();
@@ -151,7 +152,8 @@ namespace RadeonPro
                         break;
                     case "--enable":
                     case "--disable":
-                        SetApiMonitoring(args[i] == "--enable");
+                        if (_masterDisabled == (args[i] == "--enable"))
+                            ToggleCurrentApiMonitoring();
                         break;
                     case "--start":
                         if (++i < args.Length)
@@ -168,7 +170,13 @@ namespace RadeonPro
             using (_formWizard = new MainForm())
             {
                 _formWizard.add_PathValidating(new PathValidatingHandler(OnWizardPathValidating));
-                _formWizard.ShowDialog(this);
+                if (_formWizard.ShowDialog(this) == DialogResult.OK)
+                {
+                    ProfileInfo profile = _formWizard.BuildProfile();
+                    SaveProfileXml(profile, GetProfileKey(profile.Executable));
+                    LoadApplicationProfiles();
+                    RebuildLists();
+                }
             }
             _formWizard = null;
         }
@@ -177,17 +185,6 @@ namespace RadeonPro
         {
             if (_profiles.ContainsKey(GetProfileKey(e.Executable)))
                 e.Cancel = true;
-        }
-
-        public void SetApiMonitoring(bool enabled)
-        {
-            _masterDisabled = !enabled;
-            RPConfig.SetConfigValue("ApiMonitoring", enabled ? 1 : 0);
-            if (enabled)
-                SetCallback();
-            else
-                ResetCallback();
-            ((RPJumpLists)_jumpLists).AddUserTasks(enabled ? 1 : 0);
         }
 
         public void StartProfile(string exe)
