@@ -98,8 +98,11 @@ namespace RadeonPro.Tests
                 form.Buttons = MessageBoxButtons.YesNo;
                 form.RememberRegistryKey = name;
                 Assert.False(form.CheckRememberedSetting());
-                form.RememberChecked = true;
-                OnDialog<FormRememberSetting>(f => ((Button)f.Controls.Find("button_yes", true)[0]).PerformClick());
+                OnDialog<FormRememberSetting>(f =>
+                {
+                    ((CheckBox)f.Controls.Find("check_remember", true)[0]).Checked = true;
+                    ((Button)f.Controls.Find("button_yes", true)[0]).PerformClick();
+                });
                 form.ShowDialog();
                 Assert.True(form.CheckRememberedSetting());
             }
