@@ -43,7 +43,7 @@ namespace RadeonPro.Tests
         public void HelpOpensTheControlsHelpPageInTheBrowser()
         {
             string seen = Path.Combine(DataFolder, "url.txt");
-            string browser = Path.Combine(DataFolder, "browser.sh");
+            string browser = Path.Combine(DataFolder, "browser-exe");
             File.WriteAllText(browser, "#!/bin/sh\necho \"$1\" > " + seen + "\n");
             File.SetAttributes(browser, FileAttributes.Normal);
             System.Diagnostics.Process.Start("chmod", "+x " + browser).WaitForExit();
@@ -113,21 +113,25 @@ namespace RadeonPro.Tests
         {
             Start();
             int percent = -1;
+            DialogResult result;
             using (ProgressForm form = new ProgressForm())
             {
                 form.totalSteps = 100;
-                form.itemCount = 2;
+                form.itemCount = 1;
                 Thread worker = new Thread(() =>
                 {
                     form.loadedEvent.WaitOne();
-                    percent = form.ReportProgress("file", 1, 50);
+                    percent = form.ReportProgress("file", 0, 50);
+                    form.ReportProgress("done", -1, -1);
+                    form.continueEvent.Set();
                     form.Invoke(new MethodInvoker(() => form.Controls.OfType<Button>().First().PerformClick()));
                 });
                 worker.Start();
-                form.ShowDialog();
+                result = form.ShowDialog();
                 worker.Join(5000);
             }
-            Assert.InRange(percent, 1, 100);
+            Assert.Equal(50, percent);
+            Assert.Equal(DialogResult.OK, result);
         }
 
         [Fact]

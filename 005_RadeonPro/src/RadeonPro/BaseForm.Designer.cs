@@ -275,12 +275,15 @@ namespace RadeonPro
             // list_profiles
             // 
             this.column_name.Name = "column_name";
+            this.column_name.Tag = "column_name";
             this.column_name.Text = "Name";
             this.column_name.Width = 140;
             this.column_exe.Name = "column_exe";
+            this.column_exe.Tag = "column_exe";
             this.column_exe.Text = "Executable";
             this.column_exe.Width = 140;
             this.column_triggers.Name = "column_triggers";
+            this.column_triggers.Tag = "column_triggers";
             this.column_triggers.Text = "Triggers";
             this.column_triggers.Width = 60;
             this.list_profiles.Columns.AddRange(new ColumnHeader[] { this.column_name, this.column_exe, this.column_triggers });
@@ -363,6 +366,7 @@ namespace RadeonPro
             SetGroup(this.group_aa, "group_aa", "Antialiasing", 4, 4, 380, 190, this.group_aa_TitleCheckedChanged);
             this.group_aa.Controls.AddRange(new Control[] { this.comboAALevel, this.trackAALevel, this.label_aa_quality, this.label_aa_samples, this.radio_MS, this.radio_cfaa_edge, this.radio_cfaa_narrow, this.radio_cfaa_wide, this.combo_aa_profile, this.link_manage_profiles_aa });
             SetCombo(this.comboAALevel, "comboAALevel", 8, 22, this.comboAALevel_SelectedIndexChanged);
+            this.comboAALevel.Items.AddRange(new object[] { "Use application settings", "Enhance application settings", "Override application settings" });
             this.trackAALevel.Location = new Point(180, 20);
             this.trackAALevel.Maximum = 7;
             this.trackAALevel.Name = "trackAALevel";
@@ -380,6 +384,7 @@ namespace RadeonPro
             SetGroup(this.group_smaa, "group_smaa", "SMAA", 4, 198, 380, 160, this.group_smaa_TitleCheckedChanged);
             this.group_smaa.Controls.AddRange(new Control[] { this.comboSMAALevel, this.comboSMAAQuality, this.data_smaa });
             SetCombo(this.comboSMAALevel, "comboSMAALevel", 8, 22, this.comboSMAALevel_SelectedIndexChanged);
+            this.comboSMAALevel.Items.AddRange(new object[] { "Low", "Medium", "High", "Ultra" });
             SetCombo(this.comboSMAAQuality, "comboSMAAQuality", 180, 22, this.comboSMAAQuality_SelectedIndexChanged);
             this.comboSMAAQuality.Items.AddRange(new object[] { "Default", "Low", "Medium", "High", "Ultra", "Custom" });
             this.data_smaa.AllowUserToAddRows = false;
@@ -398,6 +403,7 @@ namespace RadeonPro
             SetGroup(this.group_fxaa, "group_fxaa", "FXAA", 4, 362, 185, 56, this.group_fxaa_TitleCheckedChanged);
             this.group_fxaa.Controls.Add(this.comboFXAAQuality);
             SetCombo(this.comboFXAAQuality, "comboFXAAQuality", 8, 22, this.comboFXAAQuality_SelectedIndexChanged);
+            this.comboFXAAQuality.Items.AddRange(new object[] { "Low", "Medium", "High", "Ultra" });
             SetGroup(this.group_aaa, "group_aaa", "Adaptive AA", 195, 362, 189, 56, this.group_aaa_TitleCheckedChanged);
             this.tab_aa.Controls.AddRange(new Control[] { this.group_aa, this.group_smaa, this.group_fxaa, this.group_aaa });
             // 
@@ -406,7 +412,9 @@ namespace RadeonPro
             SetGroup(this.group_ao, "group_ao", "Ambient occlusion", 4, 4, 380, 56, this.group_ao_TitleCheckedChanged);
             this.group_ao.Controls.AddRange(new Control[] { this.combo_ao_type, this.combo_ao_quality });
             SetCombo(this.combo_ao_type, "combo_ao_type", 8, 22, this.combo_ao_type_SelectedIndexChanged);
+            this.combo_ao_type.Items.AddRange(new object[] { "SSAO", "HBAO", "HDAO" });
             SetCombo(this.combo_ao_quality, "combo_ao_quality", 180, 22, this.combo_ao_quality_SelectedIndexChanged);
+            this.combo_ao_quality.Items.AddRange(new object[] { "Low", "Medium", "High" });
             SetGroup(this.group_aaf, "group_aaf", "Surface format", 4, 64, 185, 56, this.group_aaf_TitleCheckedChanged);
             this.group_aaf.Controls.Add(this.check_surface_format_opt);
             SetCheck(this.check_surface_format_opt, "check_surface_format_opt", "Optimize", 8, 22, this.check_surface_format_opt_Click);

@@ -316,9 +316,10 @@ namespace RadeonPro
       if (this.closeBtn.Tag != null && (int)this.closeBtn.Tag == 1)
       {
         this.closed = true;
-        this.DialogResult = DialogResult.OK;
         this.continueEvent.WaitOne();
         this.finishedEvent.Set();
+        // Set last: the form may close, and release the events, as soon as it has a result.
+        this.DialogResult = DialogResult.OK;
       }
       else
       {
