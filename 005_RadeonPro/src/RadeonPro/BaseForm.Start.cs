@@ -13,7 +13,7 @@ namespace RadeonPro
     public partial class BaseForm
     {
         public static XmlTranslator Translator { get; private set; }
-        public static new BaseForm Form { get; private set; }
+        public static BaseForm Form { get; private set; }
         public static string RadeonProSite { get { return (string)RPConfig.GetConfigValue("RadeonProSite", "127.0.0.1:8642"); } }
         public static Radeon Radeon { get; private set; }
         public static SystemInfo2 SystemInfo { get { return _systemInfo; } }
