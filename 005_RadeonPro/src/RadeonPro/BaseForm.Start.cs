@@ -172,10 +172,18 @@ namespace RadeonPro
                 _formWizard.add_PathValidating(new PathValidatingHandler(OnWizardPathValidating));
                 if (_formWizard.ShowDialog(this) == DialogResult.OK)
                 {
-                    ProfileInfo profile = _formWizard.BuildProfile();
-                    SaveProfileXml(profile, GetProfileKey(profile.Executable));
-                    LoadApplicationProfiles();
-                    RebuildLists();
+                    try
+                    {
+                        ProfileInfo profile = _formWizard.BuildProfile();
+                        SaveProfileXml(profile, GetProfileKey(profile.Executable));
+                        LoadApplicationProfiles();
+                        RebuildLists();
+                    }
+                    catch (FormatException ex)
+                    {
+                        AppConfig.Log(ex.ToString());
+                        ShowMessageBox(ex.Message);
+                    }
                 }
             }
             _formWizard = null;
