@@ -217,9 +217,9 @@ public sealed partial class MainForm : Form
 		{
 			foreach (ResourceEntry patch in DataCatalog.GetEntries())
 			{
-				int groupId, patchId;
+				int patchId;
 
-				if (Int32.TryParse(patch.GroupId, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out groupId) && groupId == entry.ID &&
+				if (Convert.ToInt32(patch.GroupId) == entry.ID &&
 					Int32.TryParse(patch.Name, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out patchId) && patchId == deviceId)
 				{
 					found = patch;
