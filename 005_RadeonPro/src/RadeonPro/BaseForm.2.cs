@@ -61,7 +61,7 @@ namespace RadeonPro
 
 		static string GetEscapeString(string s)
 		{
-			return HttpUtility.HtmlEncode(s.Replace(@"\", "\\\\").Replace("\"", "\\\""));
+			return HttpUtility.HtmlEncode(s).Replace(@"\", "\\\\").Replace("\"", "\\\"");
 		}
 
 		static bool IsSpecialCommand(string cmd, ResponseData e, RequestData p)
@@ -473,7 +473,7 @@ FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 						}
 					}
 					cTaskDialog.ShowTaskDialogBox(this, my_lang["IdsOpPurgeProfile"], my_lang["IdsMsgPurgeProfile"], string.Empty, msg.ToString(), string.Empty, string.Empty, string.Empty, string.Format("{0}|{1}", my_lang["IDS_DELETE"], my_lang["IdsOpCancel"]), eTaskDialogButtons.None, eSysIcons.Question, eSysIcons.Question);
-					if (cTaskDialog.CommandButtonResult == 0)
+					if (cTaskDialog.CommandButtonResult != 0)
 						return;
 					foreach (ProfileInfo p in profilesToPurge)
 					{

@@ -215,7 +215,7 @@ namespace RadeonPro
             {
                 return new Control[] {
                     group_aa, comboAALevel, trackAALevel, radio_MS, radio_cfaa_edge, radio_cfaa_narrow, radio_cfaa_wide,
-                    group_smaa, comboSMAAQuality, group_fxaa, comboFXAAQuality, group_ao, combo_ao_type, combo_ao_quality,
+                    group_smaa, comboSMAALevel, comboSMAAQuality, group_fxaa, comboFXAAQuality, group_ao, combo_ao_type, combo_ao_quality,
                     group_aaf, group_aaa, group_af, group_taa, group_xfire, combo_aa_profile, combo_xfire_compat,
                     group_tess, group_osd_settings, group_vsync, check_surface_format_opt, check_mlaa, check_windowed,
                     check_driver_cfx, check_driver_d3d, check_driver_ogl, track_ai, text_refresh_rate, text_working_dir,
@@ -313,7 +313,6 @@ namespace RadeonPro
                 foreach (Control c in EditorControls)
                     SetControlValue(c, pi.GetProperty(c.Name) ?? _editorDefaults[c.Name]);
                 setSmaaCustomValues(pi.GetProperty(data_smaa.Name) ?? _editorDefaults[data_smaa.Name]);
-                data_smaa.Enabled = comboSMAAQuality.SelectedIndex == comboSMAAQuality.Items.Count - 1;
 
                 foreach (GroupBoxCheckBoxTitle g in EditorGroups)
                 {
@@ -321,6 +320,7 @@ namespace RadeonPro
                         g.Checked = true;
                     g.Enabled = g.Checked;
                 }
+                data_smaa.Enabled = group_smaa.Checked && comboSMAAQuality.SelectedIndex == comboSMAAQuality.Items.Count - 1;
 
                 int method;
                 int.TryParse(pi.Method, out method);
