@@ -19,6 +19,7 @@ namespace RadeonPro.Tests
         public void ProfileFileShowsInListAndSelectionShowsItsSettings()
         {
             string key = MakeProfile("Alpha", "alpha.sh", "<item property=\"group_fxaa\" value=\"1\"/><item property=\"comboFXAAQuality\" value=\"2\"/>");
+            File.WriteAllText(Path.Combine(DataFolder, "profiles", "broken.xml"), "<profile");
             BaseForm window = Start();
 
             Select(window, key);
@@ -112,6 +113,7 @@ namespace RadeonPro.Tests
             Select(window, key);
 
             Field<RadioButton>(window, "radio_scope_global").Checked = true;
+            Field<GroupBoxCheckBoxTitle>(window, "group_fxaa").Checked = false;
             Assert.True(Field<GroupBoxCheckBoxTitle>(window, "group_fxaa").Checked);
             Field<ComboBox>(window, "comboFXAAQuality").SelectedIndex = 1;
             window.Quit();
@@ -162,10 +164,12 @@ namespace RadeonPro.Tests
             BaseForm window = Start();
             Select(window, key);
 
+            Directory.CreateDirectory(Exe("home"));
+            Field<TextBox>(window, "text_working_dir").Text = Exe("home");
             window.StartProfile(Exe("alpha.sh"));
-            WaitFor(() => File.Exists(launched));
+            WaitFor(() => File.Exists(launched) && File.ReadAllText(launched).Length > 0);
 
-            Assert.True(File.Exists(launched));
+            Assert.Equal(Exe("home"), File.ReadAllText(launched).Trim());
             Assert.Equal(1, Field<ComboBox>(window, "combo_launcher").SelectedIndex);
         }
 
@@ -223,6 +227,19 @@ namespace RadeonPro.Tests
             Assert.Contains(TaskbarManager.Instance.JumpListCategories.SelectMany(c => c.Items), l => l.Arguments == "--start \"" + Exe("alpha.sh") + "\"");
             Assert.Contains("favorite=\"1\"", File.ReadAllText(ProfileFile(key)));
             Assert.Contains("Name_CN=\"Alpha\" AppName=\"alpha.sh\"", File.ReadAllText(Path.Combine(DataFolder, "RadeonPro.xml")));
+        }
+
+        [Fact]
+        public void FavoritesAndRecentlyPlayedLoadFromTheProfilesAtStart()
+        {
+            MakeProfile("Alpha", "alpha.sh", string.Empty, " favorite=\"1\"");
+            MakeProfile("Beta", "beta.sh", string.Empty, " played=\"" + new DateTime(2020, 1, 1).ToBinary().ToString("x") + "\"");
+            MakeProfile("Gamma", "gamma.sh", string.Empty, " played=\"" + new DateTime(2021, 1, 1).ToBinary().ToString("x") + "\"");
+
+            BaseForm window = Start();
+
+            Assert.Equal(new[] { "Alpha" }, Field<ToolStripMenuItem>(window, "tool_favorites").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+            Assert.Equal(new[] { "Gamma", "Beta" }, Field<ToolStripMenuItem>(window, "tool_recent").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
         }
 
         [Fact]
@@ -310,7 +327,7 @@ namespace RadeonPro.Tests
 
         private void Script(string name, string marker)
         {
-            File.WriteAllText(Exe(name), "#!/bin/sh\ntouch " + marker + "\n");
+            File.WriteAllText(Exe(name), "#!/bin/sh\npwd > " + marker + "\n");
             System.Diagnostics.Process.Start("chmod", "+x " + Exe(name)).WaitForExit();
         }
 
