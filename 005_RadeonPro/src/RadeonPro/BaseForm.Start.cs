@@ -94,13 +94,8 @@ namespace RadeonPro
             RestorePosition();
 
             ProcessMap = new ProcessWindowCloser();
-            RPJumpLists jumpLists = new RPJumpLists();
-            jumpLists.Translator = my_lang;
-            jumpLists.ProgramExecutable = MyExecutable;
-            jumpLists.InitializeJumpList();
-            jumpLists.AddUserTasks(_masterDisabled ? 0 : 1);
-            _jumpLists = jumpLists;
-            _jumpListsType = jumpLists.GetType();
+            _jumpLists = new RPJumpLists();
+            _jumpListsType = _jumpLists.GetType();
 
             LoadApplicationProfiles();
             RebuildLists();
