@@ -361,12 +361,13 @@ sealed class HintPopup : UserControl {
 		if (this.Handle == IntPtr.Zero)
 			this.CreateControl();
 		
-		// Detaches the window so it floats as a top-level window; SW_SHOWNORMAL (1) shows it
-		// without going through the Visible property.
+		// Detaches the window so it floats as a top-level window; SW_SHOWNORMAL (1) shows it.
+		// Under Mono the window call does not reach the control, so its own state is set too.
 		SetParent(this.Handle, IntPtr.Zero);
 		currentArgIndex = 0;
 		UpdateCurrent();
 		ShowWindow(this.Handle, 1);
+		this.Visible = true;
 	}
 	int end;
 	int currentArgIndex;

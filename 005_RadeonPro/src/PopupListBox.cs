@@ -36,5 +36,7 @@ sealed class PopupListBox : ListBox {
 		
 		SetParent(Handle, IntPtr.Zero);
 		ShowWindow(Handle, 1);
+		// Under Mono the window call does not reach the control, so its own state is set too.
+		Visible = true;
 	}
 }

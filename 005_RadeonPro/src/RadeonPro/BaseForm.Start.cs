@@ -82,11 +82,11 @@ namespace RadeonPro
             _radeon = Radeon = new Radeon();
             _systemInfo = new SystemInfo2();
 
+            using (Stream s = GetEmbeddedFile("RadeonPro.scripting-functions.xml"))
+                RadeonPro.Controls.JsEdit.Translator = new ScriptingTranslator(s);
             InitializeComponent();
             using (Stream s = GetEmbeddedFile("RadeonPro.translation.xml"))
                 my_lang = Translator = new XmlTranslator(this, "RadeonPro", s, AppConfig.GetLanguage());
-            using (Stream s = GetEmbeddedFile("RadeonPro.scripting-functions.xml"))
-                RadeonPro.Controls.JsEdit.Translator = new ScriptingTranslator(s);
             Icon = notify_tray.Icon = Icon.ExtractAssociatedIcon(Application.ExecutablePath);
             notify_tray.Visible = true;
             text_pre_script.ParentForm = this;

@@ -567,16 +567,16 @@ namespace RadeonPro.Controls
             result.AppendFormat(@"\red{0}\green{1}\blue{2};", _methodColor.R, _methodColor.G, _methodColor.B);
             result.Append(@"}");
 
-            string fColor = @"\cf1";
-            string fKeyword = @"\cf3";
-            string fQuting = @"\cf4";
-            string fComment = @"\cf5";
+            string fColor = @"cf1";
+            string fKeyword = @"cf3";
+            string fQuting = @"cf4";
+            string fComment = @"cf5";
 
             try
             {
                 // The capturing group makes Split return each separator as an item of its own, so
                 // separators are copied to the output as well.
-                Regex reg = new Regex(@"(\[|\]|\(|\)|\{|\}|\^|\+|\-|\*|\/|\;|\,|\s|\t|\r|\n)");
+                Regex reg = new Regex(@"(\/\/|""|'|\[|\]|\(|\)|\{|\}|\^|\+|\-|\*|\/|\;|\,|\s|\t|\r|\n)");
                 // startQuoting marks an open comment and commentI an open string literal, both -1
                 // when closed. endTypeQuoting records which character or line end closes the open
                 // one.
@@ -587,7 +587,8 @@ namespace RadeonPro.Controls
                 string[] split = reg.Split(this.Text);
                 foreach (string str in split)
                 {
-                    string item = str;
+                    // RTF's own special characters are escaped so that they stay in the text.
+                    string item = str.Replace(@"\", @"\\").Replace("{", @"\{").Replace("}", @"\}");
                     if (item == "\t" || item == " ")
                     {
                         item = @"\~" + item;
@@ -715,7 +716,7 @@ namespace RadeonPro.Controls
                 return k;
             }
 
-            string intelliColor = @"\cf2";
+            string intelliColor = @"cf2";
             string res = String.Format(@"{0}\{1}{2}", k.Substring(0, i), intelliColor, k.Substring(i));
             return res;
         }
@@ -1019,6 +1020,9 @@ namespace RadeonPro.Controls
                 // outside the editor's bounds.
                 JsEdit.SetParent(Handle, IntPtr.Zero);
                 JsEdit.ShowWindow(Handle, SW_SHOWNORMAL);
+                // Under Mono the window call does not reach the control, so its own state is set
+                // too.
+                this.Visible = true;
                 return;
             }
 
