@@ -350,6 +350,8 @@ sealed class HintPopup : UserControl {
 			// the taskbar and does not take focus from the editor.
 			createParams.ExStyle |= 0x80 | 0x8000000;
 			createParams.Parent = IntPtr.Zero;
+			// WS_POPUP instead of WS_CHILD: a top-level window even where SetParent does nothing (Mono).
+			createParams.Style = (createParams.Style & ~0x40000000) | unchecked((int)0x80000000);
 			return createParams;
 		}
 	}

@@ -20,6 +20,8 @@ sealed class PopupListBox : ListBox {
 			CreateParams createParams = base.CreateParams;
 			createParams.ExStyle |= 0x80 | 0x8000000;
 			createParams.Parent = IntPtr.Zero;
+			// WS_POPUP instead of WS_CHILD: a top-level window even where SetParent does nothing (Mono).
+			createParams.Style = (createParams.Style & ~0x40000000) | unchecked((int)0x80000000);
 			return createParams;
 		}
 	}

@@ -1041,6 +1041,9 @@ namespace RadeonPro.Controls
                     // tool window style keeps it off the taskbar.
                     p.ExStyle = p.ExStyle | WS_EX_NOACTIVATE | WS_EX_TOOLWINDOW;
                     p.Parent = System.IntPtr.Zero;
+                    // WS_POPUP instead of WS_CHILD: a top-level window even where SetParent does
+                    // nothing (Mono).
+                    p.Style = (p.Style & ~0x40000000) | unchecked((int)0x80000000);
                 }
                 return p;
             }
