@@ -350,6 +350,8 @@ sealed class HintPopup : UserControl {
 			// the taskbar and does not take focus from the editor.
 			createParams.ExStyle |= 0x80 | 0x8000000;
 			createParams.Parent = IntPtr.Zero;
+			// WS_POPUP instead of WS_CHILD: a top-level window even where SetParent does nothing (Mono).
+			createParams.Style = (createParams.Style & ~0x40000000) | unchecked((int)0x80000000);
 			return createParams;
 		}
 	}
@@ -361,12 +363,13 @@ sealed class HintPopup : UserControl {
 		if (this.Handle == IntPtr.Zero)
 			this.CreateControl();
 		
-		// Detaches the window so it floats as a top-level window; SW_SHOWNORMAL (1) shows it
-		// without going through the Visible property.
+		// Detaches the window so it floats as a top-level window; SW_SHOWNORMAL (1) shows it.
+		// Under Mono the window call does not reach the control, so its own state is set too.
 		SetParent(this.Handle, IntPtr.Zero);
 		currentArgIndex = 0;
 		UpdateCurrent();
 		ShowWindow(this.Handle, 1);
+		this.Visible = true;
 	}
 	int end;
 	int currentArgIndex;
