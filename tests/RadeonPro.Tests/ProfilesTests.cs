@@ -227,6 +227,12 @@ namespace RadeonPro.Tests
             Assert.Contains(TaskbarManager.Instance.JumpListCategories.SelectMany(c => c.Items), l => l.Arguments == "--start \"" + Exe("alpha.sh") + "\"");
             Assert.Contains("favorite=\"1\"", File.ReadAllText(ProfileFile(key)));
             Assert.Contains("Name_CN=\"Alpha\" AppName=\"alpha.sh\"", File.ReadAllText(Path.Combine(DataFolder, "RadeonPro.xml")));
+
+            TaskbarManager.Instance.RemoveJumpListItem(TaskbarManager.Instance.JumpListCategories.SelectMany(c => c.Items).First(l => l.Title == "Alpha"));
+            Invoke(window, "SetupContextItems");
+            Invoke(window, "SetupContextItems");
+            Assert.Contains("favorite=\"0\"", File.ReadAllText(ProfileFile(key)));
+            Assert.Empty(Field<ToolStripMenuItem>(window, "tool_favorites").DropDownItems);
         }
 
         [Fact]

@@ -506,6 +506,7 @@ namespace RadeonPro
                     jl.ProgramExecutable = MyExecutable;
                     jl.SetApplicationId("RadeonPro");
                     jl.InitializeJumpList();
+                    jl.ItemRemoved += new JumpListItemRemovedEventHandler(OnJumpListItemRemoved);
                     _jumpListsReady = true;
                 }
                 jl.AddUserTasks(_masterDisabled ? 0 : 1);
@@ -513,6 +514,24 @@ namespace RadeonPro
             tool_disable_api_monitoring.Checked = _masterDisabled;
             _needLaunchContextUpdate = true;
             UpdateContextMenuLists();
+        }
+
+        /// <summary>
+        /// An entry the user removed from the jump list leaves its profile's favorites, or else its
+        /// recently played.
+        /// </summary>
+        private void OnJumpListItemRemoved(object sender, JumpListItemRemovedEventArgs e)
+        {
+            string key = GetProfileKey(e.Arguments.Replace("--start", string.Empty).Trim().Trim('"'));
+            if (!_profiles.ContainsKey(key))
+                return;
+            ProfileInfo pi = _profiles[key];
+            if (pi.IsFavorite)
+                pi.IsFavorite = false;
+            else
+                pi.LastPlayed = DateTime.MinValue;
+            pi.Save();
+            _needLaunchContextUpdate = true;
         }
 
         /// <summary>
