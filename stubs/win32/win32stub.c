@@ -2,7 +2,8 @@
  * Stand-in for the Windows API (user32, gdi32, kernel32) and the program's hook DLL, for running
  * under Mono on Linux. RadeonPro.exe.config maps those DLL names here with dllmap.
  * Processes are real (ids, image paths from /proc, waiting for an exit); the rest answers as a
- * plain desktop with one display, "\\.\DISPLAY1", and no keys held.
+ * plain desktop with one display and no keys held. The display is named "Display 0", as Mono's
+ * Screen names it, so that the program's Screen.PrimaryScreen.DeviceName finds it here.
  */
 #include <pthread.h>
 #include <stdint.h>
@@ -48,7 +49,7 @@ typedef struct
 _Static_assert(sizeof(DEVMODEA) == 156, "DEVMODEA layout");
 _Static_assert(sizeof(DISPLAY_DEVICEA) == 424, "DISPLAY_DEVICEA layout");
 
-#define DISPLAY_NAME "\\\\.\\DISPLAY1"
+#define DISPLAY_NAME "Display 0"
 #define ENUM_CURRENT_SETTINGS -1
 #define ENUM_REGISTRY_SETTINGS -2
 

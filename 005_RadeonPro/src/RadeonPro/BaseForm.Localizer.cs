@@ -1,3 +1,4 @@
+using System.IO;
 using System.Xml;
 
 namespace RadeonPro
@@ -14,6 +15,17 @@ namespace RadeonPro
             xml.AppendChild(xml.CreateElement(StringTable.Get(-1860798843)));
             AddControlsToLangFile(xml, Controls);
             return xml;
+        }
+
+        /// <summary>
+        /// Takes the translation document that the translation tool saved, when there is one.
+        /// </summary>
+        private void LoadLocalization()
+        {
+            string file = Path.Combine(RadeonProLocalData, "Localization.xml");
+            if (!File.Exists(file)) return;
+            using (Stream s = File.OpenRead(file))
+                my_lang.LoadDocument(s);
         }
     }
 }

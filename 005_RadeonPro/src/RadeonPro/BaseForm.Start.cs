@@ -85,6 +85,7 @@ namespace RadeonPro
             InitializeComponent();
             using (Stream s = GetEmbeddedFile("RadeonPro.translation.xml"))
                 my_lang = Translator = new XmlTranslator(this, "RadeonPro", s, AppConfig.GetLanguage());
+            LoadLocalization();
             using (Stream s = GetEmbeddedFile("RadeonPro.scripting-functions.xml"))
                 RadeonPro.Controls.JsEdit.Translator = new ScriptingTranslator(s);
             Icon = notify_tray.Icon = Icon.ExtractAssociatedIcon(Application.ExecutablePath);

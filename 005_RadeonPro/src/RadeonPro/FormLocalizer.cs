@@ -9,7 +9,7 @@ namespace RadeonPro
     /// <summary>
     /// Translation tool: lists every caption of the main window with its translation in one
     /// language from BaseForm.Translator, and saves the edited translations into the translator's
-    /// document and to Localization.xml in the local data folder.
+    /// document and to Localization.xml in the local data folder, which the next start loads.
     /// </summary>
     public sealed class FormLocalizer : Form
     {
@@ -96,7 +96,7 @@ namespace RadeonPro
             grid.Rows.Clear();
 
             XmlDocument entries = _owner.GetLangFileEntries();
-            XmlNode translation = GetTranslationNode(false);
+            XmlDocument doc = BaseForm.Translator.GetDocument();
             List<string> seen = new List<string>();
             foreach (XmlNode entry in entries.DocumentElement.ChildNodes)
             {
@@ -105,57 +105,48 @@ namespace RadeonPro
                 seen.Add(id);
 
                 string text = string.Empty;
-                XmlNode key = translation == null ? null : translation.SelectSingleNode(string.Format("key[@id='{0}']", id));
-                if (key != null && key.Attributes["val"] != null)
-                    text = key.Attributes["val"].Value;
+                XmlNode key = FindEntry(doc, id);
+                if (key != null && key.Attributes["txt"] != null)
+                    text = key.Attributes["txt"].Value.Replace("<l>", "\n").Replace("&lt;", "<");
 
                 grid.Rows.Add(id, entry.Attributes[StringTable.Get(-1860779075)].Value, text);
             }
         }
 
         /// <summary>
-        /// Writes each row into the language's key elements; an emptied cell removes its key.
+        /// Writes each row as the language's entry that XmlTranslator reads (e with w, l and txt,
+        /// line breaks as &lt;l&gt;); an emptied cell removes its entry.
         /// </summary>
         private void SaveTranslations()
         {
             grid.EndEdit();
-            XmlNode translation = GetTranslationNode(true);
+            XmlDocument doc = BaseForm.Translator.GetDocument();
             foreach (DataGridViewRow row in grid.Rows)
             {
                 string id = (string)row.Cells[0].Value;
-                string text = (string)row.Cells[2].Value ?? string.Empty;
-                XmlNode key = translation.SelectSingleNode(string.Format("key[@id='{0}']", id));
+                string text = row.Cells[2].Value as string ?? string.Empty;
+                XmlNode key = FindEntry(doc, id);
                 if (text.Length == 0)
                 {
-                    if (key != null) translation.RemoveChild(key);
+                    if (key != null) key.ParentNode.RemoveChild(key);
                     continue;
                 }
                 if (key == null)
                 {
-                    key = translation.AppendChild(translation.OwnerDocument.CreateElement("key"));
-                    key.Attributes.Append(translation.OwnerDocument.CreateAttribute("id")).Value = id;
+                    key = doc.DocumentElement.AppendChild(doc.CreateElement("e"));
+                    key.Attributes.Append(doc.CreateAttribute("w")).Value = id;
+                    key.Attributes.Append(doc.CreateAttribute("l")).Value = _language;
                 }
-                if (key.Attributes["val"] == null)
-                    key.Attributes.Append(translation.OwnerDocument.CreateAttribute("val"));
-                key.Attributes["val"].Value = text;
+                if (key.Attributes["txt"] == null)
+                    key.Attributes.Append(doc.CreateAttribute("txt"));
+                key.Attributes["txt"].Value = text.Replace("\r\n", "\n").Replace("<", "&lt;").Replace("\n", "<l>");
             }
-            translation.OwnerDocument.Save(Path.Combine(BaseForm.RadeonProLocalData, "Localization.xml"));
+            doc.Save(Path.Combine(BaseForm.RadeonProLocalData, "Localization.xml"));
         }
 
-        private XmlNode GetTranslationNode(bool create)
+        private XmlNode FindEntry(XmlDocument doc, string id)
         {
-            XmlDocument doc = BaseForm.Translator.GetDocument();
-            XmlNode translation = doc.SelectSingleNode(string.Format("//Translation[@name='{0}']", _language));
-            if (translation == null && create)
-            {
-                translation = doc.CreateElement("Translation");
-                translation.Attributes.Append(doc.CreateAttribute("name")).Value = _language;
-                if (doc.DocumentElement == null)
-                    doc.AppendChild(translation);
-                else
-                    doc.DocumentElement.AppendChild(translation);
-            }
-            return translation;
+            return doc.SelectSingleNode(string.Format("//e[@w='{0}'][@l='{1}']", id, _language));
         }
 
         private void buttonSave_Click(object sender, EventArgs e)

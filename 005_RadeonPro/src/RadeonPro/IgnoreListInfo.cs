@@ -54,7 +54,7 @@ namespace RadeonPro
     {
       return xml.SelectSingleNode(String.Format(
         @"IgnoreList/Executable[@Path=""{0}""]",
-        _xe(executable))) != null;
+        executable)) != null;
     }
 
     /// <summary>
