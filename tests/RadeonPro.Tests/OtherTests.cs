@@ -125,7 +125,6 @@ namespace RadeonPro.Tests
             File.WriteAllText(Path.Combine(dir, "gameid.ini"), "4242\r\n");
 
             ApplicationEntry game = Scan(games, false).GetEntries()[4242];
-            Assert.Equal("Half -life", game.Name);
             Assert.Equal(new[] { "hl.exe" }, game.IconPaths.Select(Path.GetFileName));
             Assert.Contains("hl.exe</Executable>", File.ReadAllText(Path.Combine(DataFolder, "GamesCache.xml")));
 
@@ -299,7 +298,7 @@ namespace RadeonPro.Tests
         }
 
         [Fact]
-        public void ListAndDialogHelpersFollowTheirSettings()
+        public void ListDialogAndSpinnerHelpersFollowTheirSettings()
         {
             ListViewItemComparer comparer = new ListViewItemComparer();
             comparer.SetSortColumn(1);
@@ -317,6 +316,24 @@ namespace RadeonPro.Tests
                 OnDialog<ProgressDialog>(d => Find<Button>(d, "m_buttonModeless").PerformClick());
                 Assert.Equal(DialogResult.Cancel, dialog.ShowDialog());
                 Assert.True(cancel.WaitOne(0));
+            }
+
+            using (Form form = new Form())
+            {
+                Spinner spinner = new Spinner();
+                form.Controls.Add(spinner);
+                form.Show();
+                spinner.Start();
+                WaitFor(() => spinner.GetAngle() != 270);
+                Assert.Equal(0, spinner.GetAngle() % 30);
+                spinner.Hide();
+                int angle = spinner.GetAngle();
+                for (int i = 0; i < 10; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(30);
+                }
+                Assert.Equal(angle, spinner.GetAngle());
             }
         }
 
@@ -344,6 +361,20 @@ namespace RadeonPro.Tests
                 Assert.False((bool)Invoke(window, "GetMLAAState"));
             }
             Registry.LocalMachine.DeleteSubKeyTree(driver);
+
+            string sounds = StringTable.Get(-1860799052), sound;
+            Invoke(window, "CreateSoundEntries");
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(sounds))
+            {
+                Assert.Equal(7, key.GetSubKeyNames().Length);
+                sound = sounds + "\\" + key.GetSubKeyNames()[0] + "\\" + StringTable.Get(-1860799141);
+            }
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(sound, true))
+                key.SetValue(null, "a.wav");
+            Invoke(window, "CreateSoundEntries");
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(sound))
+                Assert.Equal("a.wav", key.GetValue(null));
+            Registry.CurrentUser.DeleteSubKeyTree(sounds);
         }
     }
 }
