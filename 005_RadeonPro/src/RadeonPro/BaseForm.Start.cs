@@ -87,6 +87,7 @@ namespace RadeonPro
             InitializeComponent();
             using (Stream s = GetEmbeddedFile("RadeonPro.translation.xml"))
                 my_lang = Translator = new XmlTranslator(this, "RadeonPro", s, AppConfig.GetLanguage());
+            LoadLocalization();
             Icon = notify_tray.Icon = Icon.ExtractAssociatedIcon(Application.ExecutablePath);
             notify_tray.Visible = true;
             text_pre_script.ParentForm = this;
