@@ -332,13 +332,13 @@ public sealed class ApplicationScanner
     private bool LoadFromWebService(int gamebaseid, out ApplicationEntry currentGame)
     {
         string strRequest = string.Format(
-            "https://api.games.example/games/{0}.json", gamebaseid);
+            "http://{0}/games/{1}.json", BaseForm.RadeonProSite, gamebaseid);
 
         HttpDownloader wr = new HttpDownloader();
         wr.SetUrl(strRequest);
         wr.PostContentBufferSize = 16384;
-        wr.GetRequestCookies().Add(new Uri("http://api.games.example"), new System.Net.Cookie("ATIAppDetection", "True", "/"));
-        wr.GetRequestCookies().Add(new Uri("http://api.games.example"), new System.Net.Cookie("ATIGameDetection", "True", "/"));
+        wr.GetRequestCookies().Add(new Uri("http://" + BaseForm.RadeonProSite), new System.Net.Cookie("ATIAppDetection", "True", "/"));
+        wr.GetRequestCookies().Add(new Uri("http://" + BaseForm.RadeonProSite), new System.Net.Cookie("ATIGameDetection", "True", "/"));
 
         try
         {

@@ -231,21 +231,15 @@ namespace RadeonPro
                 {
                     if (string.Compare(_currentSkin, _formSkins.GetSkinPath(), true) != 0)
                     {
-                        Microsoft.Win32.RegistryKey myWindowsRegKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\RadeonPro", true);
+                        RPConfig.SetConfigValue("Skin_Path", _formSkins.GetSkinPath());
 
-                        if (myWindowsRegKey != null)
-                        {
-                            myWindowsRegKey.SetValue("Skin_Path", _formSkins.GetSkinPath());
-                            myWindowsRegKey.Close();
+                        RPClient rpClient = new RPClient();
+                        rpClient.Connect();
+                        rpClient.Launch(_radeonProLocalData + @"\settings");
+                        rpClient.Disconnect();
 
-                            RPClient rpClient = new RPClient();
-                            rpClient.Connect();
-                            rpClient.Launch(_radeonProLocalData + @"\settings");
-                            rpClient.Disconnect();
-
-                            _exiting = true;
-                            this.Close();
-                        }
+                        _exiting = true;
+                        this.Close();
                     }
                 }
                 else if (result == DialogResult.Retry)

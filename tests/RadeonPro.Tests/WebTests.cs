@@ -1,0 +1,229 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using RadeonPro;
+using Xunit;
+
+namespace RadeonPro.Tests
+{
+    /// <summary>
+    /// The web site jobs against the site stand-in (stubs/site/server.py) serving a copy of its files.
+    /// </summary>
+    public class WebTests : ProgramTest
+    {
+        private readonly string _siteRoot = Path.Combine(Path.GetTempPath(), "rp-site-" + Guid.NewGuid().ToString("N"));
+        private Process _site;
+
+        [Fact]
+        public void CheckWithTheSiteDownSaysSo()
+        {
+            StartSite();
+            _site.Kill();
+            _site.WaitForExit();
+            BaseForm window = Start();
+            string message = null;
+            OnMessageBox(f => message = MessageText(f));
+
+            Invoke(window, "tool_link_Click", null, EventArgs.Empty);
+
+            Assert.Equal(BaseForm.Translator["update.msg_climax"], message);
+        }
+
+        [Fact]
+        public void SkinsDialogListsDownloadedSkinsAndSwitches()
+        {
+            StartSite();
+            BaseForm window = Start();
+            Assert.Equal(2, window.CheckSkins());
+            string[] names = null;
+            OnDialog<SkinsForm>(f =>
+            {
+                ListBox list = Field<ListBox>(f, "list_skins");
+                names = list.Items.Cast<object>().Select(i => i.ToString()).OrderBy(n => n).ToArray();
+                list.SelectedIndex = list.FindStringExact("Dark");
+                Field<Button>(f, "button_ok").PerformClick();
+            });
+
+            Invoke(window, "tool_skin_Click", null, EventArgs.Empty);
+
+            Assert.Equal(new[] { "Blue", "Dark", "Default" }, names);
+            Assert.Equal(Path.Combine(DataFolder, "dark.zip"), RPConfig.GetConfigValue("Skin_Path", string.Empty));
+            Assert.Contains(DataFolder + @"\settings", RPClient.Launched);
+            Assert.True(window.IsDisposed);
+        }
+
+        [Fact]
+        public void ChangeLogBalloonOpensTheUpdateHistory()
+        {
+            StartSite();
+            BaseForm window = Start();
+            Invoke(window, "checkProfileUpdates");
+            int rows = 0;
+            OnDialog<FormUpdates>(f => { rows = Field<ListView>(f, "list_updates").Items.Count; f.Close(); });
+
+            Invoke(window, "notify_tray_BalloonTipClicked", null, EventArgs.Empty);
+
+            Assert.Equal(2, rows);
+        }
+
+        [Fact]
+        public void OpenedHistoryCountsOnlyNewEntriesAsUnseen()
+        {
+            StartSite();
+            BaseForm window = Start();
+            Assert.Equal(2, (int)Invoke(window, "checkProfileUpdates"));
+            OnDialog<FormUpdates>(f => f.Close());
+            Field<ToolStripMenuItem>(window, "ctx_updates").PerformClick();
+            File.WriteAllText(Path.Combine(_siteRoot, "changelog.xml"),
+                "<changelog><update id=\"1.2.0.0\" date=\"2027-01-01\">next</update><update id=\"1.1.0.0\">again</update></changelog>");
+
+            Assert.Equal(1, (int)Invoke(window, "checkProfileUpdates"));
+            Assert.Equal(3, new UpdateHistory(DataFolder).GetUpdates().Count);
+        }
+
+        [Fact]
+        public void DriverDownloadSavesTheListedDriverAndInstallsIt()
+        {
+            StartSite();
+            BaseForm window = Start();
+            string[] offered = null;
+            OnDialog<DriverPathForm>(f =>
+            {
+                Field<Button>(f, "btnManualInstall").PerformClick();
+                f.Close();
+            });
+            OnDialog<DriverDownloadForm>(f =>
+            {
+                CheckedListBox list = Field<CheckedListBox>(f, "cbAvailableUpdates");
+                offered = list.Items.Cast<object>().Select(i => i.ToString()).ToArray();
+                list.SetItemChecked(0, true);
+                Field<Button>(f, "btnUpdate").PerformClick();
+            });
+            OnProgressFinished();
+
+            Invoke(window, "link_manage_drivers_Click", null, EventArgs.Empty);
+
+            Assert.Equal(new[] { "NAME: /drivers/Driver-1.0.zip" }, offered);
+            Assert.True(File.Exists(Path.Combine(DataFolder, "Updates", "Driver-1.0", "atiadlxx.dll")));
+            Assert.Contains("Driver-1.0", File.ReadAllText(Path.Combine(DataFolder, "drivers")));
+        }
+
+        [Fact]
+        public void FeedbackIsPostedAndTheSiteAnswerShown()
+        {
+            StartSite();
+            Start();
+            string message = null;
+            using (FeedbackForm form = new FeedbackForm())
+            {
+                form.SetReport(new SystemInfo2());
+                form.SetContactAddress("user@localhost");
+                form.SetTitle("Report");
+                form.BuildReport();
+                OnDialog<FeedbackForm>(f =>
+                {
+                    Field<TextBox>(f, "textBox2").Text = "The game started with the wrong AA.";
+                    OnMessageBox(m => message = MessageText(m));
+                    Field<Button>(f, "button3").PerformClick();
+                });
+                form.ShowDialog();
+            }
+
+            Assert.Equal(BaseForm.Translator["FeedbackReceived"], message);
+        }
+
+        [Fact]
+        public void ThumbnailsFallBackToTheIdTenLower()
+        {
+            StartSite();
+            MethodInfo create = typeof(BaseForm).Assembly.GetType("ThumbnailGenerator").GetMethod("CreateThumbnails");
+            object[] args = { 110, null, null, null, new ManualResetEvent(false), new ManualResetEvent(false) };
+
+            create.Invoke(null, args);
+
+            Assert.Equal(Path.Combine(DataFolder, "Thumbnails", "100_cover.jpg"), args[1]);
+            Assert.Equal(Path.Combine(DataFolder, "Thumbnails", "100_banner.jpg"), args[2]);
+            using (System.Drawing.Image crop = System.Drawing.Image.FromFile(Path.Combine(DataFolder, "Thumbnails", "100_banner_crop.jpg")))
+                Assert.Equal(new System.Drawing.Size(409, 211), crop.Size);
+        }
+
+        /// <summary>
+        /// Serves a copy of stubs/site, changed by the action, and points RadeonProSite at it.
+        /// </summary>
+        private void StartSite(Action<string> change = null)
+        {
+            string repo = Path.GetDirectoryName(typeof(WebTests).Assembly.Location);
+            while (!File.Exists(Path.Combine(repo, "RadeonPro.csproj")))
+                repo = Path.GetDirectoryName(repo);
+            string site = Path.Combine(repo, "stubs", "site");
+            foreach (string file in Directory.GetFiles(site, "*", SearchOption.AllDirectories))
+            {
+                string copy = _siteRoot + file.Substring(site.Length);
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            if (change != null)
+                change(_siteRoot);
+
+            ProcessStartInfo info = new ProcessStartInfo("python3", "\"" + Path.Combine(site, "server.py") + "\" 0 \"" + _siteRoot + "\"");
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            _site = Process.Start(info);
+            string line = _site.StandardOutput.ReadLine();
+            RPConfig.SetConfigValue("RadeonProSite", line.Substring(line.LastIndexOf(' ') + 1));
+        }
+
+        /// <summary>
+        /// Presses the progress form's Close button once it shows it and the worker waits for it.
+        /// </summary>
+        private static void OnProgressFinished()
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                ProgressForm form = Application.OpenForms.OfType<ProgressForm>().FirstOrDefault(f => f.Visible);
+                if (form == null || !Equals(Field<Button>(form, "closeBtn").Tag, 1) || !form.continueEvent.WaitOne(0))
+                    return;
+                timer.Dispose();
+                Field<Button>(form, "closeBtn").PerformClick();
+            };
+            timer.Start();
+        }
+
+        private static void OnMessageBox(Action<Form> action)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                if (box == null)
+                    return;
+                timer.Dispose();
+                action(box);
+                box.Close();
+            };
+            timer.Start();
+        }
+
+        private static string MessageText(Form box)
+        {
+            return (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            if (!_site.HasExited)
+                _site.Kill();
+            _site.Dispose();
+            try { Directory.Delete(_siteRoot, true); } catch (IOException) { }
+        }
+    }
+}
