@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -114,6 +113,25 @@ namespace RadeonPro.Tests
         }
 
         [Fact]
+        public void DriverAlreadyRecordedIsNotOffered()
+        {
+            StartSite();
+            BaseForm window = Start();
+            File.WriteAllText(Path.Combine(DataFolder, "drivers"), "<Setting><Install Name=\"Driver-1.0\" Path=\"" + DataFolder + "\" Type=\"checkout\"/></Setting>");
+            int offered = -1;
+            OnDialog<DriverPathForm>(f =>
+            {
+                Field<Button>(f, "btnManualInstall").PerformClick();
+                f.Close();
+            });
+            OnDialog<DriverDownloadForm>(f => { offered = Field<CheckedListBox>(f, "cbAvailableUpdates").Items.Count; f.Close(); });
+
+            Invoke(window, "link_manage_drivers_Click", null, EventArgs.Empty);
+
+            Assert.Equal(0, offered);
+        }
+
+        [Fact]
         public void FeedbackIsPostedAndTheSiteAnswerShown()
         {
             StartSite();
@@ -135,6 +153,27 @@ namespace RadeonPro.Tests
             }
 
             Assert.Equal(BaseForm.Translator["FeedbackReceived"], message);
+        }
+
+        [Fact]
+        public void FeedbackWithTheSiteDownOffersToRetry()
+        {
+            StartSite();
+            _site.Kill();
+            _site.WaitForExit();
+            Start();
+            string message = null;
+            using (FeedbackForm form = new FeedbackForm())
+            {
+                OnDialog<FeedbackForm>(f =>
+                {
+                    OnMessageBox(m => message = MessageText(m));
+                    Field<Button>(f, "button3").PerformClick();
+                });
+                form.ShowDialog();
+            }
+
+            Assert.Equal(BaseForm.Translator["UnableToSendSubmission"], message);
         }
 
         [Fact]
