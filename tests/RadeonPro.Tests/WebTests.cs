@@ -258,11 +258,11 @@ namespace RadeonPro.Tests
 
         public override void Dispose()
         {
-            base.Dispose();
             if (!_site.HasExited)
                 _site.Kill();
             _site.Dispose();
             try { Directory.Delete(_siteRoot, true); } catch (IOException) { }
+            base.Dispose();
         }
     }
 }
