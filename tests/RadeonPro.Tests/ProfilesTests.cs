@@ -353,18 +353,7 @@ namespace RadeonPro.Tests
         /// </summary>
         private static void OnOtherForm(Action<Form> action)
         {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-            timer.Interval = 50;
-            timer.Tick += delegate
-            {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !(f is BaseForm));
-                if (form == null)
-                    return;
-                timer.Stop();
-                timer.Dispose();
-                action(form);
-            };
-            timer.Start();
+            OnForm(f => !(f is BaseForm), action);
         }
 
         /// <summary>

@@ -61,11 +61,19 @@ namespace RadeonPro.Tests
         /// </summary>
         protected static void OnDialog<T>(Action<T> action) where T : Form
         {
+            OnForm(f => f is T, f => action((T)f));
+        }
+
+        /// <summary>
+        /// Runs the action on the next shown form that passes the test, checked as the message loop runs.
+        /// </summary>
+        protected static void OnForm(Func<Form, bool> which, Action<Form> action)
+        {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 50;
             timer.Tick += delegate
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && which(f));
                 if (form == null)
                     return;
                 timer.Stop();
@@ -73,6 +81,19 @@ namespace RadeonPro.Tests
                 action(form);
             };
             timer.Start();
+        }
+
+        /// <summary>
+        /// Answers the next message box and hands its text on.
+        /// </summary>
+        protected static void OnMessageBox(DialogResult answer, Action<string> seen = null)
+        {
+            OnForm(f => f.GetType().Name == "MessageBoxForm", box =>
+            {
+                if (seen != null)
+                    seen(Field<string>(box, "msgbox_text"));
+                box.DialogResult = answer;
+            });
         }
 
         public virtual void Dispose()

@@ -149,24 +149,5 @@ namespace RadeonPro.Tests
             }
         }
 
-        /// <summary>
-        /// Answers the next message box and hands its text on.
-        /// </summary>
-        private static void OnMessageBox(DialogResult answer, Action<string> seen = null)
-        {
-            Timer timer = new Timer();
-            timer.Interval = 50;
-            timer.Tick += delegate
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
-                if (box == null)
-                    return;
-                timer.Dispose();
-                if (seen != null)
-                    seen(Field<string>(box, "msgbox_text"));
-                box.DialogResult = answer;
-            };
-            timer.Start();
-        }
     }
 }

@@ -237,18 +237,11 @@ namespace RadeonPro.Tests
 
         private static void OnMessageBox(Action<Form> action)
         {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-            timer.Interval = 50;
-            timer.Tick += delegate
+            OnForm(f => f.GetType().Name == "MessageBoxForm", box =>
             {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
-                if (box == null)
-                    return;
-                timer.Dispose();
                 action(box);
                 box.Close();
-            };
-            timer.Start();
+            });
         }
 
         private static string MessageText(Form box)
