@@ -24,6 +24,17 @@ namespace RadeonPro.Tests
         }
 
         [Fact]
+        public void StartTellsTheHookItsWindowAndProcess()
+        {
+            Start();
+            byte[] pid;
+            using (RpssdStream block = RpssdStream.bot("JavascriptPro", 16))
+                block.Read(8, out pid, 4);
+
+            Assert.Equal(System.Diagnostics.Process.GetCurrentProcess().Id, BitConverter.ToInt32(pid, 0));
+        }
+
+        [Fact]
         public void CloseBoxHidesToTrayAndExitSavesPosition()
         {
             BaseForm window = Start();

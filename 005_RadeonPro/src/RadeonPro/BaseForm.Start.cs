@@ -81,6 +81,7 @@ namespace RadeonPro
             currentVersion = CurrentVersion.ToString();
             _radeon = Radeon = new Radeon();
             _systemInfo = new SystemInfo2();
+            ProcessMap = new ProcessWindowCloser();
 
             using (Stream s = GetEmbeddedFile("RadeonPro.scripting-functions.xml"))
                 RadeonPro.Controls.JsEdit.Translator = new ScriptingTranslator(s);
@@ -94,7 +95,6 @@ namespace RadeonPro
             text_pos_script.ParentForm = this;
             RestorePosition();
 
-            ProcessMap = new ProcessWindowCloser();
             _jumpLists = new RPJumpLists();
             _jumpListsType = _jumpLists.GetType();
 
@@ -203,6 +203,7 @@ namespace RadeonPro
             if (_masterDisabled || _windowHandle == IntPtr.Zero)
                 return;
             NativeMethods.SetCallbackHWND(_windowHandle);
+            ProcessMap.WriteProcessInfo(_windowHandle);
             _hooked = true;
         }
 
