@@ -215,7 +215,8 @@ namespace RadeonPro.Tests
                 Assert.Equal("Example", Get<ComboBox>(w, "ProfileCombo").Items[1].ToString());
 
                 Invoke(Get<CheckBox>(w, "SpoofEnabledCheck"), "OnClick", EventArgs.Empty);
-                Get<ComboBox>(w, "SpoofEntryCombo").SelectedIndex = 1;
+                ComboBox groups = Get<ComboBox>(w, "SpoofEntryCombo");
+                groups.SelectedItem = groups.Items.OfType<SpoofEntry>().Single(g => g.ID == 26);
                 Get<TextBox>(w, "SpoofIdBox").Text = "1002";
                 Click(w, "SpoofApplyButton");
                 Assert.True((bool)Get<Label>(w, "SpoofStatusLabel").Tag);
