@@ -36,7 +36,6 @@ namespace RadeonPro
         private DelayedSaveState _pendingSave;
         private System.Windows.Forms.Timer _saveTimer;
         private Dictionary<string, string> _editorDefaults;
-        private bool _jumpListsReady;
         private HttpListener _webListener;
 
         /// <summary>
@@ -493,24 +492,13 @@ namespace RadeonPro
         }
 
         /// <summary>
-        /// Sets up the jump list once, then its tasks and the favorites and recently played lists.
+        /// Sets the jump list's tasks and the favorites and recently played lists.
         /// </summary>
         public void SetupContextItems()
         {
             RPJumpLists jl = _jumpLists as RPJumpLists;
             if (jl != null)
-            {
-                if (!_jumpListsReady)
-                {
-                    jl.Translator = my_lang;
-                    jl.ProgramExecutable = MyExecutable;
-                    jl.SetApplicationId("RadeonPro");
-                    jl.InitializeJumpList();
-                    jl.ItemRemoved += new JumpListItemRemovedEventHandler(OnJumpListItemRemoved);
-                    _jumpListsReady = true;
-                }
                 jl.AddUserTasks(_masterDisabled ? 0 : 1);
-            }
             tool_disable_api_monitoring.Checked = _masterDisabled;
             _needLaunchContextUpdate = true;
             UpdateContextMenuLists();

@@ -95,8 +95,14 @@ namespace RadeonPro
             text_pos_script.ParentForm = this;
             RestorePosition();
 
-            _jumpLists = new RPJumpLists();
-            _jumpListsType = _jumpLists.GetType();
+            RPJumpLists jumpLists = new RPJumpLists();
+            jumpLists.Translator = my_lang;
+            jumpLists.ProgramExecutable = MyExecutable;
+            jumpLists.SetApplicationId("RadeonPro");
+            jumpLists.InitializeJumpList();
+            jumpLists.ItemRemoved += new JumpListItemRemovedEventHandler(OnJumpListItemRemoved);
+            _jumpLists = jumpLists;
+            _jumpListsType = jumpLists.GetType();
 
             LoadApplicationProfiles();
             RebuildLists();
