@@ -53,13 +53,7 @@ namespace RadeonPro.Tests
         [Fact]
         public void HelpOpensTheControlsHelpPageInTheBrowser()
         {
-            string seen = Path.Combine(DataFolder, "url.txt");
-            string browser = Path.Combine(DataFolder, "browser-exe");
-            File.WriteAllText(browser, "#!/bin/sh\necho \"$1\" > " + seen + "\n");
-            File.SetAttributes(browser, FileAttributes.Normal);
-            System.Diagnostics.Process.Start("chmod", "+x " + browser).WaitForExit();
-            using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(@"HTTP\shell\open\command"))
-                key.SetValue(null, browser);
+            string seen = FakeBrowser();
             Start();
 
             BaseForm.LaunchHelp("group_aa");

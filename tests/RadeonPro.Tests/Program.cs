@@ -57,6 +57,21 @@ namespace RadeonPro.Tests
         }
 
         /// <summary>
+        /// Makes a browser program the registry names as the default one; it writes the address it is
+        /// given into the returned file.
+        /// </summary>
+        protected string FakeBrowser()
+        {
+            string seen = Path.Combine(DataFolder, "url.txt");
+            string browser = Path.Combine(DataFolder, "browser-exe");
+            File.WriteAllText(browser, "#!/bin/sh\necho \"$1\" > " + seen + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + browser).WaitForExit();
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(@"HTTP\shell\open\command"))
+                key.SetValue(null, browser);
+            return seen;
+        }
+
+        /// <summary>
         /// Runs the action on the next open form of type T once it is shown (for modal dialogs).
         /// </summary>
         protected static void OnDialog<T>(Action<T> action) where T : Form

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using RadeonPro;
 using RadeonPro.Controls;
 using Xunit;
@@ -107,12 +106,7 @@ namespace RadeonPro.Tests
         [Fact]
         public void ScriptingGuideLinkOpensTheGuidePage()
         {
-            string seen = Path.Combine(DataFolder, "url.txt");
-            string browser = Path.Combine(DataFolder, "browser-exe");
-            File.WriteAllText(browser, "#!/bin/sh\necho \"$1\" > " + seen + "\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + browser).WaitForExit();
-            using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(@"HTTP\shell\open\command"))
-                key.SetValue(null, browser);
+            string seen = FakeBrowser();
             BaseForm window = Start();
 
             Invoke(window, "link_scripting_guide_pre_LinkClicked", null, null);

@@ -26,7 +26,7 @@ namespace RadeonPro.Tests
             _site.WaitForExit();
             BaseForm window = Start();
             string message = null;
-            OnMessageBox(f => message = MessageText(f));
+            OnMessageBox(DialogResult.OK, m => message = m);
 
             Invoke(window, "tool_link_Click", null, EventArgs.Empty);
 
@@ -146,7 +146,7 @@ namespace RadeonPro.Tests
                 OnDialog<FeedbackForm>(f =>
                 {
                     Field<TextBox>(f, "textBox2").Text = "The game started with the wrong AA.";
-                    OnMessageBox(m => message = MessageText(m));
+                    OnMessageBox(DialogResult.OK, m => message = m);
                     Field<Button>(f, "button3").PerformClick();
                 });
                 form.ShowDialog();
@@ -167,7 +167,7 @@ namespace RadeonPro.Tests
             {
                 OnDialog<FeedbackForm>(f =>
                 {
-                    OnMessageBox(m => message = MessageText(m));
+                    OnMessageBox(DialogResult.No, m => message = m);
                     Field<Button>(f, "button3").PerformClick();
                 });
                 form.ShowDialog();
@@ -233,20 +233,6 @@ namespace RadeonPro.Tests
                 Field<Button>(form, "closeBtn").PerformClick();
             };
             timer.Start();
-        }
-
-        private static void OnMessageBox(Action<Form> action)
-        {
-            OnForm(f => f.GetType().Name == "MessageBoxForm", box =>
-            {
-                action(box);
-                box.Close();
-            });
-        }
-
-        private static string MessageText(Form box)
-        {
-            return (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
         }
 
         public override void Dispose()
