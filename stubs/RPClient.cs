@@ -1,7 +1,7 @@
 // Stand-in for the client of the program's Windows service and hook. The service's part runs in
-// this process: it keeps the registered process ids, writes file associations to the current
-// user's registry classes, reads a process's command line from /proc and starts what it is asked
-// to launch.
+// this process: it keeps the registered process ids (the hook's stand-in, RPHook, runs while any is
+// registered), writes file associations to the current user's registry classes, reads a process's
+// command line from /proc and starts what it is asked to launch.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -85,6 +85,7 @@ namespace RadeonPro
                 if (!_registeredProcesses.Contains(pid))
                     _registeredProcesses.Add(pid);
             }
+            RPHook.Start();
         }
 
         /// <summary>

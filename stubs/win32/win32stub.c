@@ -1,10 +1,12 @@
 /*
  * Stand-in for the Windows API (user32, gdi32, kernel32) and the program's hook DLL, for running
  * under Mono on Linux. RadeonPro.exe.config maps those DLL names here with dllmap.
- * Processes are real (ids, image paths from /proc, waiting for an exit); the rest answers as a
- * plain desktop with one display and no keys held. The display is named "Display 0", as Mono's
+ * Processes are real (ids, image paths from /proc, waiting for an exit), and so are the mouse
+ * buttons and the Shift and Ctrl keys (from the X server); the rest answers as a plain desktop
+ * with one display. The display is named "Display 0", as Mono's
  * Screen names it, so that the program's Screen.PrimaryScreen.DeviceName finds it here.
  */
+#include <dlfcn.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -287,10 +289,57 @@ EXPORT intptr_t SendMessageTimeoutW(void *hwnd, DWORD msg, uintptr_t wparam, int
     return 0;
 }
 
+/* Keys and buttons: the pointer's state on the X server, through libX11 loaded at run time. A key
+ * or button held now also counts as pressed since the last call (the low bit). */
+typedef int (*QUERY_POINTER)(void *, unsigned long, unsigned long *, unsigned long *, int *, int *, int *, int *,
+    unsigned int *);
+
+static void *x_display;
+static unsigned long x_root;
+static QUERY_POINTER x_query_pointer;
+
+static void open_x_display(void)
+{
+    static int tried;
+    void *lib;
+    void *(*open_display)(const char *);
+    unsigned long (*root_window)(void *);
+
+    if (tried)
+        return;
+    tried = 1;
+    lib = dlopen("libX11.so.6", RTLD_NOW);
+    if (lib == NULL)
+        return;
+    open_display = (void *(*)(const char *))dlsym(lib, "XOpenDisplay");
+    root_window = (unsigned long (*)(void *))dlsym(lib, "XDefaultRootWindow");
+    x_query_pointer = (QUERY_POINTER)dlsym(lib, "XQueryPointer");
+    if (open_display == NULL || root_window == NULL || x_query_pointer == NULL)
+        return;
+    x_display = open_display(NULL);
+    if (x_display != NULL)
+        x_root = root_window(x_display);
+}
+
 EXPORT int16_t GetAsyncKeyState(int32_t key)
 {
-    (void)key;
-    return 0;
+    /* VK_LBUTTON, VK_RBUTTON, VK_MBUTTON, VK_SHIFT, VK_CONTROL and X's Button1-3Mask, ShiftMask, ControlMask. */
+    static const struct { int32_t key; unsigned int mask; } masks[] = {
+        { 0x01, 1 << 8 }, { 0x02, 1 << 10 }, { 0x04, 1 << 9 }, { 0x10, 1 << 0 }, { 0x11, 1 << 2 }
+    };
+    unsigned long root, child;
+    int root_x, root_y, x, y, held = 0;
+    unsigned int state = 0, i;
+
+    pthread_mutex_lock(&lock);
+    open_x_display();
+    if (x_display != NULL)
+        x_query_pointer(x_display, x_root, &root, &child, &root_x, &root_y, &x, &y, &state);
+    pthread_mutex_unlock(&lock);
+    for (i = 0; i < sizeof(masks) / sizeof(masks[0]); i++)
+        if (masks[i].key == key)
+            held = (state & masks[i].mask) != 0;
+    return held ? (int16_t)0x8001 : 0;
 }
 
 EXPORT BOOL MessageBeep(DWORD type)

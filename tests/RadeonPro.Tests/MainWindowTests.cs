@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -48,6 +49,25 @@ namespace RadeonPro.Tests
 
             Assert.True(window.IsDisposed);
             Assert.Contains("name=\"Width\"", File.ReadAllText(Path.Combine(DataFolder, "config.xml")));
+        }
+
+        [Fact]
+        public void ExitTellsThatARunningHookedGameWillNotSeeAnyModification()
+        {
+            File.Copy("/bin/sleep", Path.Combine(DataFolder, "game"));
+            BaseForm window = Start();
+            NotifyIcon tray = Field<NotifyIcon>(window, "notify_tray");
+            string balloon = null;
+            tray.BalloonTipShown += delegate { balloon = Application.OpenForms.Cast<Form>().Last().Text; };
+
+            using (System.Diagnostics.Process game = System.Diagnostics.Process.Start(Path.Combine(DataFolder, "game"), "1"))
+            {
+                Dictionary<int, IntPtr> tracked = Field<Dictionary<int, IntPtr>>(Field<ProcessWindowCloser>(window, "ProcessMap"), "m_pidWindow");
+                WaitFor(() => tracked.ContainsKey(game.Id));
+                Field<ToolStripMenuItem>(window, "tool_exit").PerformClick();
+            }
+
+            Assert.Equal("game will not see any modification.", balloon);
         }
 
         [Fact]

@@ -174,19 +174,30 @@ namespace RadeonPro.Tests
         }
 
         [Fact]
-        public void BalloonClicksEnableADisabledExeAndHandleAnUnhandledOne()
+        public void StartedGamesGetBalloonsThatEnableADisabledExeAndHandleAnUnhandledOne()
         {
-            string alpha = MakeProfile("Alpha", "alpha.sh", string.Empty, " disabled=\"1\"");
+            File.Copy("/bin/cat", Exe("alpha"));
+            File.WriteAllText(Exe("beta.sh"), "#!/bin/sh\nread line\n");
+            string alpha = MakeProfile("Alpha", "alpha", string.Empty, " disabled=\"1\"");
             string beta = MakeProfile("Beta", "beta.sh", string.Empty);
             BaseForm window = Start();
             NotifyIcon tray = Field<NotifyIcon>(window, "notify_tray");
 
-            tray.Tag = "DISABLED_EXE:" + alpha;
-            OnOtherForm(f => f.DialogResult = DialogResult.Yes);
-            Invoke(window, "notify_tray_BalloonTipClicked", tray, EventArgs.Empty);
-            tray.Tag = "UNHANDLED_EXE:" + beta;
-            OnOtherForm(f => f.DialogResult = DialogResult.OK);
-            Invoke(window, "notify_tray_BalloonTipClicked", tray, EventArgs.Empty);
+            using (System.Diagnostics.Process game = Game("alpha"))
+            {
+                WaitFor(() => "DISABLED_EXE:" + alpha == (string)tray.Tag);
+                OnMessageBox(DialogResult.Yes);
+                Invoke(window, "notify_tray_BalloonTipClicked", tray, EventArgs.Empty);
+                game.StandardInput.Close();
+            }
+            // A script is found by its command line.
+            using (System.Diagnostics.Process game = Game("/bin/sh", Exe("beta.sh")))
+            {
+                WaitFor(() => "UNHANDLED_EXE:" + beta == (string)tray.Tag);
+                OnMessageBox(DialogResult.OK);
+                Invoke(window, "notify_tray_BalloonTipClicked", tray, EventArgs.Empty);
+                game.StandardInput.Close();
+            }
 
             Assert.Contains("disabled=\"0\"", File.ReadAllText(ProfileFile(alpha)));
             Assert.Contains("<item property=\"Handling_Status\" value=\"1\" />", File.ReadAllText(ProfileFile(beta)));
@@ -329,6 +340,14 @@ namespace RadeonPro.Tests
             File.WriteAllText(ProfileFile(key), string.Format("<profile name=\"{0}\" executable=\"{1}\"{2}>{3}</profile>",
                 System.Security.SecurityElement.Escape(name), Exe(exe), attributes, items));
             return key;
+        }
+
+        /// <summary>
+        /// Starts a program that runs until its input is closed.
+        /// </summary>
+        private System.Diagnostics.Process Game(string exe, string arguments = "")
+        {
+            return System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(exe.StartsWith("/") ? exe : Exe(exe), arguments) { UseShellExecute = false, RedirectStandardInput = true });
         }
 
         private void Script(string name, string marker)

@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Drawing;
 using System.Text;
 using System.Xml;
+using System.Text.RegularExpressions;
 using System.IO;
 using System.Security.Principal;
 using System.Security.Permissions;
@@ -1084,6 +1085,62 @@ namespace RadeonPro
             notify_tray.ShowBalloonTip(15000, "RadeonPro exiting", string.Format("{0} will not see any modification.", processName),
                 ToolTipIcon.Info);
             return true;
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            if (m.Msg == NativeMethods.WM_RP_HOOKED)
+            {
+                OnProcessHooked((int)m.WParam, m.LParam);
+            }
+            else if (m.Msg == NativeMethods.WM_RP_CLEANUP)
+            {
+                ProcessMap.ForgetWindow((int)m.WParam, (CleanupMode)(int)m.LParam);
+                ProcessMap.RemoveWindow((int)m.WParam);
+            }
+
+            base.WndProc(ref m);
+        }
+
+        /// <summary>
+        /// Tracks the hooked process for Exit's closing pass, and tells the user when its profile is
+        /// disabled or not handled; the balloon's tag names the profile.
+        /// </summary>
+        private void OnProcessHooked(int processId, IntPtr hWnd)
+        {
+            ProcessMap.TrackWindow(processId, hWnd);
+            // PROCESS_QUERY_INFORMATION | SYNCHRONIZE
+            ProcessMap.TrackProcessHandle(processId, NativeMethods.OpenProcess(0x00000400u | 0x00100000u, 0, (uint)processId));
+
+            ProfileInfo pInfo = null;
+            try
+            {
+                if (!_profiles.TryGetValue(GetProfileKey(ProcessInfo.OpenById(processId).details.FilePath), out pInfo))
+                {
+                    // An interpreter or a launcher runs the game: its command line names the executable.
+                    foreach (Match arg in Regex.Matches(GetCommandLineParams(processId), "\"[^\"]+\"|\\S+"))
+                        if (_profiles.TryGetValue(GetProfileKey(arg.Value.Trim('"')), out pInfo))
+                            break;
+                }
+            }
+            catch (Exception)
+            {
+                return;
+            }
+
+            if (pInfo == null)
+                return;
+
+            if (pInfo.IsDisabled)
+            {
+                notify_tray.Tag = TAG_TIP_DISABLED_EXE + ":" + pInfo.Key;
+                notify_tray.ShowBalloonTip(10000, "RadeonPro", string.Format(my_lang["tip_disabled_exe"], pInfo.Name), ToolTipIcon.Info);
+            }
+            else if (pInfo.GetProperty("Handling_Status") != "1")
+            {
+                notify_tray.Tag = TAG_TIP_UNHANDLED_EXE + ":" + pInfo.Key;
+                notify_tray.ShowBalloonTip(10000, "RadeonPro", string.Format(my_lang["tip_unhandled_exe"], pInfo.Name), ToolTipIcon.Info);
+            }
         }
 
 

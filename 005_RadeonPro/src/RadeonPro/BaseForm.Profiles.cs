@@ -570,6 +570,7 @@ namespace RadeonPro
         {
             _masterDisabled = !_masterDisabled;
             RPConfig.SetConfigValue("MasterDisabled", _masterDisabled ? 1 : 0);
+            WriteRPSSD(_masterDisabled);
             if (_masterDisabled)
             {
                 ResetCallback();

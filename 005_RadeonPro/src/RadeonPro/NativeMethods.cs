@@ -18,6 +18,14 @@ namespace RadeonPro
             MB_ICONASTERISK = 0x00000040
         }
 
+        /// <summary>
+        /// The hook's notices to the window that SetCallbackHWND names: a process was hooked (wParam
+        /// its id, lParam its window), and a hooked process was cleaned up (wParam its id, lParam a
+        /// CleanupMode).
+        /// </summary>
+        public const int WM_RP_HOOKED = 0x17EE;
+        public const int WM_RP_CLEANUP = 0x17EF;
+
         public delegate int DwmEnableCompositionDelegate(uint uCompositionAction);
 
         public delegate int DwmIsCompositionEnabledDelegate(out bool enabled);
