@@ -84,9 +84,10 @@ sealed class HintPopup : UserControl {
 			bool talvebexExtrapar = false;
 			// Collapses the text after the argument start: a "(" followed by a later "(" is cut
 			// out with everything between, marking the cut with "+". If a lone "(" remains, the
-			// caret is inside a nested call.
+			// caret is inside a nested call. The argument start is the call's own "(", so the first
+			// search begins after it.
 			string rest = txt.Text.Substring(end);
-			int talvebexPos = rest.IndexOf("(");
+			int talvebexPos = rest.IndexOf("(", 1);
 			while (talvebexPos != -1)
 			{
 				int talvebexPos2 = rest.IndexOf("(", talvebexPos + 1);
@@ -126,9 +127,9 @@ sealed class HintPopup : UserControl {
 					return;
 				}
 			}
-			else if (talvebexTestCh == "<" && !talvebexExtrapar)
+			else if (talvebexTestCh == "," && !talvebexExtrapar)
 			{
-				Regex talvebexLeft = new System.Text.RegularExpressions.Regex("<");
+				Regex talvebexLeft = new System.Text.RegularExpressions.Regex(",");
 				MatchCollection talvebexMatches = talvebexLeft.Matches(rest);
 				currentArgIndex = talvebexMatches.Count;
 				UpdateCurrent();

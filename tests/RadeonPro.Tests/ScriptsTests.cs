@@ -44,15 +44,25 @@ namespace RadeonPro.Tests
         public void EnterTakesTheSelectedCompletionAndEscapeClosesIt()
         {
             JsEdit editor = Field<JsEdit>(StartWithProfile(), "text_pre_script");
-            Type(editor, "var a;\nparsef");
 
-            Invoke(editor, "OnKeyDown", new KeyEventArgs(Keys.Return));
+            Type(editor, "var a = Math.ro\n");
 
-            Assert.Equal("var a;\nparseFloat", editor.Text);
+            Assert.Equal("var a = Math.round", editor.Text);
             Type(editor, ";\npars");
             Invoke(editor, "OnKeyDown", new KeyEventArgs(Keys.Escape));
             Assert.False(Field<ListBox>(editor, "intelli").Visible);
-            Assert.Equal("var a;\nparseFloat;\npars", editor.Text);
+            Assert.Equal("var a = Math.round;\npars", editor.Text);
+        }
+
+        [Fact]
+        public void ColoursEndWithTheirToken()
+        {
+            JsEdit editor = Field<JsEdit>(StartWithProfile(), "text_pre_script");
+
+            editor.Text = "if (x) Math.round(y)";
+
+            int[] colours = new[] { 0, 2, 12, 17 }.Select(i => { editor.Select(i, 1); return editor.SelectionColor.ToArgb(); }).ToArray();
+            Assert.Equal(new[] { Color.Blue.ToArgb(), editor.ForeColor.ToArgb(), Color.DarkOrange.ToArgb(), editor.ForeColor.ToArgb() }, colours);
         }
 
         [Fact]
@@ -130,7 +140,8 @@ namespace RadeonPro.Tests
         }
 
         /// <summary>
-        /// Clicks at the end of the text, then sends each character as the keyboard does.
+        /// Clicks at the end of the text, then sends each key as the keyboard does: down, then its
+        /// character. Only Enter's key code matters to the editor.
         /// </summary>
         private static void Type(JsEdit editor, string text)
         {
@@ -138,6 +149,7 @@ namespace RadeonPro.Tests
             MethodInfo wndProc = typeof(RichTextBox).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
             foreach (char c in text)
             {
+                wndProc.Invoke(editor, new object[] { Message.Create(editor.Handle, 0x0100, (IntPtr)(c == '\n' ? Keys.Return : Keys.None), IntPtr.Zero) });
                 wndProc.Invoke(editor, new object[] { Message.Create(editor.Handle, 0x0102, (IntPtr)(c == '\n' ? '\r' : c), IntPtr.Zero) });
                 Application.DoEvents();
             }

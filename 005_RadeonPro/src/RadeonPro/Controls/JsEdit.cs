@@ -431,6 +431,8 @@ namespace RadeonPro.Controls
                 this.Text = this.Text.Substring(0, intelliPos) + word + this.Text.Substring(currentPos);
                 this.SelectionStart = intelliPos + word.Length;
                 HideAll();
+                // Enter's character is dropped too, so it does not break the line after the word.
+                e.SuppressKeyPress = e.KeyCode == Keys.Return;
                 e.Handled = true;
             }
             else if (e.KeyCode == Keys.Up)
@@ -650,13 +652,15 @@ namespace RadeonPro.Controls
                                 }
                                 else if (keywords.HasToken(item))
                                 {
+                                    // Colour 1 resumes after the token; the space only ends the
+                                    // control word.
                                     result.Append(@"\" + fKeyword);
-                                    result.AppendFormat(@"{0}", item);
+                                    result.AppendFormat(@"{0}\cf1 ", item);
                                 }
                                 else if (functions.HasToken(item))
                                 {
                                     result.Append(@"\" + fColor);
-                                    result.AppendFormat(@"{0}", GetMethodColor(item));
+                                    result.AppendFormat(@"{0}\cf1 ", GetMethodColor(item));
                                 }
                                 else if (item == "\r" || item == "\n")
                                 {
@@ -816,16 +820,16 @@ namespace RadeonPro.Controls
             if (this.SelectionStart > this.Text.Length)
                 return;
 
-            // Only lowercase letters and digits count as word characters, so an uppercase letter
-            // ends the word like any separator. RightToLeft makes Match return the separator
-            // nearest before the caret.
-            Regex reg = new Regex("[^a-z0-9]", RegexOptions.RightToLeft);
+            // Letters, digits and dots count as word characters, so a word such as "Math.ro" is
+            // matched and replaced as the whole dotted name. RightToLeft makes Match return the
+            // separator nearest before the caret.
+            Regex reg = new Regex("[^A-Za-z0-9.]", RegexOptions.RightToLeft);
             string text = this.Text;
 
             Match m = reg.Match(text, this.SelectionStart);
-            // On the first line pos is forced to -1, so the word is taken from the very start of
-            // the text.
-            int pos = this.GetLineFromCharIndex(this.SelectionStart) > 0 ? (m.Success ? m.Index : -1) : -1;
+            // Without a separator before the caret, the word is taken from the very start of the
+            // text.
+            int pos = m.Success ? m.Index : -1;
 
             // Requires a word of at least two characters, since the word runs from pos + 1 to the
             // caret: caret 12 and pos 9 give 12 - 9 + 1 = 4 and pass, while caret 11 gives 3 and
