@@ -306,12 +306,14 @@ public sealed class DriverPathForm : Form
 
           this.Config.DocumentElement.AppendChild(node);
           this.Config.Save(this.ConfigPath);
+          this.loadDriverList();
           this.Changed = true;
         }
         else if (node.Attributes["Type"].Value == "manual")
         {
           node.Attributes["Path"].Value = this.txtDriverPath.Text.Trim();
           this.Config.Save(this.ConfigPath);
+          this.loadDriverList();
           this.Changed = true;
         }
         else
