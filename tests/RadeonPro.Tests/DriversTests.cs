@@ -174,6 +174,7 @@ namespace RadeonPro.Tests
             Invoke(window, "link_manage_profiles_cfx_Click", null, EventArgs.Empty);
 
             Assert.DoesNotContain("Blacklist", File.ReadAllText(file));
+            Assert.Empty(Items(Field<ComboBox>(window, "combo_xfire_compat")));
         }
 
         [Fact]

@@ -560,6 +560,11 @@ FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 
 		public void SyncCompatibilityProfiles(XmlDocument xml)
 		{
+			// The combos follow the file: only their built-in entries stay before it is read.
+			foreach (var combo in new[] { combo_aa_profile, combo_xfire_compat })
+				for (int i = combo.Items.Count - 1; i >= 0; i--)
+					if (!((ExeProfileEntry)combo.Items[i]).Internal)
+						combo.Items.RemoveAt(i);
 			foreach (XmlNode it in xml.SelectNodes(@"//Entry"))
 			{
 				var what = it.Attributes["list"].Value;
