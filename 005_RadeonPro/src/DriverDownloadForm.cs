@@ -250,13 +250,13 @@ public sealed class DriverDownloadForm : Form
         var getUrl = string.Format("http://{0}/updatesv2.php", BaseForm.RadeonProSite);
         var wc = new HttpDownloader();
         wc.SetUrl(getUrl);
-        var updatePackage = wc.DownloadString("GET");
 
         var doc = new XmlDocument();
         var success = false;
 
         try
         {
+            var updatePackage = wc.DownloadString("GET");
             doc.LoadXml(updatePackage);
 
             foreach (XmlNode node in doc.SelectNodes("//updates/update/downloadurl"))
@@ -283,7 +283,7 @@ public sealed class DriverDownloadForm : Form
         {
         }
 
-        // Any parse failure closes the dialog during Load, after the message.
+        // An unreachable site or any parse failure closes the dialog during Load, after the message.
         if (!success)
         {
             MessageBox.Show(this, BaseForm.Translator["UnableToDownloadUpdates"], "RadeonPro",
@@ -329,6 +329,7 @@ public sealed class DriverDownloadForm : Form
 
     private void DownloadProc(object state)
     {
+        progressForm.loadedEvent.WaitOne();
         var canceled = false;
 
         var idx = 1;
@@ -378,8 +379,21 @@ public sealed class DriverDownloadForm : Form
 
         if (canceled)
         {
+            // The progress form is closed on its own thread. A failed file, not cancelled by the
+            // user, first acts as its Cancel button, so a second Close ends it before the failure
+            // message.
+            var failed = !progressForm.cancelEvent.WaitOne(0);
             progressForm.continueEvent.Set();
-            progressForm.Close();
+            progressForm.Invoke(new MethodInvoker(progressForm.Close));
+            if (failed)
+            {
+                progressForm.Invoke(new MethodInvoker(progressForm.Close));
+                Invoke(new MethodInvoker(delegate
+                {
+                    MessageBox.Show(this, BaseForm.Translator["UnableToDownloadUpdates"], "RadeonPro",
+                        MessageBoxButtons.OK);
+                }));
+            }
 
             // Only the last target is deleted on cancel. Files from earlier iterations stay in the
             // Updates folder.

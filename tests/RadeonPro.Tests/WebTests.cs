@@ -113,6 +113,36 @@ namespace RadeonPro.Tests
         }
 
         [Fact]
+        public void DriverMissingOnTheSiteOrTheSiteDownEndsInTheFailureMessage()
+        {
+            StartSite(root => File.WriteAllText(Path.Combine(root, "updatesv2.php"),
+                "<updates><update><downloadurl value=\"/drivers/Gone-2.0.zip\" size=\"10\"/></update></updates>"));
+            BaseForm window = Start();
+            int messages = 0;
+            OnDialog<DriverPathForm>(f =>
+            {
+                OnDialog<DriverDownloadForm>(d =>
+                {
+                    Field<CheckedListBox>(d, "cbAvailableUpdates").SetItemChecked(0, true);
+                    OnMessageBox(DialogResult.OK, m => messages++);
+                    Field<Button>(d, "btnUpdate").PerformClick();
+                });
+                Field<Button>(f, "btnManualInstall").PerformClick();
+                _site.Kill();
+                _site.WaitForExit();
+                OnMessageBox(DialogResult.OK, m => messages++);
+                Field<Button>(f, "btnManualInstall").PerformClick();
+                f.Close();
+            });
+
+            Invoke(window, "link_manage_drivers_Click", null, EventArgs.Empty);
+
+            Assert.Equal(2, messages);
+            Assert.Empty(Application.OpenForms.OfType<ProgressForm>());
+            Assert.False(window.IsDisposed);
+        }
+
+        [Fact]
         public void DriverAlreadyRecordedIsNotOffered()
         {
             StartSite();
