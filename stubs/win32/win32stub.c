@@ -289,14 +289,73 @@ EXPORT intptr_t SendMessageTimeoutW(void *hwnd, DWORD msg, uintptr_t wparam, int
     return 0;
 }
 
-/* Keys and buttons: the pointer's state on the X server, through libX11 loaded at run time. A key
- * or button held now also counts as pressed since the last call (the low bit). */
+/* Keys and buttons: the pointer's state on the X server, through libX11 loaded at run time. The low
+ * bit (pressed since the last call) is set for a key or button held now, and for a mouse button
+ * pressed since the last call, which a click has already released when the program asks; those
+ * presses are recorded with the RECORD extension (libXtst). */
 typedef int (*QUERY_POINTER)(void *, unsigned long, unsigned long *, unsigned long *, int *, int *, int *, int *,
     unsigned int *);
+
+/* XRecordRange and XRecordInterceptData as libXtst lays them out. */
+typedef struct { unsigned char first, last; } RECORD_RANGE8;
+typedef struct { RECORD_RANGE8 major; struct { unsigned short first, last; } minor; } RECORD_EXT_RANGE;
+typedef struct
+{
+    RECORD_RANGE8 core_requests, core_replies;
+    RECORD_EXT_RANGE ext_requests, ext_replies;
+    RECORD_RANGE8 delivered_events, device_events, errors;
+    int client_started, client_died;
+} RECORD_RANGE;
+typedef struct
+{
+    unsigned long id_base, server_time, client_seq;
+    int category, client_swapped;
+    unsigned char *data;
+    unsigned long data_len;
+} RECORD_DATA;
+
+#define X_BUTTON_PRESS 4
 
 static void *x_display;
 static unsigned long x_root;
 static QUERY_POINTER x_query_pointer;
+static unsigned int buttons_pressed;
+
+static void record_button(char *closure, RECORD_DATA *data)
+{
+    (void)closure;
+    /* Category 0 is XRecordFromServer; the event's second byte is its button. */
+    if (data->category == 0 && data->data_len > 0 && data->data[0] == X_BUTTON_PRESS && data->data[1] <= 3)
+    {
+        pthread_mutex_lock(&lock);
+        buttons_pressed |= 1u << (7 + data->data[1]);
+        pthread_mutex_unlock(&lock);
+    }
+    ((void (*)(RECORD_DATA *))dlsym(RTLD_DEFAULT, "XRecordFreeData"))(data);
+}
+
+static void *record_buttons(void *lib)
+{
+    void *(*open_display)(const char *) = (void *(*)(const char *))dlsym(lib, "XOpenDisplay");
+    RECORD_RANGE *(*alloc_range)(void) = (RECORD_RANGE *(*)(void))dlsym(RTLD_DEFAULT, "XRecordAllocRange");
+    unsigned long (*create_context)(void *, int, unsigned long *, int, RECORD_RANGE **, int) =
+        (unsigned long (*)(void *, int, unsigned long *, int, RECORD_RANGE **, int))dlsym(RTLD_DEFAULT, "XRecordCreateContext");
+    int (*enable_context)(void *, unsigned long, void (*)(char *, RECORD_DATA *), char *) =
+        (int (*)(void *, unsigned long, void (*)(char *, RECORD_DATA *), char *))dlsym(RTLD_DEFAULT, "XRecordEnableContext");
+    int (*sync)(void *, int) = (int (*)(void *, int))dlsym(lib, "XSync");
+    void *control = open_display(NULL), *data = open_display(NULL);
+    unsigned long all_clients = 3, context;
+    RECORD_RANGE *range;
+
+    if (control == NULL || data == NULL || alloc_range == NULL || (range = alloc_range()) == NULL)
+        return NULL;
+    range->device_events.first = range->device_events.last = X_BUTTON_PRESS;
+    /* The context is made on one connection and enabled on the other, where it blocks. */
+    context = create_context(control, 0, &all_clients, 1, &range, 1);
+    sync(control, 0);
+    enable_context(data, context, record_button, NULL);
+    return NULL;
+}
 
 static void open_x_display(void)
 {
@@ -304,11 +363,12 @@ static void open_x_display(void)
     void *lib;
     void *(*open_display)(const char *);
     unsigned long (*root_window)(void *);
+    pthread_t thread;
 
     if (tried)
         return;
     tried = 1;
-    lib = dlopen("libX11.so.6", RTLD_NOW);
+    lib = dlopen("libX11.so.6", RTLD_NOW | RTLD_GLOBAL);
     if (lib == NULL)
         return;
     open_display = (void *(*)(const char *))dlsym(lib, "XOpenDisplay");
@@ -317,8 +377,11 @@ static void open_x_display(void)
     if (open_display == NULL || root_window == NULL || x_query_pointer == NULL)
         return;
     x_display = open_display(NULL);
-    if (x_display != NULL)
-        x_root = root_window(x_display);
+    if (x_display == NULL)
+        return;
+    x_root = root_window(x_display);
+    if (dlopen("libXtst.so.6", RTLD_NOW | RTLD_GLOBAL) != NULL && pthread_create(&thread, NULL, record_buttons, lib) == 0)
+        pthread_detach(thread);
 }
 
 EXPORT int16_t GetAsyncKeyState(int32_t key)
@@ -328,18 +391,25 @@ EXPORT int16_t GetAsyncKeyState(int32_t key)
         { 0x01, 1 << 8 }, { 0x02, 1 << 10 }, { 0x04, 1 << 9 }, { 0x10, 1 << 0 }, { 0x11, 1 << 2 }
     };
     unsigned long root, child;
-    int root_x, root_y, x, y, held = 0;
-    unsigned int state = 0, i;
+    int root_x, root_y, x, y;
+    unsigned int state = 0, pressed, i;
+    int16_t result = 0;
 
     pthread_mutex_lock(&lock);
     open_x_display();
     if (x_display != NULL)
         x_query_pointer(x_display, x_root, &root, &child, &root_x, &root_y, &x, &y, &state);
-    pthread_mutex_unlock(&lock);
+    pressed = buttons_pressed;
     for (i = 0; i < sizeof(masks) / sizeof(masks[0]); i++)
+    {
         if (masks[i].key == key)
-            held = (state & masks[i].mask) != 0;
-    return held ? (int16_t)0x8001 : 0;
+        {
+            result = (int16_t)((state & masks[i].mask ? 0x8001 : 0) | (pressed & masks[i].mask ? 1 : 0));
+            buttons_pressed &= ~masks[i].mask;
+        }
+    }
+    pthread_mutex_unlock(&lock);
+    return result;
 }
 
 EXPORT BOOL MessageBeep(DWORD type)

@@ -1084,6 +1084,8 @@ namespace RadeonPro
 
             notify_tray.ShowBalloonTip(15000, "RadeonPro exiting", string.Format("{0} will not see any modification.", processName),
                 ToolTipIcon.Info);
+            // Under Mono the balloon is a window of this process: it is drawn before the wait for the process.
+            Application.DoEvents();
             return true;
         }
 
