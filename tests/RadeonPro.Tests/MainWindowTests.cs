@@ -56,7 +56,7 @@ namespace RadeonPro.Tests
             string seen = FakeBrowser();
             Start();
 
-            BaseForm.LaunchHelp("group_aa");
+            BaseForm.LaunchHelp("comboAALevel");
             WaitFor(() => File.Exists(seen));
 
             Assert.Contains("/help/", File.ReadAllText(seen));

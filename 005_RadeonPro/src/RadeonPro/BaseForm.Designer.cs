@@ -354,7 +354,7 @@ namespace RadeonPro
             this.tabs.Controls.AddRange(new Control[] { this.tab_aa, this.tab_effects, this.tab_driver, this.tab_launcher, this.tab_scripts });
             this.tabs.Location = new Point(376, 30);
             this.tabs.Name = "tabs";
-            this.tabs.Size = new Size(400, 500);
+            this.tabs.Size = new Size(400, 476);
             SetPage(this.tab_aa, "tab_aa", "Antialiasing");
             SetPage(this.tab_effects, "tab_effects", "Effects");
             SetPage(this.tab_driver, "tab_driver", "Driver");
@@ -499,7 +499,7 @@ namespace RadeonPro
             // BaseForm
             // 
             this.ClientSize = new Size(784, 566);
-            this.Controls.AddRange(new Control[] { this.tabs, this.list_profiles, this._textFilter, this._buttonClearFilter, this._listFilter, this.label_current_profile, this.label_current_settings, this.radio_scope_global, this.radio_scope_profile, this.button_save, this.button_discard, this.picture_radeon, this.picture_donate, this.linkLabel1, this.menu_main });
+            this.Controls.AddRange(new Control[] { this._listFilter, this.tabs, this.list_profiles, this._textFilter, this._buttonClearFilter, this.label_current_profile, this.label_current_settings, this.radio_scope_global, this.radio_scope_profile, this.button_save, this.button_discard, this.picture_radeon, this.picture_donate, this.linkLabel1, this.menu_main });
             this.MainMenuStrip = this.menu_main;
             this.Name = "BaseForm";
             this.Text = "RadeonPro";
