@@ -156,6 +156,21 @@ namespace RadeonPro.Tests
         }
 
         [Fact]
+        public void StartArgumentForAGoneExecutableTellsTheUserAndKeepsRunning()
+        {
+            MakeProfile("Gone", "gone.sh", string.Empty);
+            string said = null;
+            OnMessageBox(DialogResult.OK, text => said = text);
+
+            BaseForm window = Start("--start", Exe("gone.sh"));
+            WaitFor(() => said != null);
+
+            Assert.NotNull(said);
+            Assert.False(window.IsDisposed);
+            Assert.Empty(Field<ToolStripMenuItem>(window, "tool_recent").DropDownItems);
+        }
+
+        [Fact]
         public void PlayStartsTheLauncherForTheLauncherMethod()
         {
             string launched = Path.Combine(DataFolder, "launched");
@@ -229,10 +244,10 @@ namespace RadeonPro.Tests
             Assert.Contains("Name_CN=\"Alpha\" AppName=\"alpha.sh\"", File.ReadAllText(Path.Combine(DataFolder, "RadeonPro.xml")));
 
             TaskbarManager.Instance.RemoveJumpListItem(TaskbarManager.Instance.JumpListCategories.SelectMany(c => c.Items).First(l => l.Title == "Alpha"));
-            Invoke(window, "SetupContextItems");
-            Invoke(window, "SetupContextItems");
+            Field<ToolStripMenuItem>(window, "tool_disable_api_monitoring").PerformClick();
             Assert.Contains("favorite=\"0\"", File.ReadAllText(ProfileFile(key)));
             Assert.Empty(Field<ToolStripMenuItem>(window, "tool_favorites").DropDownItems);
+            Assert.Empty(TaskbarManager.Instance.JumpListCategories.SelectMany(c => c.Items));
         }
 
         [Fact]
@@ -258,6 +273,7 @@ namespace RadeonPro.Tests
             Assert.Equal(1, (int)RPConfig.GetConfigValue("MasterDisabled", 0));
             Assert.True(toggle.Checked);
             Assert.NotNull(TaskbarManager.Instance.OverlayIcon);
+            Assert.Contains(TaskbarManager.Instance.JumpListTasks.OfType<JumpListLink>(), l => l.Arguments == "--disable");
 
             toggle.PerformClick();
             Assert.Equal(0, (int)RPConfig.GetConfigValue("MasterDisabled", 1));

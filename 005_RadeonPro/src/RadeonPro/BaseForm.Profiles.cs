@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -473,7 +474,15 @@ namespace RadeonPro
             ProcessStartInfo start = new ProcessStartInfo(file, pi.Arguments ?? string.Empty);
             start.UseShellExecute = false;
             start.WorkingDirectory = pi.GetProperty(text_working_dir.Name) ?? string.Empty;
-            Process.Start(start);
+            try
+            {
+                Process.Start(start);
+            }
+            catch (Win32Exception ex)
+            {
+                MessageBox.Show(this, ex.Message, "RadeonPro", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
 
             pi.LastPlayed = DateTime.Now;
             SaveProfileXml(pi, pi.Key);
@@ -520,6 +529,7 @@ namespace RadeonPro
                 pi.LastPlayed = DateTime.MinValue;
             pi.Save();
             _needLaunchContextUpdate = true;
+            UpdateContextMenuLists();
         }
 
         /// <summary>
@@ -583,7 +593,10 @@ namespace RadeonPro
             tool_disable_api_monitoring.Checked = _masterDisabled;
             RPJumpLists jl = _jumpLists as RPJumpLists;
             if (jl != null)
+            {
                 jl.AddUserTasks(_masterDisabled ? 0 : 1);
+                jl.InvokeRefresh();
+            }
         }
 
         private void SetTaskbarBusyState()
