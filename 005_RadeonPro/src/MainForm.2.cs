@@ -318,7 +318,7 @@ public sealed partial class MainForm : Form {
     /// <summary>
     /// Рекурсивный проход по контролам для назначения локализованных значений текста.
     /// </summary>
-    private void TranslateControls(Control.ControlCollection c) {
+    internal static void TranslateControls(Control.ControlCollection c) {
         foreach (Control control in c) {
             if (control != null) {
                 // Only the children of container controls are translated. Panels and split
@@ -378,7 +378,7 @@ public sealed partial class MainForm : Form {
         }
     }
 
-    private void TranslateTreeNodes(TreeNodeCollection c) {
+    private static void TranslateTreeNodes(TreeNodeCollection c) {
         foreach (TreeNode node in c) {
             string name = string.IsNullOrEmpty(node.Name) ? (string)node.Tag : node.Name;
             string nameText = RadeonPro.BaseForm.Translator[name];

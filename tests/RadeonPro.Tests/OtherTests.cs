@@ -44,6 +44,7 @@ namespace RadeonPro.Tests
             window.Quit();
             Start();
             Assert.Equal("Multi\n<échantillon>", BaseForm.Translator["radio_MS"]);
+            Assert.Equal("Multi\n<échantillon>", Field<RadioButton>(BaseForm.Form, "radio_MS").Text);
 
             Field<ToolStripMenuItem>(BaseForm.Form, "toolTrans").PerformClick();
             tool = Application.OpenForms.OfType<FormLocalizer>().Single();

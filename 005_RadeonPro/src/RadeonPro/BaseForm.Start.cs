@@ -89,6 +89,7 @@ namespace RadeonPro
             using (Stream s = GetEmbeddedFile("RadeonPro.translation.xml"))
                 my_lang = Translator = new XmlTranslator(this, "RadeonPro", s, AppConfig.GetLanguage());
             LoadLocalization();
+            MainForm.TranslateControls(Controls);
             Icon = notify_tray.Icon = Icon.ExtractAssociatedIcon(Application.ExecutablePath);
             notify_tray.Visible = true;
             text_pre_script.ParentForm = this;
