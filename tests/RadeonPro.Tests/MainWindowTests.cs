@@ -76,20 +76,19 @@ namespace RadeonPro.Tests
         }
 
         [Fact]
-        public void SettingsDialogSavesAnEditedValue()
+        public void SettingsDialogOffersADefaultSettingAndSavesIt()
         {
             BaseForm window = Start();
-            RPConfig.SetConfigValue("LastUsedFolder", "before");
             OnDialog<SettingsForm>(f =>
             {
                 DataGridView grid = (DataGridView)f.Controls.Find("data_settings", true)[0];
-                grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "LastUsedFolder").Cells[1].Value = "after";
+                grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "WebInterfacePort").Cells[1].Value = "8650";
                 ((Button)f.Controls.Find("button_ok", true)[0]).PerformClick();
             });
 
             window.ShowSettingsDialog();
 
-            Assert.Equal("after", RPConfig.GetConfigValue("LastUsedFolder", string.Empty));
+            Assert.Contains("name=\"WebInterfacePort\">8650<", File.ReadAllText(Path.Combine(DataFolder, "config.xml")));
         }
 
         [Fact]

@@ -37,13 +37,17 @@ namespace RadeonPro
         }
 
         /// <summary>
-        /// A stored value comes back as an int when the default is an int, else as a string.
+        /// A stored value comes back as an int when the default is an int, else as a string. A missing
+        /// name keeps its default in the store, so that the settings dialog offers it.
         /// </summary>
         public static object GetConfigValue(string name, object defaultValue)
         {
             string value;
             if (!Values.TryGetValue(name, out value))
+            {
+                Values[name] = Convert.ToString(defaultValue);
                 return defaultValue;
+            }
             if (defaultValue is int)
             {
                 int number;
