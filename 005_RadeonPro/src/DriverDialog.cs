@@ -432,9 +432,9 @@ public sealed class DriverPathForm : Form
   /// </summary>
   private void btnManualInstall_Click(Object sender, EventArgs e)
   {
+    DriverDownloadForm select = new DriverDownloadForm();
     try
     {
-      DriverDownloadForm select = new DriverDownloadForm();
       select.SetParentForm(this.ParentForm);
       select.SetInstalledChecker(this);
       if (DialogResult.OK == select.ShowDialog(this)) // Show the install driver dialog for a single driver to install.
@@ -582,6 +582,7 @@ public sealed class DriverPathForm : Form
     }
     finally
     {
+      select.Dispose();
       // The parent's progress text is cleared even when the dialog is cancelled or unpacking
       // throws.
       this.ParentForm.SetProgressState(String.Empty);

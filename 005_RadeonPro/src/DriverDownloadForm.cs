@@ -325,6 +325,7 @@ public sealed class DriverDownloadForm : Form
         // coordinate the two threads.
         ThreadPool.QueueUserWorkItem(DownloadProc);
         progressForm.ShowDialog(this);
+        progressForm.Dispose();
     }
 
     private void DownloadProc(object state)

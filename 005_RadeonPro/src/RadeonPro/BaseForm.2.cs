@@ -528,10 +528,12 @@ FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 
 		public void ManageDrivers()
 		{
-			var f = new DriverPathForm();
-			f.SetParentForm(this);
-			f.LoadConfig(Path.Combine(RadeonProLocalData, "drivers"));
-			f.ShowDialog(this);
+			using (var f = new DriverPathForm())
+			{
+				f.SetParentForm(this);
+				f.LoadConfig(Path.Combine(RadeonProLocalData, "drivers"));
+				f.ShowDialog(this);
+			}
 		}
 
 		public bool FindInList(bool ListAA, string title, string exe)
@@ -616,10 +618,12 @@ FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 		}
 		public void ShowCustomProfileManager()
 		{
-			var f = new ExeProfileForm();
-			f.SetBaseForm(this);
-			f.LoadProfiles(Path.Combine(RadeonProLocalData, "user-profiles"));
-			f.ShowDialog(this);
+			using (var f = new ExeProfileForm())
+			{
+				f.SetBaseForm(this);
+				f.LoadProfiles(Path.Combine(RadeonProLocalData, "user-profiles"));
+				f.ShowDialog(this);
+			}
 		}
 
 		private void text_refresh_rate_TextChanged(object sender, EventArgs e)

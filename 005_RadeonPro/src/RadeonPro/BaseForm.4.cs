@@ -659,6 +659,7 @@ namespace RadeonPro
                     ThreadPool.QueueUserWorkItem(new WaitCallback(context.DownloadFiles), new object[] { directories, dwn });
 
                     dwn.ShowDialog(this);
+                    dwn.Dispose();
 
                     SetProgressState("TBPF_NOPROGRESS");
                 }
@@ -787,12 +788,13 @@ namespace RadeonPro
 
         private void picture_radeon_Click(object sender, System.EventArgs e)
         {
-            DeviceInfoForm report = new DeviceInfoForm();
+            using (DeviceInfoForm report = new DeviceInfoForm())
+            {
+                report.Text = my_lang["settings_title"];
+                report.SetReportText(_radeon.GetDeviceInformationString());
 
-            report.Text = my_lang["settings_title"];
-            report.SetReportText(_radeon.GetDeviceInformationString());
-
-            report.ShowDialog(this);
+                report.ShowDialog(this);
+            }
         }
 
         // Shows interface on duble click
