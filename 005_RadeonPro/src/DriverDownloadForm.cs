@@ -406,8 +406,16 @@ public sealed class DriverDownloadForm : Form
 
             while (true)
             {
-                if (progressForm.finishedEvent.WaitOne(10, false))
+                try
                 {
+                    if (progressForm.finishedEvent.WaitOne(10, false))
+                    {
+                        break;
+                    }
+                }
+                catch (ObjectDisposedException)
+                {
+                    // The progress form closes its events as soon as it has set finishedEvent.
                     break;
                 }
                 Application.DoEvents();
