@@ -325,6 +325,7 @@ public sealed class DriverDownloadForm : Form
         // coordinate the two threads.
         ThreadPool.QueueUserWorkItem(DownloadProc);
         progressForm.ShowDialog(this);
+        progressForm.Dispose();
     }
 
     private void DownloadProc(object state)
@@ -419,8 +420,16 @@ public sealed class DriverDownloadForm : Form
 
             while (true)
             {
-                if (progressForm.finishedEvent.WaitOne(10, false))
+                try
                 {
+                    if (progressForm.finishedEvent.WaitOne(10, false))
+                    {
+                        break;
+                    }
+                }
+                catch (ObjectDisposedException)
+                {
+                    // The progress form closes its events as soon as it has set finishedEvent.
                     break;
                 }
                 Application.DoEvents();
