@@ -22,6 +22,11 @@ namespace RadeonPro
         private const int Hooked = 0x17EE;
         private const int Cleanup = 0x17EF;
 
+        private static readonly int Self = Process.GetCurrentProcess().Id;
+        private static readonly Type Msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+        private static readonly MethodInfo PostMessage = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage",
+            BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null, new Type[] { typeof(IntPtr), Msg, typeof(IntPtr), typeof(IntPtr) }, null);
+
         private static readonly object _sync = new object();
         private static Thread _watcher;
 
@@ -77,9 +82,9 @@ namespace RadeonPro
         private static HashSet<int> Processes()
         {
             HashSet<int> pids = new HashSet<int>();
-            int pid, self = Process.GetCurrentProcess().Id;
+            int pid;
             foreach (string dir in Directory.GetDirectories("/proc"))
-                if (int.TryParse(Path.GetFileName(dir), out pid) && pid != self)
+                if (int.TryParse(Path.GetFileName(dir), out pid) && pid != Self)
                     pids.Add(pid);
             return pids;
         }
@@ -89,7 +94,7 @@ namespace RadeonPro
             try
             {
                 byte[] block = Read("JavascriptPro", 12), rpssd = Read("RPSSD", 4);
-                if (BitConverter.ToInt32(block, 8) != Process.GetCurrentProcess().Id || BitConverter.ToInt32(rpssd, 0) != 0)
+                if (BitConverter.ToInt32(block, 8) != Self || BitConverter.ToInt32(rpssd, 0) != 0)
                     return IntPtr.Zero;
                 return (IntPtr)BitConverter.ToInt32(block, 4);
             }
@@ -112,13 +117,9 @@ namespace RadeonPro
         {
             if (window == IntPtr.Zero)
                 return false;
-            Assembly forms = typeof(Control).Assembly;
-            Type msg = forms.GetType("System.Windows.Forms.Msg");
-            MethodInfo post = forms.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic,
-                null, new Type[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
             try
             {
-                return (bool)post.Invoke(null, new object[] { window, Enum.ToObject(msg, message), (IntPtr)wParam, (IntPtr)lParam });
+                return (bool)PostMessage.Invoke(null, new object[] { window, Enum.ToObject(Msg, message), (IntPtr)wParam, (IntPtr)lParam });
             }
             catch (TargetInvocationException)
             {
