@@ -2,9 +2,10 @@
 // machine and which tells the program's window about them. Linux processes are not hooked: while
 // a process is registered with the service (RPClient) and the shared block "JavascriptPro" names a
 // window of this process (offset 4) with this process's id (offset 8), and the hook-disabled word of
-// the block "RPSSD" (offset 0) is 0, each process started on this machine (seen in /proc) is reported
-// to that window as hooked, and its end as its cleanup. A Linux process has no Windows window: its
-// id stands for it. The notices go through Mono's own message queue (XplatUI.PostMessage).
+// the block "RPSSD" (offset 0) is 0, each process started on this machine (seen in /proc) that runs an
+// image this user can read is reported to that window as hooked, and its end to the same window as its
+// cleanup. A Linux process has no Windows window: its id stands for it. The notices
+// go through Mono's own message queue (XplatUI.PostMessage).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -48,7 +49,9 @@ namespace RadeonPro
 
         private static void Watch()
         {
-            HashSet<int> seen = Processes(), started = new HashSet<int>(), hooked = new HashSet<int>();
+            HashSet<int> seen = Processes(), started = new HashSet<int>();
+            // Each hooked process with the window it was reported to, which also takes its end.
+            Dictionary<int, IntPtr> hooked = new Dictionary<int, IntPtr>();
             while (true)
             {
                 lock (_sync)
@@ -63,16 +66,17 @@ namespace RadeonPro
 
                 IntPtr window = CallbackWindow();
                 HashSet<int> now = Processes();
-                foreach (int pid in hooked.Where(p => !now.Contains(p)).ToList())
+                foreach (int pid in hooked.Keys.Where(p => !now.Contains(p)).ToList())
                 {
+                    Post(hooked[pid], Cleanup, pid, 0);
                     hooked.Remove(pid);
-                    Post(window, Cleanup, pid, 0);
                 }
-                // A process is reported on the round after it is first seen, once it runs its own image.
+                // A process is reported on the round after it is first seen, once it runs its own image;
+                // one without an image that this user can read (a kernel thread, another user's) has no hook.
                 foreach (int pid in started.Where(now.Contains))
                 {
-                    if (window != IntPtr.Zero && Post(window, Hooked, pid, pid))
-                        hooked.Add(pid);
+                    if (File.Exists("/proc/" + pid + "/exe") && Post(window, Hooked, pid, pid))
+                        hooked.Add(pid, window);
                 }
                 started = new HashSet<int>(now.Where(p => !seen.Contains(p)));
                 seen = now;

@@ -384,6 +384,14 @@ static void open_x_display(void)
         pthread_detach(thread);
 }
 
+/* The presses are recorded from the moment the program loads this library, so that the first click counts. */
+__attribute__((constructor)) static void start_recording(void)
+{
+    pthread_mutex_lock(&lock);
+    open_x_display();
+    pthread_mutex_unlock(&lock);
+}
+
 EXPORT int16_t GetAsyncKeyState(int32_t key)
 {
     /* VK_LBUTTON, VK_RBUTTON, VK_MBUTTON, VK_SHIFT, VK_CONTROL and X's Button1-3Mask, ShiftMask, ControlMask. */

@@ -71,6 +71,28 @@ namespace RadeonPro.Tests
         }
 
         [Fact]
+        public void AHookedGameThatEndedWhileMonitoringWasOffGetsNoBalloonOnExit()
+        {
+            File.Copy("/bin/sleep", Path.Combine(DataFolder, "game"));
+            BaseForm window = Start();
+            bool balloon = false;
+            Field<NotifyIcon>(window, "notify_tray").BalloonTipShown += delegate { balloon = true; };
+            Dictionary<int, IntPtr> tracked = Field<Dictionary<int, IntPtr>>(Field<ProcessWindowCloser>(window, "ProcessMap"), "m_pidWindow");
+
+            using (System.Diagnostics.Process game = System.Diagnostics.Process.Start(Path.Combine(DataFolder, "game"), "30"))
+            {
+                WaitFor(() => tracked.ContainsKey(game.Id));
+                window.ToggleCurrentApiMonitoring();
+                game.Kill();
+                WaitFor(() => !tracked.ContainsKey(game.Id));
+            }
+            window.ToggleCurrentApiMonitoring();
+            Field<ToolStripMenuItem>(window, "tool_exit").PerformClick();
+
+            Assert.False(balloon);
+        }
+
+        [Fact]
         public void HelpOpensTheControlsHelpPageInTheBrowser()
         {
             string seen = FakeBrowser();

@@ -837,7 +837,21 @@ namespace RadeonPro
             if ((NativeMethods.GetAsyncKeyState(0x10) & 1) == 1) // SHIFT key
             {
                 _exiting = true;
-                tool_exit_Click(sender, EventArgs.Empty);
+
+                // The exit waits until the tray icon has handled the button's release: under Mono an
+                // exit inside this handler leaves the message loop running.
+                System.Windows.Forms.Timer exitTimer = new System.Windows.Forms.Timer();
+                exitTimer.Interval = 100;
+                exitTimer.Tick += delegate
+                {
+                    if ((NativeMethods.GetAsyncKeyState(e.Button == MouseButtons.Right ? 2 : 1) & 0x8000) == 0)
+                    {
+                        exitTimer.Dispose();
+                        Application.DoEvents();
+                        tool_exit_Click(sender, EventArgs.Empty);
+                    }
+                };
+                exitTimer.Start();
             }
         }
 
