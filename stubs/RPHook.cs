@@ -75,7 +75,7 @@ namespace RadeonPro
                 // one without an image that this user can read (a kernel thread, another user's) has no hook.
                 foreach (int pid in started.Where(now.Contains))
                 {
-                    if (File.Exists("/proc/" + pid + "/exe") && Post(window, Hooked, pid, pid))
+                    if (RunsReadableImage(pid) && Post(window, Hooked, pid, pid))
                         hooked.Add(pid, window);
                 }
                 started = new HashSet<int>(now.Where(p => !seen.Contains(p)));
@@ -91,6 +91,23 @@ namespace RadeonPro
                 if (int.TryParse(Path.GetFileName(dir), out pid) && pid != Self)
                     pids.Add(pid);
             return pids;
+        }
+
+        private static bool RunsReadableImage(int pid)
+        {
+            try
+            {
+                using (File.OpenRead("/proc/" + pid + "/exe"))
+                    return true;
+            }
+            catch (IOException)
+            {
+                return false;
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return false;
+            }
         }
 
         private static IntPtr CallbackWindow()
