@@ -242,7 +242,7 @@ namespace RadeonPro
             SetMenuItem(this.tool_apply, "tool_apply", "Apply", this.tool_apply_Click);
             SetMenuItem(this.tool_add_to_favorites, "tool_add_to_favorites", "Add to favorites", this.tool_add_to_favorites_Click);
             SetMenuItem(this.tool_add_to_ao, "tool_add_to_ao", "Add to AO list", this.tool_add_to_ao_Click);
-            SetMenuItem(this.tool_disable_api_monitoring, "tool_disable_api_monitoring", "API monitoring", this.tool_disable_api_monitoring_Click);
+            SetMenuItem(this.tool_disable_api_monitoring, "tool_disable_api_monitoring", "Disable API monitoring", this.tool_disable_api_monitoring_Click);
             SetMenuItem(this.toolPurge, "toolPurge", "Purge profiles", this.toolPurge_Click);
             SetMenuItem(this.tool_settings, "tool_settings", "Settings", this.tool_settings_Click);
             SetMenuItem(this.tool_skin, "tool_skin", "Skins", this.tool_skin_Click);
