@@ -75,7 +75,7 @@ namespace RadeonPro
                 // one without an image that this user can read (a kernel thread, another user's) has no hook.
                 foreach (int pid in started.Where(now.Contains))
                 {
-                    if (RunsReadableImage(pid) && Post(window, Hooked, pid, pid))
+                    if (window != IntPtr.Zero && RunsReadableImage(pid) && Post(window, Hooked, pid, pid))
                         hooked.Add(pid, window);
                 }
                 started = new HashSet<int>(now.Where(p => !seen.Contains(p)));
