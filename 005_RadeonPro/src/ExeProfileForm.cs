@@ -132,8 +132,10 @@ public sealed partial class ExeProfileForm : Form
             }
             catch (System.Exception)
             {
-                // On a load or parse failure both lists stay empty and ProfileDocument is left
-                // without a root, so a later add would fail at DocumentElement.
+                // On a load or parse failure both lists stay empty and ProfileDocument starts
+                // afresh, so a later add saves a new file.
+                ProfileDocument.RemoveAll();
+                ProfileDocument.AppendChild(ProfileDocument.CreateElement("Compatibility"));
                 return;
             }
         }
@@ -389,10 +391,9 @@ public sealed partial class ExeProfileForm : Form
 
     private XmlNode findEntryNode(string listName, ExeProfileEntry item)
     {
-        // Semicolons are written as "&#59;" before comparing with the stored attribute values.
-        // Stored values are read already decoded, so a name containing ';' would not match.
-        string name = item.Name.Replace(";", "&#59;");
-        string exe = item.Exe.Replace(";", "&#59;");
+        // Stored values are read already decoded, so they are compared as they are.
+        string name = item.Name;
+        string exe = item.Exe;
         foreach (XmlNode node in ProfileDocument.SelectNodes("//Entry"))
         {
             XmlAttribute listAttr = node.Attributes["list"];

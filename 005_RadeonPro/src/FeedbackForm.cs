@@ -249,7 +249,7 @@ public sealed class FeedbackForm : Form
                 // as a translator key for the message shown.
                 if (res.StartsWith("--"))
                 {
-                    var newSite = res.Substring(res.IndexOf(@"--")+1);
+                    var newSite = res.Substring(res.IndexOf(@"--")+2);
                     if (MessageBox.Show(this, string.Format(translator["NewSiteAnnouncement"], newSite), @"RadeonPro", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
                         BaseForm.LaunchBrowser(@"https://site.example/");

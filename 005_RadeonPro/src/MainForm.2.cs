@@ -172,7 +172,7 @@ public sealed partial class MainForm : Form {
 
             AddSummaryRow(RadeonPro.BaseForm.Translator[StringTable.Get(-1860788281)], SuperSamplingSmoothCheck.Checked ? on : off);
 
-            AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_ApiPresentationMethod"], mipmapModes[MipmapOffRadio.Checked ? 0 : MipmapNearestRadio.Checked ? 1 : MipmapPointRadio.Checked ? 2 : MipmapBilinearRadio.Checked ? 3 : MipmapTrilinearRadio.Checked ? 4 : 0]);
+            AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_ApiPresentationMethod"], MipmapDefaultRadio.Checked ? defaultText : mipmapModes[MipmapOffRadio.Checked ? 0 : MipmapNearestRadio.Checked ? 1 : MipmapPointRadio.Checked ? 2 : MipmapBilinearRadio.Checked ? 3 : MipmapTrilinearRadio.Checked ? 4 : 0]);
 
             AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_ShowGraphicsEngineVersion"], FullScreenOptimizeCheck.Checked ? on : off);
             AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_MultiMonitorIsVision"], TessellationCheck.Checked ? on : off);

@@ -86,6 +86,11 @@ public sealed class ProcessInfo : IDisposable
     {
         if (processHandle != IntPtr.Zero)
         {
+            // The wrapped process owns its handle; one from the native fallback is closed here.
+            if (process != null)
+                process.Dispose();
+            else
+                NativeMethods.CloseHandle(processHandle);
             processHandle = IntPtr.Zero;
         }
     }

@@ -8,9 +8,9 @@ public sealed class RegistrySettings {
 
 	public static object GetRegistryValue(string valuename, object defval) {
 	
-		// VK_CONTROL (17): if Ctrl was pressed since the last poll, stored settings are ignored
-		// and the default is returned.
-		if ((NativeMethods.GetAsyncKeyState(17) & 1) != 0) {
+		// VK_CONTROL (17): while Ctrl is held, stored settings are ignored and the default is
+		// returned.
+		if ((NativeMethods.GetAsyncKeyState(17) & 0x8000) != 0) {
 			return defval;
 		}
 		
@@ -22,10 +22,11 @@ public sealed class RegistrySettings {
 		{
 			try
 			{
-				rk = Registry.CurrentUser.OpenSubKey(@"Software\Wow6432Node\AMD", true);
-				
-				if (rk != null)
-					rk = rk.CreateSubKey("RadeonPro");
+				using (RegistryKey parent = Registry.CurrentUser.OpenSubKey(@"Software\Wow6432Node\AMD", true))
+				{
+					if (parent != null)
+						rk = parent.CreateSubKey("RadeonPro");
+				}
 			}
 			catch (Exception) { return defval; }
 		}
@@ -45,10 +46,10 @@ public sealed class RegistrySettings {
 			
 			if (rk == null) {
 				try {
-					rk = Registry.CurrentUser.OpenSubKey(@"Software\Wow6432Node\AMD", true);
-					
-					if (rk != null)
-						rk = rk.CreateSubKey("RadeonPro");
+					using (RegistryKey parent = Registry.CurrentUser.OpenSubKey(@"Software\Wow6432Node\AMD", true)) {
+						if (parent != null)
+							rk = parent.CreateSubKey("RadeonPro");
+					}
 				} catch (Exception) { return; }
 			}
 			

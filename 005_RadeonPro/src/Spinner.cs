@@ -220,6 +220,11 @@ public sealed class Spinner : UserControl
         {
             components.Dispose();
         }
+        if (disposing)
+        {
+            timer.Dispose();
+            pen.Dispose();
+        }
         base.Dispose(disposing);
     }
 

@@ -95,8 +95,7 @@ public sealed class ProcessWindowCloser: IDisposable
 	
 	public void SendCloseMessages()
 	{
-		// Only pids with a known window are visited; a handle without a window is cleared below
-		// without being closed.
+		// Only pids with a known window are visited; a handle without a window is closed here.
 		Dictionary<int, WindowEntry> convert = new Dictionary<int, WindowEntry>();
 		foreach (int pid in m_pidWindow.Keys)
 			convert.Add(pid, new WindowEntry(m_pidWindow[pid], IntPtr.Zero));
@@ -109,6 +108,8 @@ public sealed class ProcessWindowCloser: IDisposable
 				data.processHandle = m_pidhProcess[pid];
 				convert[pid] = data;
 			}
+			else
+				NativeMethods.CloseHandle(m_pidhProcess[pid]);
 		}
 		
 		foreach (int pid in convert.Keys)
@@ -123,10 +124,14 @@ public sealed class ProcessWindowCloser: IDisposable
 				{
 					if (m_killProcessTest != null)
 					{
-						// Any handler returning false skips that window, but its entries are still
-						// cleared afterwards.
+						// Any handler returning false skips that window; its handle is closed and its
+						// entries are still cleared afterwards.
 						if (!m_killProcessTest(pid, wd))
+						{
+							if (ph != IntPtr.Zero)
+								NativeMethods.CloseHandle(ph);
 							continue;
+						}
 					}
 					
 					// SMTO_ABORTIFHUNG (2) with a 1 s timeout, then up to 5 s for the process to

@@ -284,7 +284,7 @@ public sealed class TranslationDialog : Form
 
     /// <summary>
     /// Tries the localized URL first. On a WebException for a localized URL it retries once with
-    /// the plain URL; any other failure shows a message box and leaves content empty.
+    /// the plain URL; any other failure shows a message box and returns the "ERROR" marker.
     /// </summary>
     private string fetchWebServerString(string p_version)
     {
@@ -315,13 +315,14 @@ public sealed class TranslationDialog : Form
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                return "ERROR";
             }
             break;
         }
 
-        // This tests detailUrl, not the URL actually fetched, so after falling back to the plain
-        // page the content is still stripped of tags rather than searched for the span.
-        if (detailUrl.IndexOf("文言版") == -1)
+        // The URL actually fetched decides, so the plain page taken after a failed localized one is
+        // searched for the span too.
+        if (w.GetUrl().IndexOf("文言版") == -1)
         {
             int existContent = content.IndexOf(findString);
             if (existContent != -1)

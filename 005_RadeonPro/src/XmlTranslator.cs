@@ -7,20 +7,20 @@ using RadeonPro;
 
 public sealed class XmlTranslator: RadeonPro.Localization.MyTranslator {
 	protected BaseForm ownerForm;
-	protected Queue<string> contextQueue;
+	protected Stack<string> contextQueue;
 	
 	public XmlTranslator(Form form, string appname, Stream stream, string name): base(form, appname, stream, name) {
 		if (form is BaseForm)
 			ownerForm = (BaseForm)form;
 		
-		contextQueue = new Queue<string>();
+		contextQueue = new Stack<string>();
 	} // ctor
 
 	public XmlTranslator(Form form, string appname, RadeonPro.Localization.Translator t): base(form, appname, t) {
 		if (form is BaseForm)
 			ownerForm = (BaseForm)form;
 		
-		contextQueue = new Queue<string>();
+		contextQueue = new Stack<string>();
 	}
 	
 	public XmlDocument GetDocument() {
@@ -34,14 +34,14 @@ public sealed class XmlTranslator: RadeonPro.Localization.MyTranslator {
 	}
 	
 	/// <summary>
-	/// This is a queue, not a stack: Peek and Pop act on the oldest pushed context.
+	/// A stack: Peek and Pop act on the newest pushed context.
 	/// </summary>
 	public void PushContext(string groupname) {
-		contextQueue.Enqueue(groupname);
+		contextQueue.Push(groupname);
 	}
 	
 	public void PopContext() {
-		contextQueue.Dequeue();
+		contextQueue.Pop();
 	}
 	
 	string AddGroupPrefix(string source) {

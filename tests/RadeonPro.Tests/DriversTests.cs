@@ -199,6 +199,26 @@ namespace RadeonPro.Tests
             Assert.Equal(new[] { "Old Game" }, Items(Field<ComboBox>(window, "combo_aa_profile")));
         }
 
+        [Fact]
+        public void AnUnreadableListFileStartsAfreshAndEntriesDifferingInCaseHashAlike()
+        {
+            string file = Path.Combine(DataFolder, "user-profiles");
+            File.WriteAllText(file, "<Compatibility><Entry list=");
+            BaseForm window = Start();
+            OnDialog<ExeProfileForm>(f =>
+            {
+                Control<TextBox>(f, "addGameTx").Text = "New Game";
+                Control<TextBox>(f, "addExeTx").Text = "new.exe";
+                AddButton(f).DropDownItems["menuAdd2Whitelist"].PerformClick();
+                f.Close();
+            });
+
+            Invoke(window, "link_manage_profiles_aa_Click", null, EventArgs.Empty);
+
+            Assert.Contains("<Entry list=\"Whitelist\" name=\"New Game\" exe=\"new.exe\" />", File.ReadAllText(file));
+            Assert.Equal(new ExeProfileEntry("New Game", "new.exe").GetHashCode(), new ExeProfileEntry("NEW GAME", "NEW.EXE").GetHashCode());
+        }
+
         private string DriverFolder(string name)
         {
             string folder = Path.Combine(DataFolder, name);

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -68,6 +69,33 @@ namespace RadeonPro.Tests
             Invoke(window, "notify_tray_BalloonTipClicked", null, EventArgs.Empty);
 
             Assert.Equal(2, rows);
+        }
+
+        [Fact]
+        public void ChangeLogDetailsTakeThePlainPageWhenTheLocalizedOneIsMissing()
+        {
+            StartSite(root => File.Copy(Path.Combine(root, "changelog.xml"), Path.Combine(root, "beta.xml")));
+            Start();
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("fr-FR");
+            try
+            {
+                using (TranslationDialog dialog = new TranslationDialog())
+                {
+                    dialog.SetLocalizer(BaseForm.Translator);
+                    dialog.SetSourceText("http://" + BaseForm.RadeonProSite + "/beta.xml");
+                    dialog.Show();
+                    // The translated caption carries the arrow that marks the pane as closed.
+                    Field<Button>(dialog, "btnToggleDetails").Text = "▼";
+                    Invoke(dialog, "btnToggleDetails_Click", null, EventArgs.Empty);
+
+                    Assert.StartsWith("<span class=\"bjcommand\">1.1.0.0", Field<TextBox>(dialog, "txtDetails").Text);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -466,7 +466,7 @@ FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 					foreach (ProfileInfo p in profilesToPurge)
 					{
 						msg.AppendFormat("- {0}\n", p.Name);
-						if (++counter > 5)
+						if (++counter == 5 && profilesToPurge.Count > counter)
 						{
 							msg.AppendFormat(my_lang["IdsMsgPurgeProfileListMax"], profilesToPurge.Count - 5);
 							break;

@@ -254,7 +254,7 @@ namespace RadeonPro
                 if (s == null)
                 {
                     s = new Shell();
-                    _shell.Add(pname, s);
+                    _shell[pname] = s;
                 }
             }
             else

@@ -156,9 +156,9 @@ namespace RadeonPro
                     browser = browser.Substring(0, browser.LastIndexOf(".exe") + 4);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                browser = ex.Message;
+                browser = string.Empty;
             }
             finally
             {
@@ -495,7 +495,7 @@ namespace RadeonPro
         public static string BuildUserAgent()
         {
             string baseUserAgent = string.Format(
-                "RadeonPro:{0}.{1}:{2};{4}",
+                "RadeonPro:{0}.{1}:{2};{3};{4}",
                 CurrentVersion.Major,
                 CurrentVersion.Minor,
                 IsVistaOrGreater ? IsSevenOrGreater
@@ -834,7 +834,7 @@ namespace RadeonPro
 
             // Check if the SHIFT key is pressed.
 
-            if ((NativeMethods.GetAsyncKeyState(0x10) & 1) == 1) // SHIFT key
+            if ((NativeMethods.GetAsyncKeyState(0x10) & 0x8000) != 0) // SHIFT key
             {
                 _exiting = true;
 

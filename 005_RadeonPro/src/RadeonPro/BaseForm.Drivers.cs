@@ -15,7 +15,15 @@ namespace RadeonPro
                 return;
             XmlDocument xml = new XmlDocument();
             xml.XmlResolver = null;
-            xml.Load(path);
+            try
+            {
+                xml.Load(path);
+            }
+            catch (System.Exception)
+            {
+                // An unreadable file lists nothing; the manager starts it afresh on its next add.
+                return;
+            }
             SyncCompatibilityProfiles(xml);
         }
     }

@@ -1,3 +1,4 @@
+using System;
 using System.Web;
 
 namespace RadeonPro
@@ -84,7 +85,7 @@ namespace RadeonPro
 
         public override int GetHashCode()
         {
-            return Version.GetHashCode();
+            return Version == null ? 0 : StringComparer.CurrentCultureIgnoreCase.GetHashCode(Version);
         }
     }
 
@@ -159,7 +160,8 @@ namespace RadeonPro
                 return base.GetHashCode();
             }
 
-            return this.Name.GetHashCode() ^ this.Exe.GetHashCode();
+            // Case-insensitive hashes, as Equals compares.
+            return StringComparer.CurrentCultureIgnoreCase.GetHashCode(this.Name) ^ StringComparer.CurrentCultureIgnoreCase.GetHashCode(this.Exe);
         }
 
     }

@@ -345,7 +345,7 @@ namespace RadeonPro
     public bool CheckRememberedSetting()
     {
       // Whether Control key is pressed or not
-      if((NativeMethods.GetAsyncKeyState(17) & 0x0001) != 0)
+      if((NativeMethods.GetAsyncKeyState(17) & 0x8000) != 0)
         return false;
       
       // Reached only while Control is not held. Holding it ignores the stored decision so the user

@@ -38,11 +38,10 @@ namespace RadeonPro
 
         public override int GetHashCode()
         {
-            // This hash uses case-sensitive string hashes, so items Equals calls equal can still
-            // hash differently when only letter case differs.
+            // Case-insensitive hashes, as Equals compares.
             if (!string.IsNullOrEmpty(this.Name) && !string.IsNullOrEmpty(this.Executable))
             {
-                return (this.Name.GetHashCode() ^ this.Executable.GetHashCode());
+                return (StringComparer.CurrentCultureIgnoreCase.GetHashCode(this.Name) ^ StringComparer.CurrentCultureIgnoreCase.GetHashCode(this.Executable));
             }
             // With either field null or empty, the hash falls back to object identity.
             return base.GetHashCode();
