@@ -286,7 +286,7 @@ public sealed class DriverPathForm : Form
         }
 
         // The name is matched exactly against the Name attribute.
-        String xpath = String.Format("/Setting/Install[@Name=\"{0}\"]", name);
+        String xpath = String.Format("/Setting/Install[@Name={0}]", xpathLiteral(name));
 
         XmlNode node = this.Config.SelectSingleNode(xpath);
         // An unknown name creates a new "manual" entry. A known "manual" entry only has its path
@@ -339,7 +339,7 @@ public sealed class DriverPathForm : Form
       if (MessageBox.Show(this, BaseForm.Translator["msgDeleteDriver"], "RadeonPro", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
       {
         String driverVer = ((DriverItem)this.listDriver.SelectedItem).Version;
-        String xpath = String.Format("/Setting/Install[@Name=\"{0}\"]", driverVer);
+        String xpath = String.Format("/Setting/Install[@Name={0}]", xpathLiteral(driverVer));
         XmlNode node = this.Config.SelectSingleNode(xpath);
         if (node != null)
         {
@@ -405,7 +405,7 @@ public sealed class DriverPathForm : Form
   {
     // Typing a name that matches an entry fills in its stored path. Typing any other name clears
     // the path and makes it editable for a new entry.
-    XmlNode node = this.Config.SelectSingleNode(String.Format("/Setting/Install[@Name=\"{0}\"]", this.listDriver.Text.Trim()));
+    XmlNode node = this.Config.SelectSingleNode(String.Format("/Setting/Install[@Name={0}]", xpathLiteral(this.listDriver.Text.Trim())));
     if (node != null)
     {
       this.txtDriverPath.Text = node.Attributes["Path"].Value;
@@ -467,63 +467,79 @@ public sealed class DriverPathForm : Form
           Int32 block = 16384;
           Byte[] data = new Byte[block];
 
-          for (ZipEntry e1 = zipStream.GetNextEntry(); e1 != null; e1 = zipStream.GetNextEntry())
+          try
           {
-            // Each entry gets up to 20 write attempts, 250 ms apart, so about 5 s at most. A
-            // successful write leaves the loop through the break below. If every attempt fails,
-            // the entry is dropped without notice.
-            for (Int32 e2 = 0; e2 < 20; e2++)
+            for (ZipEntry e1 = zipStream.GetNextEntry(); e1 != null; e1 = zipStream.GetNextEntry())
             {
-              try
+              // Each entry gets up to 20 attempts to open its target, 250 ms apart, so about 5 s at
+              // most. A successful write leaves the loop through the break below. If every attempt
+              // fails, or the copy fails once the target is open, the entry is dropped without
+              // notice.
+              for (Int32 e2 = 0; e2 < 20; e2++)
               {
-                String final = Path.Combine(installDir, e1.Name);
-                // Archive entry names can hold ".." parts or rooted paths that resolve outside
-                // installDir. Such entries are skipped, and the break also leaves the retry loop,
-                // so they are never retried.
-                if (!isInsideFolder(installDir, final))
+                FileStream targetStream = null;
+                try
                 {
-                  // Entries that point outside the driver folder are skipped.
-                  break;
-                }
+                  String final = Path.Combine(installDir, e1.Name);
+                  // Archive entry names can hold ".." parts or rooted paths that resolve outside
+                  // installDir. Such entries are skipped, and the break also leaves the retry loop,
+                  // so they are never retried.
+                  if (!isInsideFolder(installDir, final))
+                  {
+                    // Entries that point outside the driver folder are skipped.
+                    break;
+                  }
 
-                // An entry in a subfolder needs that folder; a folder entry has nothing to write.
-                Directory.CreateDirectory(Path.GetDirectoryName(final));
-                if (e1.IsDirectory)
-                {
-                  break;
-                }
-
-                FileStream targetStream = new FileStream(final, FileMode.Create, FileAccess.Write);
-
-                // The first read asks for a full 16384-byte block. The stream returns 0 at the end
-                // of the current entry, which ends the copy.
-                Int32 actual = block;
-                while (true)
-                {
-                  actual = zipStream.Read(data, 0, actual);
-                  if (actual <= 0)
+                  // An entry in a subfolder needs that folder; a folder entry has nothing to write.
+                  Directory.CreateDirectory(Path.GetDirectoryName(final));
+                  if (e1.IsDirectory)
                   {
                     break;
                   }
 
-                  targetStream.Write(data, 0, actual);
+                  targetStream = new FileStream(final, FileMode.Create, FileAccess.Write);
+
+                  // The first read asks for a full 16384-byte block. The stream returns 0 at the
+                  // end of the current entry, which ends the copy.
+                  Int32 actual = block;
+                  while (true)
+                  {
+                    actual = zipStream.Read(data, 0, actual);
+                    if (actual <= 0)
+                    {
+                      break;
+                    }
+
+                    targetStream.Write(data, 0, actual);
+                  }
+
+                  targetStream.Close();
+
+                  break;
                 }
+                catch (Exception)
+                {
+                  // Once the target is open, the entry's data read so far cannot be read again, so
+                  // the part written is removed and the entry is dropped.
+                  if (targetStream != null)
+                  {
+                    targetStream.Close();
+                    File.Delete(targetStream.Name);
+                    break;
+                  }
 
-                targetStream.Close();
-
-                break;
-              }
-              catch (Exception)
-              {
-                // Any exception, such as the target file being locked, just waits and tries the
-                // same entry again.
-                System.Threading.Thread.Sleep(250);
+                  // Any exception before that, such as the target file being locked, just waits and
+                  // tries the same entry again.
+                  System.Threading.Thread.Sleep(250);
+                }
               }
             }
           }
-
-          zipStream.Close();
-          sourceStream.Close();
+          finally
+          {
+            zipStream.Close();
+            sourceStream.Close();
+          }
 
           // The archive is deleted after unpacking, so a later install does not unpack it again.
           // It is deleted even if some entries failed.
@@ -545,7 +561,7 @@ public sealed class DriverPathForm : Form
                 itemName = itemName.Substring(6).Trim();
               }
 
-              String xpath = String.Format("/Setting/Install[@Name=\"{0}\"]", itemName);
+              String xpath = String.Format("/Setting/Install[@Name={0}]", xpathLiteral(itemName));
 
               XmlNode node = this.Config.SelectSingleNode(xpath);
               // New unpacked drivers are stored as "checkout", which marks their folder for
@@ -599,8 +615,27 @@ public sealed class DriverPathForm : Form
   /// </summary>
   public Boolean HasConfigEntry(String item)
   {
-    XmlNode node = this.Config.SelectSingleNode(String.Format("/Setting/Install[@Name=\"{0}\"]", item));
+    XmlNode node = this.Config.SelectSingleNode(String.Format("/Setting/Install[@Name={0}]", xpathLiteral(item)));
     return (node != null);
+  }
+
+  /// <summary>
+  /// Quotes a driver name for an XPath compare. A literal cannot hold its own quote mark, so a name
+  /// with both marks is joined from parts with concat().
+  /// </summary>
+  private static String xpathLiteral(String value)
+  {
+    if (!value.Contains("\""))
+    {
+      return "\"" + value + "\"";
+    }
+
+    if (!value.Contains("'"))
+    {
+      return "'" + value + "'";
+    }
+
+    return "concat(\"" + value.Replace("\"", "\", '\"', \"") + "\")";
   }
 
   #endregion  // Other methodes.

@@ -123,6 +123,26 @@ namespace RadeonPro.Tests
         }
 
         [Fact]
+        public void DriverNameWithAQuoteIsTypedAndSaved()
+        {
+            string folder = DriverFolder("beta");
+            BaseForm window = Start();
+            Exception typed = null;
+            OnDialog<DriverPathForm>(f =>
+            {
+                typed = Record.Exception(() => Control<ComboBox>(f, "listDriver").Text = "13.5 \"beta\"");
+                Control<TextBox>(f, "txtDriverPath").Text = folder;
+                Control<Button>(f, "btnSave").PerformClick();
+                f.Close();
+            });
+
+            Invoke(window, "link_manage_drivers_Click", null, EventArgs.Empty);
+
+            Assert.Null(typed);
+            Assert.Contains("NAME: 13.5 \"beta\"", Items(Field<ComboBox>(window, "combo_driver")));
+        }
+
+        [Fact]
         public void WhiteListEntryShowsInTheAntiAliasingCombo()
         {
             BaseForm window = Start();
