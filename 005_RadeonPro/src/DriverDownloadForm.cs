@@ -332,6 +332,7 @@ public sealed class DriverDownloadForm : Form
     {
         progressForm.loadedEvent.WaitOne();
         var canceled = false;
+        DialogResult result;
 
         var idx = 1;
         var output = string.Empty;
@@ -409,12 +410,12 @@ public sealed class DriverDownloadForm : Form
                 }
             }
 
-            DialogResult = DialogResult.Cancel;
+            result = DialogResult.Cancel;
         }
         else
         {
             // A -1 step tells the progress form to move into the extraction phase. continueEvent
-            // lets it proceed, and this thread pumps messages until finishedEvent is set.
+            // lets it proceed, and this thread waits until finishedEvent is set.
             progressForm.ReportProgress(BaseForm.Translator["ExtractingFiles"], -1, -1);
             progressForm.continueEvent.Set();
 
@@ -432,13 +433,17 @@ public sealed class DriverDownloadForm : Form
                     // The progress form closes its events as soon as it has set finishedEvent.
                     break;
                 }
-                Application.DoEvents();
             }
 
-            DialogResult = DialogResult.OK;
+            result = DialogResult.OK;
         }
 
-        Close();
+        // This runs on a pool thread, so the dialog takes its result and closes on its own thread.
+        Invoke(new MethodInvoker(delegate
+        {
+            DialogResult = result;
+            Close();
+        }));
     }
 
     /// <summary>

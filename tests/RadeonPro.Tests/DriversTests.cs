@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
 using RadeonPro;
@@ -143,6 +144,31 @@ namespace RadeonPro.Tests
         }
 
         [Fact]
+        public void DownloadDialogIsClosedOnItsOwnThread()
+        {
+            BaseForm window = Start();
+            int closedOn = 0;
+            using (HttpListener site = Site("<updates><update><downloadurl value=\"/drivers/Gone-2.0.zip\" size=\"10\"/></update></updates>"))
+            {
+                OnDialog<DriverPathForm>(f =>
+                {
+                    OnDialog<DriverDownloadForm>(d =>
+                    {
+                        d.FormClosing += delegate { closedOn = Thread.CurrentThread.ManagedThreadId; };
+                        Control<CheckedListBox>(d, "cbAvailableUpdates").SetItemChecked(0, true);
+                        OnMessageBox(DialogResult.OK);
+                        Control<Button>(d, "btnUpdate").PerformClick();
+                    });
+                    Control<Button>(f, "btnManualInstall").PerformClick();
+                    f.Close();
+                });
+                Invoke(window, "link_manage_drivers_Click", null, EventArgs.Empty);
+            }
+
+            Assert.Equal(Thread.CurrentThread.ManagedThreadId, closedOn);
+        }
+
+        [Fact]
         public void WhiteListEntryShowsInTheAntiAliasingCombo()
         {
             BaseForm window = Start();
@@ -243,7 +269,7 @@ namespace RadeonPro.Tests
         }
 
         /// <summary>
-        /// Answers every request with the given body and points the program at it.
+        /// Answers every request with the given body, a file under .zip with not found, and points the program at it.
         /// </summary>
         private static HttpListener Site(string body)
         {
@@ -257,7 +283,10 @@ namespace RadeonPro.Tests
                 HttpListenerContext context;
                 try { context = listener.EndGetContext(ar); } catch (Exception) { return; }
                 byte[] data = Encoding.UTF8.GetBytes(body);
-                context.Response.OutputStream.Write(data, 0, data.Length);
+                if (context.Request.Url.AbsolutePath.EndsWith(".zip"))
+                    context.Response.StatusCode = 404;
+                else
+                    context.Response.OutputStream.Write(data, 0, data.Length);
                 context.Response.Close();
                 listener.BeginGetContext(answer, null);
             };
