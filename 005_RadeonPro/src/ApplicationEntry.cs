@@ -55,8 +55,7 @@ public sealed class ApplicationEntry
     }
 
     /// <summary>
-    /// Equality compares only Id, but the hash code also mixes in Name, so two equal entries with
-    /// different names hash differently.
+    /// Equality compares only Id, and so does the hash code.
     /// </summary>
     public override bool Equals(object obj)
     {
@@ -69,7 +68,7 @@ public sealed class ApplicationEntry
 
     public override int GetHashCode()
     {
-        return Id ^ Name.GetHashCode();
+        return Id;
     }
 
     public override string ToString()

@@ -50,6 +50,7 @@ public sealed class ApplicationScanner
         // Each '|'-separated token is a file-name prefix; executables whose name starts with any
         // of them (case-insensitive) are skipped.
         _notfoundFiles = new List<string>(doc1.ReadToEnd().Split('|'));
+        doc1.Close();
 
         _dictGameEquivalences = new Dictionary<string, string>();
 
@@ -347,8 +348,8 @@ public sealed class ApplicationScanner
 
             string html = wr.DownloadString("GET");
 
-            // The pattern has no named group "valor", so Groups["valor"].Value is an empty string.
-            Regex regInfo = new Regex(string.Format(@"{0}: (.*?)$", gamebaseid), RegexOptions.IgnoreCase);
+            // The answer holds a line "<id>: <name>"; without it Groups["valor"].Value is empty.
+            Regex regInfo = new Regex(string.Format(@"{0}: (?'valor'.*?)$", gamebaseid), RegexOptions.IgnoreCase);
             Match mchInfo = regInfo.Match(html);
 
             // Regex.Match never returns null, so this branch is always taken.
@@ -565,9 +566,7 @@ public sealed class ApplicationScanner
                                 xgame.Attributes.Append(_xmlGamesDatabase.CreateAttribute("GameBaseId")).Value = currentGame.Id.ToString();
                                 xgame.Attributes.Append(_xmlGamesDatabase.CreateAttribute("GameHash")).Value = currentGame.DisplayName;
                                 xgame.Attributes.Append(_xmlGamesDatabase.CreateAttribute("GameName")).Value = currentGame.Name;
-                                // The stored path is the Shared root, not dirLocation, so a later
-                                // cached lookup enumerates executables under all of Shared.
-                                xgame.Attributes.Append(_xmlGamesDatabase.CreateAttribute("GamePath")).Value = dirinfo_games.FullName;
+                                xgame.Attributes.Append(_xmlGamesDatabase.CreateAttribute("GamePath")).Value = dirLocation.FullName;
                                 _xmlGamesDatabase.Save(_dbFilePath);
 
                                 List<string> executablesGame = new List<string>();
@@ -673,14 +672,14 @@ public sealed class ApplicationScanner
             else
             {
                 StringBuilder sb = new StringBuilder();
-                // Builds joined prefixes of decreasing length, each with a trailing "-" that Trim
-                // does not remove.
+                // Builds joined prefixes of decreasing length, then suffixes; the segments keep
+                // their own hyphens, and a suffix's leading one is trimmed.
                 for (int i = parts.Count - 1; i > 0; i--)
                 {
                     sb.Length = 0;
                     for (int j = 0; j <= i; j++)
                     {
-                        sb.Insert(0, string.Format("{0}-", parts[i - j]));
+                        sb.Insert(0, parts[i - j]);
                     }
                     subgamesList.Add(sb.ToString().Trim());
                 }
@@ -690,9 +689,9 @@ public sealed class ApplicationScanner
                     sb.Length = 0;
                     for (int j = 0; j <= i; j++)
                     {
-                        sb.Insert(0, string.Format("{0}-", parts[parts.Count - j - 1]));
+                        sb.Insert(0, parts[parts.Count - j - 1]);
                     }
-                    subgamesList.Add(sb.ToString().Trim());
+                    subgamesList.Add(sb.ToString().Trim('-'));
                 }
             }
         }

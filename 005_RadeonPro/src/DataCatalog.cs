@@ -50,9 +50,9 @@ public sealed class DataCatalog
 
     private static string ExtractDescription(string message)
     {
-        // IndexOf returns -1 when " - " is absent, so the whole message is kept; otherwise the
-        // result starts at the space before the dash.
-        return message.Substring(message.IndexOf(" - ") + 1);
+        // The whole message is kept when " - " is absent; otherwise the text after it.
+        int separator = message.IndexOf(" - ");
+        return separator == -1 ? message : message.Substring(separator + 3);
     }
 
     public static List<ResourceEntry> Find(int pciVendorId, string pciVersion)
@@ -72,11 +72,11 @@ public sealed class DataCatalog
             throw new InvalidOperationException("Database is empty!");
         }
 
-        // Only a leading "0x" is stripped; the rest must match the eight-digit decimal group id
-        // exactly. The vendor id is not compared.
+        // A "0x" id is hex and is read into the eight-digit decimal form of the group ids; any
+        // other must match a group id exactly. The vendor id is not compared.
         if (pciDeviceIdAsString.StartsWith("0x", StringComparison.InvariantCultureIgnoreCase))
         {
-            pciDeviceIdAsString = pciDeviceIdAsString.Substring(2);
+            pciDeviceIdAsString = Convert.ToInt32(pciDeviceIdAsString.Substring(2), 16).ToString("D8");
         }
         return Entries.FindAll(
             delegate (ResourceEntry patch)

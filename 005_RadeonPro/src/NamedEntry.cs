@@ -24,9 +24,8 @@ public sealed class NamedEntry
 
     public override int GetHashCode()
     {
-        // The hash is case-sensitive, so two entries that are Equal but differ in case can hash
-        // differently, and a null Name throws here.
-        return this.Name.GetHashCode();
+        // The hash ignores case as Equals does; a null Name throws here.
+        return System.StringComparer.CurrentCultureIgnoreCase.GetHashCode(this.Name);
     }
 
     public override string ToString()

@@ -47,9 +47,8 @@ public sealed class ListEntry
         {
             return StringComparer.CurrentCultureIgnoreCase.GetHashCode(this.name);
         }
-        // Without a name, the base object hash is returned, yet two such entries with null names
-        // still compare as equal.
-        return base.GetHashCode();
+        // Entries without a name compare as equal, so they share one hash.
+        return 0;
     }
 }
 

@@ -68,7 +68,7 @@ namespace RadeonPro.Tests
             List<ResourceEntry> found = DataCatalog.Find(0x1002, 0x7E1);
             Assert.Equal(new[] { "p1", "p2" }, found.Select(p => p.Name));
             Assert.Equal("Game A", DataCatalog.GetGroupNames()[found[0].GroupId]);
-            Assert.Equal(found, DataCatalog.Query(0x1002, "0x" + found[0].GroupId));
+            Assert.Equal(found, DataCatalog.Query(0x1002, "0x7E1"));
 
             using (SelectionDialog dialog = new SelectionDialog())
             {
@@ -150,6 +150,13 @@ namespace RadeonPro.Tests
                 ApplicationEntry game = Scan(games, false).GetEntries()[5151];
                 Assert.Equal("Portal", game.Name);
                 Assert.Equal(new[] { "portal.exe" }, game.IconPaths.Select(Path.GetFileName));
+
+                MakeGame(games, "Left-Behind", "left.exe");
+                File.WriteAllText(Path.Combine(games, "games/catalog.xml"),
+                    "<Games><Game GameBaseId='6161' GameName='Left-Behind' GameHash='Left-Behind' InstallFolder='elsewhere'/></Games>");
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(keyName + @"\6161"))
+                    key.SetValue("Installed", 1);
+                Assert.Equal(new[] { "left.exe" }, Scan(games, false).GetEntries()[6161].IconPaths.Select(Path.GetFileName));
             }
             finally
             {
@@ -336,6 +343,7 @@ namespace RadeonPro.Tests
                 }
                 Assert.Equal(angle, spinner.GetAngle());
             }
+            Assert.Single(new HashSet<NamedEntry> { new NamedEntry("Dark", "a"), new NamedEntry("DARK", "b") });
         }
 
         [Fact]
