@@ -41,8 +41,10 @@ public sealed class ApplicationEntry
             if (icon == null)
             {
                 Stream stream = BaseForm.GetEmbeddedFile("RadeonPro.default-app-icon.png");
+                // The list keeps a copy, as the loaded image needs its stream while it lives.
                 Image image = Image.FromStream(stream);
-                images.Images.Add(image);
+                images.Images.Add(new Bitmap(image));
+                image.Dispose();
                 stream.Close();
             }
             else

@@ -17,6 +17,7 @@ internal sealed class ThumbnailGenerator
     /// </summary>
     public static void CreateThumbnails(int gameId, out string coverPath, out string bannerPath, CancelEventHandler completed, ManualResetEvent cancelEvent, ManualResetEvent doneEvent)
     {
+        coverPath = string.Empty;
         try
         {
             coverPath = DownloadCover(gameId, cancelEvent);
@@ -31,7 +32,6 @@ internal sealed class ThumbnailGenerator
         }
         catch
         {
-            coverPath = string.Empty;
             bannerPath = string.Empty;
         }
 
@@ -111,7 +111,10 @@ internal sealed class ThumbnailGenerator
         using (Graphics g = Graphics.FromImage(result))
         {
             g.DrawImage(source, new Rectangle(0, 0, result.Width, result.Height), 0, 0, source.Width, source.Height, GraphicsUnit.Pixel);
-            g.FillRectangle(new SolidBrush(Color.FromArgb(128, Color.Black)), 0, 0, source.Width, source.Height);
+            using (SolidBrush brush = new SolidBrush(Color.FromArgb((int)(255 * amount), Color.Black)))
+            {
+                g.FillRectangle(brush, 0, 0, source.Width, source.Height);
+            }
         }
         return result;
     }
