@@ -41,8 +41,10 @@ public sealed class ApplicationEntry
             if (icon == null)
             {
                 Stream stream = BaseForm.GetEmbeddedFile("RadeonPro.default-app-icon.png");
+                // The list keeps a copy, as the loaded image needs its stream while it lives.
                 Image image = Image.FromStream(stream);
-                images.Images.Add(image);
+                images.Images.Add(new Bitmap(image));
+                image.Dispose();
                 stream.Close();
             }
             else
@@ -55,8 +57,7 @@ public sealed class ApplicationEntry
     }
 
     /// <summary>
-    /// Equality compares only Id, but the hash code also mixes in Name, so two equal entries with
-    /// different names hash differently.
+    /// Equality compares only Id, and so does the hash code.
     /// </summary>
     public override bool Equals(object obj)
     {
@@ -69,7 +70,7 @@ public sealed class ApplicationEntry
 
     public override int GetHashCode()
     {
-        return Id ^ Name.GetHashCode();
+        return Id;
     }
 
     public override string ToString()
