@@ -82,11 +82,11 @@ sealed class HintPopup : UserControl {
 			bool talvebexTestVal = (talvebexTestCh == ")");
 			
 			bool talvebexExtrapar = false;
-			// Collapses the text after the argument start: a "(" followed by a later "(" is cut
-			// out with everything between, marking the cut with "+". If a lone "(" remains, the
-			// caret is inside a nested call. The argument start is the call's own "(", so the first
-			// search begins after it.
-			string rest = txt.Text.Substring(end);
+			// Collapses the text from the argument start to the caret: a "(" followed by a later "("
+			// is cut out with everything between, marking the cut with "+". If a lone "(" remains,
+			// the caret is inside a nested call. The argument start is the call's own "(", so the
+			// first search begins after it; that "(" is kept even with the caret just before it.
+			string rest = txt.Text.Substring(end, Math.Max(value - end, 1));
 			int talvebexPos = rest.IndexOf("(", 1);
 			while (talvebexPos != -1)
 			{

@@ -55,6 +55,69 @@ namespace RadeonPro.Tests
         }
 
         [Fact]
+        public void SpaceAndTabTakeTheCompletionWithoutTheirCharacter()
+        {
+            JsEdit editor = Field<JsEdit>(StartWithProfile(), "text_pre_script");
+
+            Type(editor, "pars ");
+            Type(editor, ";\nMath.fl\t");
+
+            Assert.Equal("parseInt;\nMath.floor", editor.Text);
+        }
+
+        [Fact]
+        public void SignatureHintFollowsTheCaretInsideTheText()
+        {
+            JsEdit editor = Field<JsEdit>(StartWithProfile(), "text_pre_script");
+            editor.Text = "\nvar b = Math.max(1, 2);";
+            UserControl hint = Field<UserControl>(editor, "boxi");
+
+            Type(editor, "parseInt(", 0);
+
+            Assert.True(hint.Visible);
+            Assert.Equal("parseInt(text, radix)", hint.Text);
+            Type(editor, "a,", 9);
+            Assert.Equal(1, Field<int>(hint, "currentArgIndex"));
+            Type(editor, " 10)", 11);
+            Assert.False(hint.Visible);
+            Assert.Equal("parseInt(a, 10)\nvar b = Math.max(1, 2);", editor.Text);
+        }
+
+        [Fact]
+        public void CompletionKeepsTheFunctionsWhenKeywordHighlightingChanges()
+        {
+            JsEdit editor = Field<JsEdit>(StartWithProfile(), "text_pre_script");
+
+            editor.DontHighlightKeywords = true;
+            Type(editor, "pars");
+
+            Assert.Equal(new[] { "JSON.parse", "parseFloat", "parseInt" }, Field<ListBox>(editor, "intelli").Items.Cast<string>());
+        }
+
+        [Fact]
+        public void ClickingAfterAWordInTheHelpTipOpensNothing()
+        {
+            JsEdit editor = Field<JsEdit>(StartWithProfile(), "text_pre_script");
+            Type(editor, "pars");
+            JsEdit help = Field<JsEdit>(editor, "helpi");
+
+            help.Select(help.Text.IndexOf(" whole") + 6, 0);
+            help.Select(help.Text.IndexOf(" from") + 5, 0);
+
+            Assert.False(Field<ListBox>(help, "intelli").Visible);
+        }
+
+        [Fact]
+        public void ColouringKeepsEveryCharacterOfTheText()
+        {
+            JsEdit editor = Field<JsEdit>(StartWithProfile(), "text_pre_script");
+
+            editor.Text = "var s = 'café' + 1; // naïve 中文\nvar t = '\\{x}'\ty;";
+
+            Assert.Equal("var s = 'café' + 1; // naïve 中文\nvar t = '\\{x}'\ty;", editor.Text);
+        }
+
+        [Fact]
         public void ColoursEndWithTheirToken()
         {
             JsEdit editor = Field<JsEdit>(StartWithProfile(), "text_pre_script");
@@ -140,16 +203,17 @@ namespace RadeonPro.Tests
         }
 
         /// <summary>
-        /// Clicks at the end of the text, then sends each key as the keyboard does: down, then its
-        /// character. Only Enter's key code matters to the editor.
+        /// Clicks at the given place, or at the end of the text, then sends each key as the keyboard
+        /// does: down, then its character. Only the key codes of Enter, Space and Tab matter to the
+        /// editor.
         /// </summary>
-        private static void Type(JsEdit editor, string text)
+        private static void Type(JsEdit editor, string text, int at = -1)
         {
-            editor.SelectionStart = editor.TextLength;
+            editor.SelectionStart = at < 0 ? editor.TextLength : at;
             MethodInfo wndProc = typeof(RichTextBox).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
             foreach (char c in text)
             {
-                wndProc.Invoke(editor, new object[] { Message.Create(editor.Handle, 0x0100, (IntPtr)(c == '\n' ? Keys.Return : Keys.None), IntPtr.Zero) });
+                wndProc.Invoke(editor, new object[] { Message.Create(editor.Handle, 0x0100, (IntPtr)(c == '\n' ? Keys.Return : c == ' ' ? Keys.Space : c == '\t' ? Keys.Tab : Keys.None), IntPtr.Zero) });
                 wndProc.Invoke(editor, new object[] { Message.Create(editor.Handle, 0x0102, (IntPtr)(c == '\n' ? '\r' : c), IntPtr.Zero) });
                 Application.DoEvents();
             }

@@ -140,8 +140,8 @@ namespace RadeonPro.Controls
             // Get for intelli
             foreach (TokenEntry item in functions)
             {
-                // Function names join the completion source only here; keywords were added in
-                // LoadHelp.
+                // Function names join the completion source here and when DontHighlightKeywords
+                // rebuilds it; keywords were added in LoadHelp.
                 if (!this.all.ContainsKey(item.text))
                 {
                     this.all.Add(item.text, item.text);
@@ -237,8 +237,16 @@ namespace RadeonPro.Controls
             get { return _dontHighlightKeywords; }
             set {
                 _dontHighlightKeywords = value;
-                // Rebuilds the keyword list, which stays empty while highlighting is off.
+                // Rebuilds the keyword list, which stays empty while highlighting is off, and the
+                // completion source from it; the function names join that source again.
                 LoadHelp();
+                foreach (TokenEntry item in functions)
+                {
+                    if (!this.all.ContainsKey(item.text))
+                    {
+                        this.all.Add(item.text, item.text);
+                    }
+                }
                 _updating = true;
                 // Reformatting under the flag keeps OnTextChanged from formatting a second time.
                 this.Rtf = FormatScript();
@@ -319,7 +327,8 @@ namespace RadeonPro.Controls
         {
             base.OnSelectionChanged(e);
 
-            if (!_updating)
+            // The help tip only shows text, so it offers no completion or hint of its own.
+            if (!_updating && _help)
             {
                 _updating = true;
                 int currentPos = this.SelectionStart;
@@ -431,8 +440,9 @@ namespace RadeonPro.Controls
                 this.Text = this.Text.Substring(0, intelliPos) + word + this.Text.Substring(currentPos);
                 this.SelectionStart = intelliPos + word.Length;
                 HideAll();
-                // Enter's character is dropped too, so it does not break the line after the word.
-                e.SuppressKeyPress = e.KeyCode == Keys.Return;
+                // The key's character is dropped too, so no line break, space or tab follows the
+                // word.
+                e.SuppressKeyPress = true;
                 e.Handled = true;
             }
             else if (e.KeyCode == Keys.Up)
@@ -589,11 +599,14 @@ namespace RadeonPro.Controls
                 string[] split = reg.Split(this.Text);
                 foreach (string str in split)
                 {
-                    // RTF's own special characters are escaped so that they stay in the text.
-                    string item = str.Replace(@"\", @"\\").Replace("{", @"\{").Replace("}", @"\}");
+                    // RTF's own special characters are escaped so that they stay in the text, and
+                    // characters beyond ASCII are written as Unicode codes.
+                    string item = Regex.Replace(str.Replace(@"\", @"\\").Replace("{", @"\{").Replace("}", @"\}"), @"[^\x00-\x7F]", m => @"\u" + (short)m.Value[0] + "?");
                     if (item == "\t" || item == " ")
                     {
-                        item = @"\~" + item;
+                        // The empty group keeps a space or tab from being taken as the end of a
+                        // colour code before it.
+                        item = @"{}" + item;
                     }
 
                     if (item == "'" || item == "\"")
@@ -768,7 +781,7 @@ namespace RadeonPro.Controls
             {
                 Regex regs = new Regex(@"(\[|\]|\(|\)|\{|\}|\^|\+|\-|\*|\/|\;|\,|\s|\t|\r|\n)", RegexOptions.RightToLeft);
 
-                string[] split = regs.Split(this.Text, this.SelectionStart - 1);
+                string[] split = regs.Split(this.Text.Substring(0, this.SelectionStart));
                 int currency = this.SelectionStart;
                 // Walks back from the bracket, skipping empty items, brackets, quotes, slashes and
                 // line breaks, while currency tracks the text position. The first other item
