@@ -159,9 +159,8 @@ sealed class HintPopup : UserControl {
 		{
 			using (Graphics talvebexG = Graphics.FromImage(talvebexFnt))
 			{
-				// This copy is Regular while OnPaint draws the argument in Bold, so the measured
-				// width can differ from the drawn one.
-				using (Font talvebexFntBold = new Font(Font, FontStyle.Regular))
+				// Bold, as OnPaint draws the argument and the comment's first part.
+				using (Font talvebexFntBold = new Font(Font, FontStyle.Bold))
 				{
 					
 					List<string> rows = new List<string>(Text.Split(new char[]{'\n'}));
@@ -196,7 +195,7 @@ sealed class HintPopup : UserControl {
 						string[] comment = arg_comments[currentArgIndex].Split(new char[]{'#'});
 						comment[0] = comment[0] + ")  ";
 						comment[1] = "(" + comment[1];
-						SizeF commentSize1 = talvebexG.MeasureString(comment[0], Font);
+						SizeF commentSize1 = talvebexG.MeasureString(comment[0], talvebexFntBold);
 						SizeF commentSize2 = talvebexG.MeasureString(comment[1], Font);
 						int width3 = (int)Decimal.Round((decimal)commentSize1.Width + (decimal)commentSize2.Width, 0) + 6;
 						if (width < width3)
@@ -364,12 +363,13 @@ sealed class HintPopup : UserControl {
 		if (this.Handle == IntPtr.Zero)
 			this.CreateControl();
 		
-		// Detaches the window so it floats as a top-level window; SW_SHOWNORMAL (1) shows it.
+		// Detaches the window so it floats as a top-level window; SW_SHOWNOACTIVATE (4) shows it
+		// without taking focus from the editor.
 		// Under Mono the window call does not reach the control, so its own state is set too.
 		SetParent(this.Handle, IntPtr.Zero);
 		currentArgIndex = 0;
 		UpdateCurrent();
-		ShowWindow(this.Handle, 1);
+		ShowWindow(this.Handle, 4);
 		this.Visible = true;
 	}
 	int end;

@@ -37,7 +37,8 @@ sealed class PopupListBox : ListBox {
 			CreateControl();
 		
 		SetParent(Handle, IntPtr.Zero);
-		ShowWindow(Handle, 1);
+		// SW_SHOWNOACTIVATE (4): shown without taking focus from the editor.
+		ShowWindow(Handle, 4);
 		// Under Mono the window call does not reach the control, so its own state is set too.
 		Visible = true;
 	}

@@ -66,6 +66,7 @@ namespace RadeonPro.Controls
         private const int WS_EX_TOOLWINDOW = 0x00000080;
         private const int WS_EX_NOACTIVATE = 0x08000000;
         private const int SW_SHOWNORMAL = 1;
+        private const int SW_SHOWNOACTIVATE = 4;
 
         [System.Runtime.InteropServices.DllImport("user32")]
         public static extern int SetParent(IntPtr hWndChild, IntPtr hWndNewParent);
@@ -208,6 +209,14 @@ namespace RadeonPro.Controls
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            // The popups are top-level windows, not child controls, so they go with the editor here.
+            if (disposing)
+            {
+                if (helpi != null)
+                    helpi.Dispose();
+                intelli.Dispose();
+                boxi.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -1034,9 +1043,9 @@ namespace RadeonPro.Controls
                     CreateControl();
 
                 // Detaching from the parent makes the tip a top-level window, so it can show
-                // outside the editor's bounds.
+                // outside the editor's bounds; it shows without taking focus from the editor.
                 JsEdit.SetParent(Handle, IntPtr.Zero);
-                JsEdit.ShowWindow(Handle, SW_SHOWNORMAL);
+                JsEdit.ShowWindow(Handle, SW_SHOWNOACTIVATE);
                 // Under Mono the window call does not reach the control, so its own state is set
                 // too.
                 this.Visible = true;
