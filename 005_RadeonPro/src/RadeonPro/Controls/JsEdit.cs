@@ -66,6 +66,7 @@ namespace RadeonPro.Controls
         private const int WS_EX_TOOLWINDOW = 0x00000080;
         private const int WS_EX_NOACTIVATE = 0x08000000;
         private const int SW_SHOWNORMAL = 1;
+        private const int SW_SHOWNOACTIVATE = 4;
 
         [System.Runtime.InteropServices.DllImport("user32")]
         public static extern int SetParent(IntPtr hWndChild, IntPtr hWndNewParent);
@@ -140,8 +141,8 @@ namespace RadeonPro.Controls
             // Get for intelli
             foreach (TokenEntry item in functions)
             {
-                // Function names join the completion source only here; keywords were added in
-                // LoadHelp.
+                // Function names join the completion source here and when DontHighlightKeywords
+                // rebuilds it; keywords were added in LoadHelp.
                 if (!this.all.ContainsKey(item.text))
                 {
                     this.all.Add(item.text, item.text);
@@ -209,6 +210,14 @@ namespace RadeonPro.Controls
             {
                 components.Dispose();
             }
+            // The popups are top-level windows, not child controls, so they go with the editor here.
+            if (disposing)
+            {
+                if (helpi != null)
+                    helpi.Dispose();
+                intelli.Dispose();
+                boxi.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -237,8 +246,16 @@ namespace RadeonPro.Controls
             get { return _dontHighlightKeywords; }
             set {
                 _dontHighlightKeywords = value;
-                // Rebuilds the keyword list, which stays empty while highlighting is off.
+                // Rebuilds the keyword list, which stays empty while highlighting is off, and the
+                // completion source from it; the function names join that source again.
                 LoadHelp();
+                foreach (TokenEntry item in functions)
+                {
+                    if (!this.all.ContainsKey(item.text))
+                    {
+                        this.all.Add(item.text, item.text);
+                    }
+                }
                 _updating = true;
                 // Reformatting under the flag keeps OnTextChanged from formatting a second time.
                 this.Rtf = FormatScript();
@@ -319,7 +336,8 @@ namespace RadeonPro.Controls
         {
             base.OnSelectionChanged(e);
 
-            if (!_updating)
+            // The help tip only shows text, so it offers no completion or hint of its own.
+            if (!_updating && _help)
             {
                 _updating = true;
                 int currentPos = this.SelectionStart;
@@ -431,8 +449,9 @@ namespace RadeonPro.Controls
                 this.Text = this.Text.Substring(0, intelliPos) + word + this.Text.Substring(currentPos);
                 this.SelectionStart = intelliPos + word.Length;
                 HideAll();
-                // Enter's character is dropped too, so it does not break the line after the word.
-                e.SuppressKeyPress = e.KeyCode == Keys.Return;
+                // The key's character is dropped too, so no line break, space or tab follows the
+                // word.
+                e.SuppressKeyPress = true;
                 e.Handled = true;
             }
             else if (e.KeyCode == Keys.Up)
@@ -589,11 +608,14 @@ namespace RadeonPro.Controls
                 string[] split = reg.Split(this.Text);
                 foreach (string str in split)
                 {
-                    // RTF's own special characters are escaped so that they stay in the text.
-                    string item = str.Replace(@"\", @"\\").Replace("{", @"\{").Replace("}", @"\}");
+                    // RTF's own special characters are escaped so that they stay in the text, and
+                    // characters beyond ASCII are written as Unicode codes.
+                    string item = Regex.Replace(str.Replace(@"\", @"\\").Replace("{", @"\{").Replace("}", @"\}"), @"[^\x00-\x7F]", m => @"\u" + (short)m.Value[0] + "?");
                     if (item == "\t" || item == " ")
                     {
-                        item = @"\~" + item;
+                        // The empty group keeps a space or tab from being taken as the end of a
+                        // colour code before it.
+                        item = @"{}" + item;
                     }
 
                     if (item == "'" || item == "\"")
@@ -768,7 +790,7 @@ namespace RadeonPro.Controls
             {
                 Regex regs = new Regex(@"(\[|\]|\(|\)|\{|\}|\^|\+|\-|\*|\/|\;|\,|\s|\t|\r|\n)", RegexOptions.RightToLeft);
 
-                string[] split = regs.Split(this.Text, this.SelectionStart - 1);
+                string[] split = regs.Split(this.Text.Substring(0, this.SelectionStart));
                 int currency = this.SelectionStart;
                 // Walks back from the bracket, skipping empty items, brackets, quotes, slashes and
                 // line breaks, while currency tracks the text position. The first other item
@@ -1021,9 +1043,9 @@ namespace RadeonPro.Controls
                     CreateControl();
 
                 // Detaching from the parent makes the tip a top-level window, so it can show
-                // outside the editor's bounds.
+                // outside the editor's bounds; it shows without taking focus from the editor.
                 JsEdit.SetParent(Handle, IntPtr.Zero);
-                JsEdit.ShowWindow(Handle, SW_SHOWNORMAL);
+                JsEdit.ShowWindow(Handle, SW_SHOWNOACTIVATE);
                 // Under Mono the window call does not reach the control, so its own state is set
                 // too.
                 this.Visible = true;
