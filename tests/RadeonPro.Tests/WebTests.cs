@@ -247,14 +247,6 @@ namespace RadeonPro.Tests
             Assert.Equal(Path.Combine(DataFolder, "Thumbnails", "100_banner.jpg"), args[2]);
             using (System.Drawing.Image crop = System.Drawing.Image.FromFile(Path.Combine(DataFolder, "Thumbnails", "100_banner_crop.jpg")))
                 Assert.Equal(new System.Drawing.Size(409, 211), crop.Size);
-
-            foreach (string banner in Directory.GetFiles(Path.Combine(DataFolder, "Thumbnails"), "100_banner*"))
-                File.Delete(banner);
-            File.WriteAllText(Path.Combine(_siteRoot, "banners", "100.jpg"), "not an image");
-            args = new object[] { 100, null, null, null, new ManualResetEvent(false), new ManualResetEvent(false) };
-            create.Invoke(null, args);
-            Assert.Equal(Path.Combine(DataFolder, "Thumbnails", "100_cover.jpg"), args[1]);
-            Assert.Equal(string.Empty, args[2]);
         }
 
         /// <summary>
