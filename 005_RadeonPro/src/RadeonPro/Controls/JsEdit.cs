@@ -138,17 +138,6 @@ namespace RadeonPro.Controls
             // Init
             LoadHelp();
 
-            // Get for intelli
-            foreach (TokenEntry item in functions)
-            {
-                // Function names join the completion source here and when DontHighlightKeywords
-                // rebuilds it; keywords were added in LoadHelp.
-                if (!this.all.ContainsKey(item.text))
-                {
-                    this.all.Add(item.text, item.text);
-                }
-            }
-
             // Prepare intelli help box
             if (help)
             {
@@ -247,15 +236,8 @@ namespace RadeonPro.Controls
             set {
                 _dontHighlightKeywords = value;
                 // Rebuilds the keyword list, which stays empty while highlighting is off, and the
-                // completion source from it; the function names join that source again.
+                // completion source with the function names.
                 LoadHelp();
-                foreach (TokenEntry item in functions)
-                {
-                    if (!this.all.ContainsKey(item.text))
-                    {
-                        this.all.Add(item.text, item.text);
-                    }
-                }
                 _updating = true;
                 // Reformatting under the flag keeps OnTextChanged from formatting a second time.
                 this.Rtf = FormatScript();
@@ -550,6 +532,15 @@ namespace RadeonPro.Controls
             // Assign at the combined list
             this.all = new SortedList<string, string>();
             foreach (TokenEntry item in keywords)
+            {
+                if (!this.all.ContainsKey(item.text))
+                {
+                    this.all.Add(item.text, item.text);
+                }
+            }
+
+            // Get for intelli
+            foreach (TokenEntry item in functions)
             {
                 if (!this.all.ContainsKey(item.text))
                 {
