@@ -232,9 +232,9 @@ namespace RadeonPro
             {
                 // The stock icon is disposed after use, so the overlay call must finish inside the
                 // using block.
-                using (StockIcon Icon = new StockIcon(StockIconIdentifier.Error, StockIconSizes.ShellSize, false, false))
+                using (StockIcon stockIcon = new StockIcon(StockIconIdentifier.Error, StockIconSizes.ShellSize, false, false))
                 {
-                    TaskbarManager.Instance.SetOverlayIcon(Icon.Icon, "");
+                    TaskbarManager.Instance.SetOverlayIcon(stockIcon.Icon, "");
                 }
             } catch { }
         }
@@ -333,10 +333,10 @@ namespace RadeonPro
                         // A tab separates path from arguments: "a.exe\t-x" is reported as
                         // ("a.exe", "-x"); without a tab the whole string is the path with empty
                         // arguments, and text after a second tab is dropped.
-                        string[] ex = path.Split('\t');
-                        if (ex.Length > 1)
+                        string[] parts = path.Split('\t');
+                        if (parts.Length > 1)
                         {
-                            this.InvokeJumpListItemRemovedEventHandler(sender, ex[0], ex[1]);
+                            this.InvokeJumpListItemRemovedEventHandler(sender, parts[0], parts[1]);
                         }
                         else
                         {
