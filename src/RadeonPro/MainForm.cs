@@ -22,26 +22,26 @@ public sealed partial class MainForm : Form
         if ( Locale.StartsWith ( "nl" ) )
             Locale = "nl";
 
-        this.tran = new MyTranslator ( this, "Message", ReadResource ( "!tran.dat" ), Locale );
+        this.translator = new MyTranslator ( this, "Message", ReadResource ( "!tran.dat" ), Locale );
 
         // Check if installation is allowed.
 
         RegistryKey root = Registry.LocalMachine.OpenSubKey ( @"SOFTWARE\RadeonPro" );
-        bool ok = false;
+        bool installAllowed = false;
         if (root != null)
         {
             // A missing key or value counts as "no"; only the exact, case-sensitive "yes" permits
             // installation.
             string tmp = (string) root.GetValue ( "AllowInstall", "no" );
             if (tmp == "yes")
-               ok = true;
+               installAllowed = true;
             
             root.Close ( );
         }
 
         if ( !IsLocked )
         {
-            if ( ok )
+            if ( installAllowed )
             {
                 StopServices ( );
                 this.View ( );
@@ -67,7 +67,7 @@ public sealed partial class MainForm : Form
     public bool IsLocked;
     public bool IsConfigured;
 
-    MyTranslator tran;
+    MyTranslator translator;
     private System.ComponentModel.IContainer components;
     private Label label1;
     private Button write;
