@@ -32,8 +32,7 @@ public sealed partial class MainForm : Form
         {
             // A missing key or value counts as "no"; only the exact, case-sensitive "yes" permits
             // installation.
-            string tmp = (string) root.GetValue ( "AllowInstall", "no" );
-            if (tmp == "yes")
+            if ((string) root.GetValue ( "AllowInstall", "no" ) == "yes")
                installAllowed = true;
             
             root.Close ( );
