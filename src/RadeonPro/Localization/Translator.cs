@@ -29,7 +29,7 @@ namespace RadeonPro.Localization
         public Translator(Translator lang)
         {
             this.xml = lang.xml;
-            this._Init2(lang.LanguageID);
+            this._SelectLanguage(lang.LanguageID);
         }
 
         public Translator(Stream stream, String _languageID)
@@ -52,7 +52,7 @@ namespace RadeonPro.Localization
             set
             { 
                 this.languageID = value;
-                this._Init2(value);
+                this._SelectLanguage(value);
             }
         }
 
@@ -69,10 +69,10 @@ namespace RadeonPro.Localization
             {
                 xml.Load(_stream);
             }
-            this._Init2(_languageID);
+            this._SelectLanguage(_languageID);
         }
 
-        private void _Init2(String _languageID)
+        private void _SelectLanguage(String _languageID)
         {
             // An unknown language id falls back to the built-in default language.
             this.languageID = xml.SelectSingleNode(String.Format("Translation[@name='{0}']", _languageID)) == null ? "ênUS" : _languageID;
