@@ -106,8 +106,7 @@ namespace RadeonPro.Localization
                         return InvalidLanguageString + str;
                     }
                 }
-                String ret = node.Attributes["val"].Value.Replace("\\n", Environment.NewLine).Replace("\\t", "\t");
-                return ret;
+                return node.Attributes["val"].Value.Replace("\\n", Environment.NewLine).Replace("\\t", "\t");
             }
         }
 
