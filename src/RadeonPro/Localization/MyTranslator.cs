@@ -26,7 +26,7 @@ namespace RadeonPro.Localization
             _controls = new Dictionary<String, String>();
             // Captions are captured at construction, so this must run before any translated text
             // is written into the form's controls.
-            _TraverseRadControls(form.Controls);
+            _TraverseControls(form.Controls);
         }
 
         public MyTranslator(Form form, String defaultLanguageId, Translator translator)
@@ -34,10 +34,10 @@ namespace RadeonPro.Localization
         {
             _form = form;
             _controls = new Dictionary<String, String>();
-            _TraverseRadControls(form.Controls);
+            _TraverseControls(form.Controls);
         }
 
-        private void _TraverseRadControls(Control.ControlCollection controls)
+        private void _TraverseControls(Control.ControlCollection controls)
         {
             foreach (Control c in controls)
             {
@@ -62,7 +62,7 @@ namespace RadeonPro.Localization
                             {
                                 _controls.Add(tab.Name, tab.Text);
                             }
-                            _TraverseRadControls(tab.Controls);
+                            _TraverseControls(tab.Controls);
                         }
                     }
                     else if (c is StatusStrip)
@@ -75,7 +75,7 @@ namespace RadeonPro.Localization
                             }
                         }
                     }
-                    _TraverseRadControls(c.Controls);
+                    _TraverseControls(c.Controls);
                 }
                 else if (c is ListView)
                 {
