@@ -13,7 +13,7 @@ namespace RadeonPro.Localization
     {
         public MyTranslator() { }
 
-        Dictionary<String, String> _controls;
+        Dictionary<String, String> _captions;
         Form _form;
         /// <summary>
         /// The defaultLanguageId parameter is not read; the base falls back to its own fixed
@@ -23,7 +23,7 @@ namespace RadeonPro.Localization
             : base(stream, languageID)
         {
             _form = form;
-            _controls = new Dictionary<String, String>();
+            _captions = new Dictionary<String, String>();
             // Captions are captured at construction, so this must run before any translated text
             // is written into the form's controls.
             _TraverseControls(form.Controls);
@@ -33,7 +33,7 @@ namespace RadeonPro.Localization
             : base(translator)
         {
             _form = form;
-            _controls = new Dictionary<String, String>();
+            _captions = new Dictionary<String, String>();
             _TraverseControls(form.Controls);
         }
 
@@ -47,9 +47,9 @@ namespace RadeonPro.Localization
                 {
                     if (c is GroupBox)
                     {
-                        if (!_controls.ContainsKey(c.Name))
+                        if (!_captions.ContainsKey(c.Name))
                         {
-                            _controls.Add(c.Name, c.Text);
+                            _captions.Add(c.Name, c.Text);
                         }
                     }
                     else if (c is TabControl)
@@ -58,9 +58,9 @@ namespace RadeonPro.Localization
                         // pages are not reached by the generic recursion below.
                         foreach (TabPage tab in (c as TabControl).TabPages)
                         {
-                            if (!_controls.ContainsKey(tab.Name))
+                            if (!_captions.ContainsKey(tab.Name))
                             {
-                                _controls.Add(tab.Name, tab.Text);
+                                _captions.Add(tab.Name, tab.Text);
                             }
                             _TraverseControls(tab.Controls);
                         }
@@ -69,9 +69,9 @@ namespace RadeonPro.Localization
                     {
                         foreach (ToolStripItem item in (c as StatusStrip).Items)
                         {
-                            if (!_controls.ContainsKey(item.Name))
+                            if (!_captions.ContainsKey(item.Name))
                             {
-                                _controls.Add(item.Name, item.Text);
+                                _captions.Add(item.Name, item.Text);
                             }
                         }
                     }
@@ -83,9 +83,9 @@ namespace RadeonPro.Localization
                     {
                         // Column headers are keyed by their Tag, which is cast to String; a header
                         // with a null Tag would throw on the dictionary lookup.
-                        if (!_controls.ContainsKey((String)header.Tag))
+                        if (!_captions.ContainsKey((String)header.Tag))
                         {
-                            _controls.Add((String)header.Tag, header.Text);
+                            _captions.Add((String)header.Tag, header.Text);
                         }
                     }
                 }
@@ -93,9 +93,9 @@ namespace RadeonPro.Localization
                 {
                     // The first control with a given name wins; later duplicates keep their
                     // earlier caption.
-                    if (!_controls.ContainsKey(c.Name))
+                    if (!_captions.ContainsKey(c.Name))
                     {
-                        _controls.Add(c.Name, c.Text);
+                        _captions.Add(c.Name, c.Text);
                     }
                 }
             }
@@ -109,10 +109,10 @@ namespace RadeonPro.Localization
                 String s = base[str];
                 // The caption is used only when both languages miss the key and the caption is
                 // non-empty; otherwise the base's marker string passes through.
-                if (s.StartsWith("ERRORTRANSLATE_KEYNOTFOUND_") && _controls.ContainsKey(str) &&
-                    _controls[str]!=String.Empty)
+                if (s.StartsWith("ERRORTRANSLATE_KEYNOTFOUND_") && _captions.ContainsKey(str) &&
+                    _captions[str]!=String.Empty)
                 {
-                    return _controls[str].Replace("\\n", Environment.NewLine);
+                    return _captions[str].Replace("\\n", Environment.NewLine);
                 }
                 return s;
             }
