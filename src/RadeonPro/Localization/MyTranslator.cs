@@ -109,7 +109,7 @@ namespace RadeonPro.Localization
                 String s = base[str];
                 // The caption is used only when both languages miss the key and the caption is
                 // non-empty; otherwise the base's marker string passes through.
-                if (s.StartsWith("ERRORTRANSLATE_KEYNOTFOUND_") && _captions.ContainsKey(str) &&
+                if (s.StartsWith(InvalidLanguageString) && _captions.ContainsKey(str) &&
                     _captions[str]!=String.Empty)
                 {
                     return _captions[str].Replace("\\n", Environment.NewLine);
