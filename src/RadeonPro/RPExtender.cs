@@ -28,12 +28,12 @@ namespace RadeonPro
       return null;
     }
 
-    public void RegisterMessage(string message, IntPtr e)
+    public void RegisterMessage(string message, IntPtr callback)
     {
       // Registering an existing name is a silent no-op; the first pointer stays.
       if (!IsMessageRegistered(message))
       {
-        _messages.Add(message, e);
+        _messages.Add(message, callback);
       }
     }
 
