@@ -51,8 +51,7 @@ namespace RadeonPro
     {
       if ( _messages.ContainsKey(msg) )
       {
-        IntPtr ptr = _messages[msg];
-        RPExtenderStateObject so = new RPExtenderStateObject(ptr,p);
+        RPExtenderStateObject so = new RPExtenderStateObject(_messages[msg],p);
         // Each send gets its own thread, so callbacks may run concurrently and out of order.
         Thread t = new Thread(so.InternalThreadProc);
         t.Start();
