@@ -51,9 +51,9 @@ namespace RadeonPro
     {
       if ( _messages.ContainsKey(msg) )
       {
-        RPExtenderStateObject so = new RPExtenderStateObject(_messages[msg],p);
+        RPExtenderStateObject state = new RPExtenderStateObject(_messages[msg],p);
         // Each send gets its own thread, so callbacks may run concurrently and out of order.
-        Thread t = new Thread(so.InternalThreadProc);
+        Thread t = new Thread(state.InternalThreadProc);
         t.Start();
       }
       else
