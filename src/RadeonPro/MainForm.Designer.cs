@@ -479,8 +479,8 @@ namespace RadeonPro
 			// LogoPictureBox
 			// 
 			this.LogoPictureBox.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.LogoPictureBox.Image = global::RadeonPro.ImageResources.GetBitmapResource13();
-			this.LogoPictureBox.InitialImage = global::RadeonPro.ImageResources.GetBitmapResource13();
+			this.LogoPictureBox.Image = global::RadeonPro.ImageResources.GetSettingsBitmap();
+			this.LogoPictureBox.InitialImage = global::RadeonPro.ImageResources.GetSettingsBitmap();
 			this.LogoPictureBox.Location = new System.Drawing.Point(0, 0);
 			this.LogoPictureBox.Name = "jc";
 			this.LogoPictureBox.Size = new System.Drawing.Size(227, 350);
@@ -779,8 +779,8 @@ namespace RadeonPro
 			// 
 			// ToolsPictureBox
 			// 
-			this.ToolsPictureBox.Image = global::RadeonPro.ImageResources.GetBitmapResource09();
-			this.ToolsPictureBox.InitialImage = global::RadeonPro.ImageResources.GetBitmapResource09();
+			this.ToolsPictureBox.Image = global::RadeonPro.ImageResources.GetDlgRotationBitmap();
+			this.ToolsPictureBox.InitialImage = global::RadeonPro.ImageResources.GetDlgRotationBitmap();
 			this.ToolsPictureBox.Location = new System.Drawing.Point(13, 13);
 			this.ToolsPictureBox.Name = "jv";
 			this.ToolsPictureBox.Size = new System.Drawing.Size(77, 80);
