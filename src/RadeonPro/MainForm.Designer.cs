@@ -182,7 +182,7 @@ namespace RadeonPro
 			this.ExecutableListView = new RadeonPro.Controls.MyListView();
 			this.ExecutablePictureBox = new System.Windows.Forms.PictureBox();
 			this.ExecutableFolderTree = new RadeonPro.OwnerDrawTreeView();
-			this.ExecutableActionCButton = new System.Windows.Forms.Button();
+			this.BrowseFoldersButton = new System.Windows.Forms.Button();
 			this.ExecutableIconPanel = new System.Windows.Forms.Panel();
 			this.ExecutableIconNoteLabel = new System.Windows.Forms.Label();
 			this.ExecutableIconList = new System.Windows.Forms.ListView();
@@ -190,8 +190,8 @@ namespace RadeonPro
 			this.ArgumentsLabel = new System.Windows.Forms.Label();
 			this.ProfileNameBox = new System.Windows.Forms.TextBox();
 			this.ProfileNameLabel = new System.Windows.Forms.Label();
-			this.ExecutableActionBButton = new System.Windows.Forms.Button();
-			this.ExecutableActionAButton = new System.Windows.Forms.Button();
+			this.RunningProgramsButton = new System.Windows.Forms.Button();
+			this.BrowseExecutableButton = new System.Windows.Forms.Button();
 			this.ExecutablePathBox = new System.Windows.Forms.TextBox();
 			this.ExecutablePathLabel = new System.Windows.Forms.Label();
 			this.ExecutableDescriptionLabel = new System.Windows.Forms.Label();
@@ -1898,14 +1898,14 @@ namespace RadeonPro
 			// ExecutablePanel
 			// 
 			this.ExecutablePanel.Controls.Add(this.ExecutableBrowserPanel);
-			this.ExecutablePanel.Controls.Add(this.ExecutableActionCButton);
+			this.ExecutablePanel.Controls.Add(this.BrowseFoldersButton);
 			this.ExecutablePanel.Controls.Add(this.ExecutableIconPanel);
 			this.ExecutablePanel.Controls.Add(this.ArgumentsBox);
 			this.ExecutablePanel.Controls.Add(this.ArgumentsLabel);
 			this.ExecutablePanel.Controls.Add(this.ProfileNameBox);
 			this.ExecutablePanel.Controls.Add(this.ProfileNameLabel);
-			this.ExecutablePanel.Controls.Add(this.ExecutableActionBButton);
-			this.ExecutablePanel.Controls.Add(this.ExecutableActionAButton);
+			this.ExecutablePanel.Controls.Add(this.RunningProgramsButton);
+			this.ExecutablePanel.Controls.Add(this.BrowseExecutableButton);
 			this.ExecutablePanel.Controls.Add(this.ExecutablePathBox);
 			this.ExecutablePanel.Controls.Add(this.ExecutablePathLabel);
 			this.ExecutablePanel.Controls.Add(this.ExecutableDescriptionLabel);
@@ -1994,16 +1994,16 @@ namespace RadeonPro
 			this.ExecutableFolderTree.DrawNode += new System.Windows.Forms.DrawTreeNodeEventHandler(this.HandleExecutableFolderTreeDrawNode);
 			this.ExecutableFolderTree.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.HandleExecutableFolderTreeAfterSelect);
 			// 
-			// ExecutableActionCButton
+			// BrowseFoldersButton
 			// 
-			this.ExecutableActionCButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.ExecutableActionCButton.Location = new System.Drawing.Point(467, 200);
-			this.ExecutableActionCButton.Name = "oh";
-			this.ExecutableActionCButton.Size = new System.Drawing.Size(155, 28);
-			this.ExecutableActionCButton.TabIndex = 11;
-			this.ExecutableActionCButton.Text = "Select all files and folders";
-			this.ExecutableActionCButton.UseVisualStyleBackColor = true;
-			this.ExecutableActionCButton.Click += new System.EventHandler(this.HandleExecutableActionCClick);
+			this.BrowseFoldersButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.BrowseFoldersButton.Location = new System.Drawing.Point(467, 200);
+			this.BrowseFoldersButton.Name = "oh";
+			this.BrowseFoldersButton.Size = new System.Drawing.Size(155, 28);
+			this.BrowseFoldersButton.TabIndex = 11;
+			this.BrowseFoldersButton.Text = "Select all files and folders";
+			this.BrowseFoldersButton.UseVisualStyleBackColor = true;
+			this.BrowseFoldersButton.Click += new System.EventHandler(this.HandleBrowseFoldersClick);
 			// 
 			// ExecutableIconPanel
 			// 
@@ -2068,27 +2068,27 @@ namespace RadeonPro
 			this.ProfileNameLabel.TabIndex = 6;
 			this.ProfileNameLabel.Text = "Selected Profile:";
 			// 
-			// ExecutableActionBButton
+			// RunningProgramsButton
 			// 
-			this.ExecutableActionBButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.ExecutableActionBButton.Location = new System.Drawing.Point(237, 200);
-			this.ExecutableActionBButton.Name = "kn";
-			this.ExecutableActionBButton.Size = new System.Drawing.Size(173, 28);
-			this.ExecutableActionBButton.TabIndex = 5;
-			this.ExecutableActionBButton.Text = "Select per profile files only";
-			this.ExecutableActionBButton.UseVisualStyleBackColor = true;
-			this.ExecutableActionBButton.Click += new System.EventHandler(this.HandleExecutableActionBClick);
+			this.RunningProgramsButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.RunningProgramsButton.Location = new System.Drawing.Point(237, 200);
+			this.RunningProgramsButton.Name = "kn";
+			this.RunningProgramsButton.Size = new System.Drawing.Size(173, 28);
+			this.RunningProgramsButton.TabIndex = 5;
+			this.RunningProgramsButton.Text = "Select per profile files only";
+			this.RunningProgramsButton.UseVisualStyleBackColor = true;
+			this.RunningProgramsButton.Click += new System.EventHandler(this.HandleRunningProgramsClick);
 			// 
-			// ExecutableActionAButton
+			// BrowseExecutableButton
 			// 
-			this.ExecutableActionAButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.ExecutableActionAButton.Location = new System.Drawing.Point(29, 200);
-			this.ExecutableActionAButton.Name = "kj";
-			this.ExecutableActionAButton.Size = new System.Drawing.Size(149, 28);
-			this.ExecutableActionAButton.TabIndex = 4;
-			this.ExecutableActionAButton.Text = "Select common files only";
-			this.ExecutableActionAButton.UseVisualStyleBackColor = true;
-			this.ExecutableActionAButton.Click += new System.EventHandler(this.HandleExecutableActionAClick);
+			this.BrowseExecutableButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.BrowseExecutableButton.Location = new System.Drawing.Point(29, 200);
+			this.BrowseExecutableButton.Name = "kj";
+			this.BrowseExecutableButton.Size = new System.Drawing.Size(149, 28);
+			this.BrowseExecutableButton.TabIndex = 4;
+			this.BrowseExecutableButton.Text = "Select common files only";
+			this.BrowseExecutableButton.UseVisualStyleBackColor = true;
+			this.BrowseExecutableButton.Click += new System.EventHandler(this.HandleBrowseExecutableClick);
 			// 
 			// ExecutablePathBox
 			// 

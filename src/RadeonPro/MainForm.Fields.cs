@@ -165,7 +165,7 @@ namespace RadeonPro
 		private RadeonPro.Controls.MyListView ExecutableListView;
 		private PictureBox ExecutablePictureBox;
 		private RadeonPro.OwnerDrawTreeView ExecutableFolderTree;
-		private Button ExecutableActionCButton;
+		private Button BrowseFoldersButton;
 		private Panel ExecutableIconPanel;
 		private Label ExecutableIconNoteLabel;
 		private ListView ExecutableIconList;
@@ -173,8 +173,8 @@ namespace RadeonPro
 		private Label ArgumentsLabel;
 		private TextBox ProfileNameBox;
 		private Label ProfileNameLabel;
-		private Button ExecutableActionBButton;
-		private Button ExecutableActionAButton;
+		private Button RunningProgramsButton;
+		private Button BrowseExecutableButton;
 		private TextBox ExecutablePathBox;
 		private Label ExecutablePathLabel;
 		private Label ExecutableDescriptionLabel;

@@ -270,7 +270,7 @@ public sealed partial class MainForm : Form
 		}
 	}
 
-	private void HandleExecutableActionAClick(object sender, EventArgs e)
+	private void HandleBrowseExecutableClick(object sender, EventArgs e)
 	{
 		string path = BrowseExecutable();
 
@@ -281,7 +281,7 @@ public sealed partial class MainForm : Form
 	/// <summary>
 	/// Shows the programs that are running now, with their icons.
 	/// </summary>
-	private void HandleExecutableActionBClick(object sender, EventArgs e)
+	private void HandleRunningProgramsClick(object sender, EventArgs e)
 	{
 		ImageList images = new ImageList();
 		images.ImageSize = new Size(32, 32);
@@ -334,7 +334,7 @@ public sealed partial class MainForm : Form
 		ShowExecutableView(ExecutableIconPanel);
 	}
 
-	private void HandleExecutableActionCClick(object sender, EventArgs e)
+	private void HandleBrowseFoldersClick(object sender, EventArgs e)
 	{
 		if (ExecutableFolderTree.Nodes.Count == 0)
 		{

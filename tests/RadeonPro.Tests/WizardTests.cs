@@ -234,7 +234,7 @@ namespace RadeonPro.Tests
             StartWizard(w =>
             {
                 Click(w, "NextButton");
-                Click(w, "ExecutableActionCButton");
+                Click(w, "BrowseFoldersButton");
                 TreeView tree = Get<TreeView>(w, "ExecutableFolderTree");
                 TreeNode node = tree.Nodes.Cast<TreeNode>().First(n => DataFolder.StartsWith((string)n.Tag));
                 tree.SelectedNode = node;
@@ -251,7 +251,7 @@ namespace RadeonPro.Tests
                 Assert.Equal(_exe, Get<TextBox>(w, "ExecutablePathBox").Text);
                 Assert.Equal("game", Get<TextBox>(w, "ProfileNameBox").Text);
 
-                Click(w, "ExecutableActionBButton");
+                Click(w, "RunningProgramsButton");
                 string running = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
                 Assert.Contains(Get<ListView>(w, "ExecutableIconList").Items.Cast<ListViewItem>(), i => (string)i.Tag == running);
             });
