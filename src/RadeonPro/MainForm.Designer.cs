@@ -141,10 +141,10 @@ namespace RadeonPro
 			this.TextureHighestRadio = new System.Windows.Forms.RadioButton();
 			this.FilterGroup = new System.Windows.Forms.GroupBox();
 			this.FilterDefaultRadio = new System.Windows.Forms.RadioButton();
-			this.FilterOptionDRadio = new System.Windows.Forms.RadioButton();
-			this.FilterOptionCRadio = new System.Windows.Forms.RadioButton();
-			this.FilterOptionBRadio = new System.Windows.Forms.RadioButton();
-			this.FilterOptionARadio = new System.Windows.Forms.RadioButton();
+			this.Filter16xRadio = new System.Windows.Forms.RadioButton();
+			this.Filter8xRadio = new System.Windows.Forms.RadioButton();
+			this.Filter4xRadio = new System.Windows.Forms.RadioButton();
+			this.Filter2xRadio = new System.Windows.Forms.RadioButton();
 			this.FilterOffRadio = new System.Windows.Forms.RadioButton();
 			this.TextureDescriptionLabel = new System.Windows.Forms.Label();
 			this.TextureTitleLabel = new System.Windows.Forms.Label();
@@ -1481,10 +1481,10 @@ namespace RadeonPro
 			// FilterGroup
 			// 
 			this.FilterGroup.Controls.Add(this.FilterDefaultRadio);
-			this.FilterGroup.Controls.Add(this.FilterOptionDRadio);
-			this.FilterGroup.Controls.Add(this.FilterOptionCRadio);
-			this.FilterGroup.Controls.Add(this.FilterOptionBRadio);
-			this.FilterGroup.Controls.Add(this.FilterOptionARadio);
+			this.FilterGroup.Controls.Add(this.Filter16xRadio);
+			this.FilterGroup.Controls.Add(this.Filter8xRadio);
+			this.FilterGroup.Controls.Add(this.Filter4xRadio);
+			this.FilterGroup.Controls.Add(this.Filter2xRadio);
 			this.FilterGroup.Controls.Add(this.FilterOffRadio);
 			this.FilterGroup.Location = new System.Drawing.Point(30, 156);
 			this.FilterGroup.Name = "kt";
@@ -1506,49 +1506,49 @@ namespace RadeonPro
 			this.FilterDefaultRadio.UseVisualStyleBackColor = true;
 			this.FilterDefaultRadio.Click += new System.EventHandler(this.HandleFilterDefaultClick);
 			// 
-			// FilterOptionDRadio
+			// Filter16xRadio
 			// 
-			this.FilterOptionDRadio.AutoSize = true;
-			this.FilterOptionDRadio.Location = new System.Drawing.Point(17, 151);
-			this.FilterOptionDRadio.Name = "ku";
-			this.FilterOptionDRadio.Size = new System.Drawing.Size(42, 17);
-			this.FilterOptionDRadio.TabIndex = 4;
-			this.FilterOptionDRadio.Text = "12";
-			this.FilterOptionDRadio.UseVisualStyleBackColor = true;
-			this.FilterOptionDRadio.Click += new System.EventHandler(this.HandleFilterOptionDClick);
+			this.Filter16xRadio.AutoSize = true;
+			this.Filter16xRadio.Location = new System.Drawing.Point(17, 151);
+			this.Filter16xRadio.Name = "ku";
+			this.Filter16xRadio.Size = new System.Drawing.Size(42, 17);
+			this.Filter16xRadio.TabIndex = 4;
+			this.Filter16xRadio.Text = "12";
+			this.Filter16xRadio.UseVisualStyleBackColor = true;
+			this.Filter16xRadio.Click += new System.EventHandler(this.HandleFilter16xClick);
 			// 
-			// FilterOptionCRadio
+			// Filter8xRadio
 			// 
-			this.FilterOptionCRadio.AutoSize = true;
-			this.FilterOptionCRadio.Location = new System.Drawing.Point(17, 126);
-			this.FilterOptionCRadio.Name = "kv";
-			this.FilterOptionCRadio.Size = new System.Drawing.Size(36, 17);
-			this.FilterOptionCRadio.TabIndex = 3;
-			this.FilterOptionCRadio.Text = "15";
-			this.FilterOptionCRadio.UseVisualStyleBackColor = true;
-			this.FilterOptionCRadio.Click += new System.EventHandler(this.HandleFilterOptionCClick);
+			this.Filter8xRadio.AutoSize = true;
+			this.Filter8xRadio.Location = new System.Drawing.Point(17, 126);
+			this.Filter8xRadio.Name = "kv";
+			this.Filter8xRadio.Size = new System.Drawing.Size(36, 17);
+			this.Filter8xRadio.TabIndex = 3;
+			this.Filter8xRadio.Text = "15";
+			this.Filter8xRadio.UseVisualStyleBackColor = true;
+			this.Filter8xRadio.Click += new System.EventHandler(this.HandleFilter8xClick);
 			// 
-			// FilterOptionBRadio
+			// Filter4xRadio
 			// 
-			this.FilterOptionBRadio.AutoSize = true;
-			this.FilterOptionBRadio.Location = new System.Drawing.Point(17, 101);
-			this.FilterOptionBRadio.Name = "kw";
-			this.FilterOptionBRadio.Size = new System.Drawing.Size(36, 17);
-			this.FilterOptionBRadio.TabIndex = 2;
-			this.FilterOptionBRadio.Text = "16";
-			this.FilterOptionBRadio.UseVisualStyleBackColor = true;
-			this.FilterOptionBRadio.Click += new System.EventHandler(this.HandleFilterOptionBClick);
+			this.Filter4xRadio.AutoSize = true;
+			this.Filter4xRadio.Location = new System.Drawing.Point(17, 101);
+			this.Filter4xRadio.Name = "kw";
+			this.Filter4xRadio.Size = new System.Drawing.Size(36, 17);
+			this.Filter4xRadio.TabIndex = 2;
+			this.Filter4xRadio.Text = "16";
+			this.Filter4xRadio.UseVisualStyleBackColor = true;
+			this.Filter4xRadio.Click += new System.EventHandler(this.HandleFilter4xClick);
 			// 
-			// FilterOptionARadio
+			// Filter2xRadio
 			// 
-			this.FilterOptionARadio.AutoSize = true;
-			this.FilterOptionARadio.Location = new System.Drawing.Point(17, 75);
-			this.FilterOptionARadio.Name = "kx";
-			this.FilterOptionARadio.Size = new System.Drawing.Size(36, 17);
-			this.FilterOptionARadio.TabIndex = 1;
-			this.FilterOptionARadio.Text = "18";
-			this.FilterOptionARadio.UseVisualStyleBackColor = true;
-			this.FilterOptionARadio.Click += new System.EventHandler(this.HandleFilterOptionAClick);
+			this.Filter2xRadio.AutoSize = true;
+			this.Filter2xRadio.Location = new System.Drawing.Point(17, 75);
+			this.Filter2xRadio.Name = "kx";
+			this.Filter2xRadio.Size = new System.Drawing.Size(36, 17);
+			this.Filter2xRadio.TabIndex = 1;
+			this.Filter2xRadio.Text = "18";
+			this.Filter2xRadio.UseVisualStyleBackColor = true;
+			this.Filter2xRadio.Click += new System.EventHandler(this.HandleFilter2xClick);
 			// 
 			// FilterOffRadio
 			// 

@@ -124,10 +124,10 @@ namespace RadeonPro
 		private RadioButton TextureHighestRadio;
 		private GroupBox FilterGroup;
 		private RadioButton FilterDefaultRadio;
-		private RadioButton FilterOptionDRadio;
-		private RadioButton FilterOptionCRadio;
-		private RadioButton FilterOptionBRadio;
-		private RadioButton FilterOptionARadio;
+		private RadioButton Filter16xRadio;
+		private RadioButton Filter8xRadio;
+		private RadioButton Filter4xRadio;
+		private RadioButton Filter2xRadio;
 		private RadioButton FilterOffRadio;
 		private Label TextureDescriptionLabel;
 		private Label TextureTitleLabel;

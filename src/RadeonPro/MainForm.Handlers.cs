@@ -114,10 +114,10 @@ public sealed partial class MainForm : Form
 	private void HandleTextureHighestClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
 
 	private void HandleFilterDefaultClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
-	private void HandleFilterOptionDClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
-	private void HandleFilterOptionCClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
-	private void HandleFilterOptionBClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
-	private void HandleFilterOptionAClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
+	private void HandleFilter16xClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
+	private void HandleFilter8xClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
+	private void HandleFilter4xClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
+	private void HandleFilter2xClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
 	private void HandleFilterOffClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
 
 	private void HandleSuperSamplingDefaultClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }

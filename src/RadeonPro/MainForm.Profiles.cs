@@ -573,7 +573,7 @@ public sealed partial class MainForm : Form
 			else
 			{
 				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777783), StringTable.azg(-1860777541)));
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778106), FilterOptionARadio.Checked ? StringTable.azg(-1860779391) : FilterOptionBRadio.Checked ? StringTable.azg(-1860779367) : FilterOptionCRadio.Checked ? StringTable.azg(-1860779383) : FilterOptionDRadio.Checked ? StringTable.azg(-1860779272) : StringTable.azg(-1860777541)));
+				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778106), Filter2xRadio.Checked ? StringTable.azg(-1860779391) : Filter4xRadio.Checked ? StringTable.azg(-1860779367) : Filter8xRadio.Checked ? StringTable.azg(-1860779383) : Filter16xRadio.Checked ? StringTable.azg(-1860779272) : StringTable.azg(-1860777541)));
 			}
 		}
 

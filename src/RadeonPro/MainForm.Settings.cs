@@ -102,7 +102,7 @@ public sealed partial class MainForm : Form {
                 AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_TextureOptimizationAniso"], defaultText);
             }
             else {
-                int anisolevel = FilterOptionARadio.Checked ? 2 : FilterOptionBRadio.Checked ? 4 : FilterOptionCRadio.Checked ? 8 : FilterOptionDRadio.Checked ? 16 : 0;
+                int anisolevel = Filter2xRadio.Checked ? 2 : Filter4xRadio.Checked ? 4 : Filter8xRadio.Checked ? 8 : Filter16xRadio.Checked ? 16 : 0;
                 if (anisolevel == 0) {
                     AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_TextureOptimizationAniso"], disabledText);
                 }
@@ -429,10 +429,10 @@ public sealed partial class MainForm : Form {
         ReadControlStates(doc, "texture_lod", new Object[] {
 			FilterDefaultRadio,
 			FilterOffRadio,
-			FilterOptionARadio,
-			FilterOptionBRadio,
-			FilterOptionCRadio,
-			FilterOptionDRadio});
+			Filter2xRadio,
+			Filter4xRadio,
+			Filter8xRadio,
+			Filter16xRadio});
 
         ReadControlStates(doc, "texture_anti_aliasing", new Object[] {
 			TextureDefaultRadio,
@@ -641,10 +641,10 @@ public sealed partial class MainForm : Form {
         WriteControlStates(doc, "texture_lod", new Object[] {
 			FilterDefaultRadio,
 			FilterOffRadio,
-			FilterOptionARadio,
-			FilterOptionBRadio,
-			FilterOptionCRadio,
-			FilterOptionDRadio});
+			Filter2xRadio,
+			Filter4xRadio,
+			Filter8xRadio,
+			Filter16xRadio});
 
         WriteControlStates(doc, "texture_anti_aliasing", new Object[] {
 			TextureDefaultRadio,
