@@ -15,16 +15,16 @@ public sealed class Spinner : UserControl
     private int interval;
     // Variables
     private int numberOfSpokes;
-    private int opacityDec;
+    private int angleStep;
     private PointF origin = new PointF();
     private Pen pen;
 
     // Variables for caching
-    private int radius1;
-    private int radius2;
+    private int innerRadius;
+    private int outerRadius;
     private int rotationAngle;
-    private int rotationSpeed;
-    private int spokeThickness;
+    private int maxAlpha;
+    private int alphaStep;
     private Timer timer;
     private IContainer components;
     private Color color;
@@ -42,12 +42,12 @@ public sealed class Spinner : UserControl
         SetAngle(270);
 
         numberOfSpokes = 12;
-        rotationSpeed = 255;
+        maxAlpha = 255;
         // Each tick rotates by one spoke gap: 360 / 12 = 30 degrees.
-        opacityDec = 360 / numberOfSpokes;
+        angleStep = 360 / numberOfSpokes;
         // Alpha drop per spoke: (255 - 15) / 12 = 20, so the spokes run from alpha 255 down to 35
         // and never go negative.
-        spokeThickness = ((rotationSpeed - 15) / numberOfSpokes);
+        alphaStep = ((maxAlpha - 15) / numberOfSpokes);
 
         pen = new Pen(GetColor(), 2);
         pen.EndCap = LineCap.Round;
@@ -117,13 +117,13 @@ public sealed class Spinner : UserControl
         {
             // Resetting at 360 (or -360 below) keeps the angle within one turn; 30 divides 360, so
             // the step pattern stays even.
-            rotationAngle = rotationAngle + opacityDec;
+            rotationAngle = rotationAngle + angleStep;
             if (rotationAngle >= 360)
                 rotationAngle = 0;
         }
         else if (GetDirection() == Direction.AntiClockwise)
         {
-            rotationAngle = rotationAngle - opacityDec;
+            rotationAngle = rotationAngle - angleStep;
             if (rotationAngle <= -360)
                 rotationAngle = 0;
         }
@@ -138,7 +138,7 @@ public sealed class Spinner : UserControl
         e.Graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
         e.Graphics.SmoothingMode = SmoothingMode.HighQuality;
 
-        int i = rotationSpeed;
+        int alpha = maxAlpha;
         int angle = rotationAngle;
 
         // caching height/width
@@ -152,39 +152,39 @@ public sealed class Spinner : UserControl
             pen.Width = 2;
         // Spoke runs from 0.175h to 5h/16; with h = 28 these are 4 and 8, and both minimums keep
         // spokes visible on tiny controls.
-        radius1 = (int)(h * 0.175f);
-        if (radius1 < 4)
-            radius1 = 4;
-        radius2 = (int)(h * 5 / ((float)16));
-        if (radius2 < 8)
-            radius2 = 8;
+        innerRadius = (int)(h * 0.175f);
+        if (innerRadius < 4)
+            innerRadius = 4;
+        outerRadius = (int)(h * 5 / ((float)16));
+        if (outerRadius < 8)
+            outerRadius = 8;
 
         for (int j = 0; j < numberOfSpokes; j++)
         {
-            PointF pt = new PointF(radius1 * (float)Math.Cos(dtor(angle)),
-                radius1 * (float)Math.Sin(dtor(angle)));
-            PointF pt2 = new PointF(radius2 * (float)Math.Cos(dtor(angle)),
-                radius2 * (float)Math.Sin(dtor(angle)));
+            PointF pt = new PointF(innerRadius * (float)Math.Cos(dtor(angle)),
+                innerRadius * (float)Math.Sin(dtor(angle)));
+            PointF pt2 = new PointF(outerRadius * (float)Math.Cos(dtor(angle)),
+                outerRadius * (float)Math.Sin(dtor(angle)));
 
             pt.X = pt.X + origin.X;
             pt.Y = pt.Y + origin.Y;
             pt2.X = pt2.X + origin.X;
             pt2.Y = pt2.Y + origin.Y;
 
-            pen.Color = Color.FromArgb(i, GetColor());
+            pen.Color = Color.FromArgb(alpha, GetColor());
             e.Graphics.DrawLine(pen, pt, pt2);
 
             // Trailing spokes step opposite to the rotation direction so the faded tail follows
             // the brightest spoke.
             if (GetDirection() == Direction.Clockwise)
             {
-                angle = angle - opacityDec;
+                angle = angle - angleStep;
             }
             else if (GetDirection() == Direction.AntiClockwise)
             {
-                angle = angle + opacityDec;
+                angle = angle + angleStep;
             }
-            i = i - spokeThickness;
+            alpha = alpha - alphaStep;
         }
     }
 
