@@ -279,7 +279,7 @@ public sealed partial class MainForm : Form
 				{
 					if (!File.Exists(exe))
 					{
-						MessageBox.Show(this, ((Translator)BaseForm.Translator)[StringTable.azg(-1860789402)], StringTable.azg(-1860779435));
+						MessageBox.Show(this, BaseForm.Translator[StringTable.azg(-1860789402)], StringTable.azg(-1860779435));
 						return false;
 					}
 					else if (pathValidating != null)
@@ -292,7 +292,7 @@ public sealed partial class MainForm : Form
 
 						if (eventArgs.Cancel)
 						{
-							MessageBox.Show(this, ((Translator)BaseForm.Translator)[StringTable.azg(-1860789382)], StringTable.azg(-1860779435));
+							MessageBox.Show(this, BaseForm.Translator[StringTable.azg(-1860789382)], StringTable.azg(-1860779435));
 
 							ProfileNameBox.SelectAll();
 							ProfileNameBox.Focus();
@@ -456,7 +456,7 @@ public sealed partial class MainForm : Form
 		// wizard jumps back to the executable page.
 		if (!File.Exists(exe))
 		{
-			MessageBox.Show(this, ((Translator)BaseForm.Translator)[StringTable.azg(-1860789402)], StringTable.azg(-1860779435));
+			MessageBox.Show(this, BaseForm.Translator[StringTable.azg(-1860789402)], StringTable.azg(-1860779435));
 			ShowSection(ExecutablePanel);
 			return null;
 		}

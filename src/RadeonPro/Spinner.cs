@@ -47,7 +47,7 @@ public sealed class Spinner : UserControl
         angleStep = 360 / numberOfSpokes;
         // Alpha drop per spoke: (255 - 15) / 12 = 20, so the spokes run from alpha 255 down to 35
         // and never go negative.
-        alphaStep = ((maxAlpha - 15) / numberOfSpokes);
+        alphaStep = (maxAlpha - 15) / numberOfSpokes;
 
         pen = new Pen(GetColor(), 2);
         pen.EndCap = LineCap.Round;
@@ -155,7 +155,7 @@ public sealed class Spinner : UserControl
         innerRadius = (int)(h * 0.175f);
         if (innerRadius < 4)
             innerRadius = 4;
-        outerRadius = (int)(h * 5 / ((float)16));
+        outerRadius = (int)(h * 5 / 16f);
         if (outerRadius < 8)
             outerRadius = 8;
 
