@@ -201,7 +201,7 @@ namespace RadeonPro
 			this.WelcomeDescriptionLabel = new System.Windows.Forms.Label();
 			this.WelcomeTitleLabel = new System.Windows.Forms.Label();
 			this.FeatureFlagsPanel = new System.Windows.Forms.Panel();
-			this.FeatureFlagsList = new System.Windows.Forms.CheckedListBox();
+			this.CoreList = new System.Windows.Forms.CheckedListBox();
 			this.SharpenOverrideCheck = new System.Windows.Forms.CheckBox();
 			this.FeatureFlagsLabel = new System.Windows.Forms.Label();
 			this.FeatureFlagsDescriptionLabel = new System.Windows.Forms.Label();
@@ -2171,7 +2171,7 @@ namespace RadeonPro
 			// 
 			// FeatureFlagsPanel
 			// 
-			this.FeatureFlagsPanel.Controls.Add(this.FeatureFlagsList);
+			this.FeatureFlagsPanel.Controls.Add(this.CoreList);
 			this.FeatureFlagsPanel.Controls.Add(this.SharpenOverrideCheck);
 			this.FeatureFlagsPanel.Controls.Add(this.FeatureFlagsLabel);
 			this.FeatureFlagsPanel.Controls.Add(this.FeatureFlagsDescriptionLabel);
@@ -2182,18 +2182,18 @@ namespace RadeonPro
 			this.FeatureFlagsPanel.Size = new System.Drawing.Size(654, 588);
 			this.FeatureFlagsPanel.TabIndex = 1;
 			// 
-			// FeatureFlagsList
+			// CoreList
 			// 
-			this.FeatureFlagsList.BackColor = System.Drawing.SystemColors.Control;
-			this.FeatureFlagsList.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.FeatureFlagsList.CheckOnClick = true;
-			this.FeatureFlagsList.ColumnWidth = 80;
-			this.FeatureFlagsList.FormattingEnabled = true;
-			this.FeatureFlagsList.Location = new System.Drawing.Point(37, 174);
-			this.FeatureFlagsList.MultiColumn = true;
-			this.FeatureFlagsList.Name = "nx";
-			this.FeatureFlagsList.Size = new System.Drawing.Size(572, 150);
-			this.FeatureFlagsList.TabIndex = 13;
+			this.CoreList.BackColor = System.Drawing.SystemColors.Control;
+			this.CoreList.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			this.CoreList.CheckOnClick = true;
+			this.CoreList.ColumnWidth = 80;
+			this.CoreList.FormattingEnabled = true;
+			this.CoreList.Location = new System.Drawing.Point(37, 174);
+			this.CoreList.MultiColumn = true;
+			this.CoreList.Name = "nx";
+			this.CoreList.Size = new System.Drawing.Size(572, 150);
+			this.CoreList.TabIndex = 13;
 			// 
 			// SharpenOverrideCheck
 			// 

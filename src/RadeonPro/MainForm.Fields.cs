@@ -184,7 +184,7 @@ namespace RadeonPro
 		private Label WelcomeDescriptionLabel;
 		private Label WelcomeTitleLabel;
 		private Panel FeatureFlagsPanel;
-		private CheckedListBox FeatureFlagsList;
+		private CheckedListBox CoreList;
 		private CheckBox SharpenOverrideCheck;
 		private Label FeatureFlagsLabel;
 		private Label FeatureFlagsDescriptionLabel;

@@ -794,15 +794,15 @@ public sealed partial class MainForm : Form
 		// Each item's bit is inserted at the front, so item 0 ends up as the rightmost (least
 		// significant) bit. E.g. with three items where only item 1 is unchecked, the string is
 		// "101" = 5.
-		for (int i = 0; i < FeatureFlagsList.Items.Count; i++)
+		for (int i = 0; i < CoreList.Items.Count; i++)
 		{
-			flags.Insert(0, FeatureFlagsList.GetItemChecked(i) ? StringTable.azg(-1860777661) : StringTable.azg(-1860777541));
+			flags.Insert(0, CoreList.GetItemChecked(i) ? StringTable.azg(-1860777661) : StringTable.azg(-1860777541));
 		}
 
-		// Builds a mask with one bit per feature flag, all set; e.g. 5 items gives "11111" = 31.
+		// Builds a mask with one bit per core, all set; e.g. 5 items gives "11111" = 31.
 		// The flags entry is written only when at least one item is unchecked. An empty list makes
 		// Convert.ToInt32 fail on the empty string, and more than 31 items overflow an int.
-		int allFlagValues = Convert.ToInt32(new string('1', FeatureFlagsList.Items.Count), 2);
+		int allFlagValues = Convert.ToInt32(new string('1', CoreList.Items.Count), 2);
 		int currentFlagValues = Convert.ToInt32(flags.ToString(), 2);
 
 		if (currentFlagValues != allFlagValues)

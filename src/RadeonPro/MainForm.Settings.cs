@@ -198,16 +198,16 @@ public sealed partial class MainForm : Form {
             AddSummaryRow(RadeonPro.BaseForm.Translator[StringTable.Get(-1860795905)], SharpenOverrideCheck.Checked ? on : off);
 
             StringBuilder coreMask = new StringBuilder();
-            for (int i = 0; i < FeatureFlagsList.Items.Count; i++) {
+            for (int i = 0; i < CoreList.Items.Count; i++) {
                 // Bits are prepended, so list item 0 ends up as the rightmost (least significant)
                 // bit of the mask. Three items with only item 0 checked give "001", which is 1.
-                coreMask.Insert(0, FeatureFlagsList.GetItemChecked(i) ? "1" : "0");
+                coreMask.Insert(0, CoreList.GetItemChecked(i) ? "1" : "0");
             }
             // A mask of all ones with one bit per list item. Four items give "1111", which is 15.
             // When the checked mask equals it, the row shows the translated all-cores text instead
             // of the number. An empty list gives an empty string, which Convert.ToInt32 rejects
             // with a FormatException. More than 31 items overflow an Int32.
-            int allCores = Convert.ToInt32(new string('1', FeatureFlagsList.Items.Count), 2);
+            int allCores = Convert.ToInt32(new string('1', CoreList.Items.Count), 2);
             int checkedCores = Convert.ToInt32(coreMask.ToString(), 2);
             AddSummaryRow(RadeonPro.BaseForm.Translator[StringTable.Get(-1860795921)], allCores == checkedCores ? RadeonPro.BaseForm.Translator[StringTable.Get(-1860790710)] : checkedCores.ToString());
         }
@@ -244,10 +244,10 @@ public sealed partial class MainForm : Form {
         string core = RadeonPro.BaseForm.Translator["FlipQueue_AllCore"];
         // fill core list
         for (int i = 0; i < RadeonPro.BaseForm.SystemInfo.CoreCount; i++) {
-            int index = FeatureFlagsList.Items.Add(new RadeonPro.CoreItem(core, i));
+            int index = CoreList.Items.Add(new RadeonPro.CoreItem(core, i));
             // All core entries start checked. A saved core_ratio mask then overrides this state
             // when it is read.
-            FeatureFlagsList.SetItemChecked(index, true);
+            CoreList.SetItemChecked(index, true);
         }
 
         // Set before anything reads the tag, because PopulateSummaryList unboxes it as a bool.
@@ -509,7 +509,7 @@ public sealed partial class MainForm : Form {
 
         ReadControlStates(doc, "core_ratio", new Object[] {
 			SharpenOverrideCheck,
-			FeatureFlagsList});
+			CoreList});
 
         object indexOption = 0;
         // indexOption starts as a boxed int, so ReadValue parses the stored text with
@@ -724,7 +724,7 @@ public sealed partial class MainForm : Form {
 
         WriteControlStates(doc, "core_ratio", new Object[] {
 			SharpenOverrideCheck,
-			FeatureFlagsList});
+			CoreList});
 
 		doc.Save(appDir);
     }
@@ -753,11 +753,11 @@ public sealed partial class MainForm : Form {
             }
             else if (control is CheckedListBox) {
                 StringBuilder sb = new StringBuilder();
-                for (int i = 0; i < FeatureFlagsList.Items.Count; i++) {
-                    sb.Insert(0, FeatureFlagsList.GetItemChecked(i) ? "1" : "0");
+                for (int i = 0; i < CoreList.Items.Count; i++) {
+                    sb.Insert(0, CoreList.GetItemChecked(i) ? "1" : "0");
                 }
                 // Packs the checked states into an integer, with item i stored as bit i. This
-                // reads FeatureFlagsList directly rather than the control passed in, so it always
+                // reads CoreList directly rather than the control passed in, so it always
                 // stores that list's state.
                 store = Convert.ToInt32(sb.ToString(), 2);
             }
