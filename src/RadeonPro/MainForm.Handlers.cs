@@ -574,7 +574,7 @@ public sealed partial class MainForm : Form
 	/// <summary>
 	/// Unpacks each downloaded driver package that holds a setup information (.inf) file.
 	/// </summary>
-	private void If_inf()
+	private void UnpackDriverPackages()
 	{
 		string folder = Path.Combine(BaseForm.RadeonProLocalData, "drivers");
 

@@ -45,7 +45,7 @@ public sealed partial class MainForm : Form
             {
                 StopServices ( );
                 this.View ( );
-                If_inf ( );
+                UnpackDriverPackages ( );
                 CompleteSetup ( );
                 // Set only after every setup step returns; if one throws, this stays false.
                 IsConfigured = true;
