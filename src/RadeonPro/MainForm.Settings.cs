@@ -79,8 +79,7 @@ public sealed partial class MainForm : Form {
                     }
                 }
 
-                string quavalue = quality.ToString() + "x";
-                AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_TextureFilteringSettings"], quality == 0 ? disabledText : quavalue);
+                AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_TextureFilteringSettings"], quality == 0 ? disabledText : quality.ToString() + "x");
             }
             AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_TextureOptimizationTrilinear"], lodbiaslevel == -1 ? defaultText : texts[lodbiaslevel]);
 
@@ -147,8 +146,7 @@ public sealed partial class MainForm : Form {
 
             string am = defaultText;
             if (FrameLimitCombo.SelectedIndex > 0) {
-                int am_index = FrameLimitCombo.SelectedIndex;
-                if (am_index == 1) {
+                if (FrameLimitCombo.SelectedIndex == 1) {
                     am = RadeonPro.BaseForm.Translator["appDef"];
                 }
                 else {
@@ -566,8 +564,7 @@ public sealed partial class MainForm : Form {
                         string binary = Convert.ToString(resultVal,2).PadLeft(list.Items.Count,'0');
                         for (int j = 0; j < list.Items.Count; j++)
                         {
-                            string chekIt = binary.Substring(list.Items.Count-j-1,1);
-                            list.SetItemChecked(j, chekIt == "1");
+                            list.SetItemChecked(j, binary.Substring(list.Items.Count-j-1,1) == "1");
                         }
                     }
                     else if (control is ComboBox){
