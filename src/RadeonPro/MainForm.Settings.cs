@@ -596,7 +596,7 @@ public sealed partial class MainForm : Form {
 	/// Сохранение настроек в файл.
 	/// </summary>
 	private void SaveSettingsFile() {
-        string appDir = string.Format(@"{0}\settings.ini", RadeonPro.BaseForm.RadeonProLocalData);
+        string filePath = string.Format(@"{0}\settings.ini", RadeonPro.BaseForm.RadeonProLocalData);
 
         XmlDocument doc = new XmlDocument();
         doc.AppendChild(
@@ -723,7 +723,7 @@ public sealed partial class MainForm : Form {
 			SharpenOverrideCheck,
 			CoreList});
 
-		doc.Save(appDir);
+		doc.Save(filePath);
     }
 
     /// <summary>
