@@ -161,18 +161,18 @@ public sealed class Spinner : UserControl
 
         for (int j = 0; j < numberOfSpokes; j++)
         {
-            PointF pt = new PointF(innerRadius * (float)Math.Cos(dtor(angle)),
-                innerRadius * (float)Math.Sin(dtor(angle)));
-            PointF pt2 = new PointF(outerRadius * (float)Math.Cos(dtor(angle)),
-                outerRadius * (float)Math.Sin(dtor(angle)));
+            PointF innerPoint = new PointF(innerRadius * (float)Math.Cos(DegreesToRadians(angle)),
+                innerRadius * (float)Math.Sin(DegreesToRadians(angle)));
+            PointF outerPoint = new PointF(outerRadius * (float)Math.Cos(DegreesToRadians(angle)),
+                outerRadius * (float)Math.Sin(DegreesToRadians(angle)));
 
-            pt.X = pt.X + origin.X;
-            pt.Y = pt.Y + origin.Y;
-            pt2.X = pt2.X + origin.X;
-            pt2.Y = pt2.Y + origin.Y;
+            innerPoint.X = innerPoint.X + origin.X;
+            innerPoint.Y = innerPoint.Y + origin.Y;
+            outerPoint.X = outerPoint.X + origin.X;
+            outerPoint.Y = outerPoint.Y + origin.Y;
 
             pen.Color = Color.FromArgb(alpha, GetColor());
-            e.Graphics.DrawLine(pen, pt, pt2);
+            e.Graphics.DrawLine(pen, innerPoint, outerPoint);
 
             // Trailing spokes step opposite to the rotation direction so the faded tail follows
             // the brightest spoke.
@@ -188,7 +188,7 @@ public sealed class Spinner : UserControl
         }
     }
 
-    private double dtor(int degree)
+    private double DegreesToRadians(int degree)
     {
         return 0.017453292519943295 * degree;
     }
