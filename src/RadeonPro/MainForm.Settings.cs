@@ -860,15 +860,15 @@ public sealed partial class MainForm : Form {
         }
         // The key and value are the ones LoadRegistrySettings reads; the key is created when
         // absent.
-        Microsoft.Win32.RegistryKey rk2 = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(
+        Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(
             StringTable.Get(-1860789354)
         );
-        if (rk2 != null) {
+        if (key != null) {
             try {
-                rk2.SetValue(StringTable.Get(-1860789427), RegistryAutoApplyCheck.Checked ? 1 : 0);
+                key.SetValue(StringTable.Get(-1860789427), RegistryAutoApplyCheck.Checked ? 1 : 0);
             }
             finally {
-                rk2.Close();
+                key.Close();
             }
         }
         DialogResult = DialogResult.OK;
