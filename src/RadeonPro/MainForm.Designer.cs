@@ -141,10 +141,10 @@ namespace RadeonPro
 			this.TextureHighestRadio = new System.Windows.Forms.RadioButton();
 			this.FilterGroup = new System.Windows.Forms.GroupBox();
 			this.FilterDefaultRadio = new System.Windows.Forms.RadioButton();
-			this.FilterOptionDRadio = new System.Windows.Forms.RadioButton();
-			this.FilterOptionCRadio = new System.Windows.Forms.RadioButton();
-			this.FilterOptionBRadio = new System.Windows.Forms.RadioButton();
-			this.FilterOptionARadio = new System.Windows.Forms.RadioButton();
+			this.Filter16xRadio = new System.Windows.Forms.RadioButton();
+			this.Filter8xRadio = new System.Windows.Forms.RadioButton();
+			this.Filter4xRadio = new System.Windows.Forms.RadioButton();
+			this.Filter2xRadio = new System.Windows.Forms.RadioButton();
 			this.FilterOffRadio = new System.Windows.Forms.RadioButton();
 			this.TextureDescriptionLabel = new System.Windows.Forms.Label();
 			this.TextureTitleLabel = new System.Windows.Forms.Label();
@@ -182,7 +182,7 @@ namespace RadeonPro
 			this.ExecutableListView = new RadeonPro.Controls.MyListView();
 			this.ExecutablePictureBox = new System.Windows.Forms.PictureBox();
 			this.ExecutableFolderTree = new RadeonPro.OwnerDrawTreeView();
-			this.ExecutableActionCButton = new System.Windows.Forms.Button();
+			this.BrowseFoldersButton = new System.Windows.Forms.Button();
 			this.ExecutableIconPanel = new System.Windows.Forms.Panel();
 			this.ExecutableIconNoteLabel = new System.Windows.Forms.Label();
 			this.ExecutableIconList = new System.Windows.Forms.ListView();
@@ -190,8 +190,8 @@ namespace RadeonPro
 			this.ArgumentsLabel = new System.Windows.Forms.Label();
 			this.ProfileNameBox = new System.Windows.Forms.TextBox();
 			this.ProfileNameLabel = new System.Windows.Forms.Label();
-			this.ExecutableActionBButton = new System.Windows.Forms.Button();
-			this.ExecutableActionAButton = new System.Windows.Forms.Button();
+			this.RunningProgramsButton = new System.Windows.Forms.Button();
+			this.BrowseExecutableButton = new System.Windows.Forms.Button();
 			this.ExecutablePathBox = new System.Windows.Forms.TextBox();
 			this.ExecutablePathLabel = new System.Windows.Forms.Label();
 			this.ExecutableDescriptionLabel = new System.Windows.Forms.Label();
@@ -201,7 +201,7 @@ namespace RadeonPro
 			this.WelcomeDescriptionLabel = new System.Windows.Forms.Label();
 			this.WelcomeTitleLabel = new System.Windows.Forms.Label();
 			this.FeatureFlagsPanel = new System.Windows.Forms.Panel();
-			this.FeatureFlagsList = new System.Windows.Forms.CheckedListBox();
+			this.CoreList = new System.Windows.Forms.CheckedListBox();
 			this.SharpenOverrideCheck = new System.Windows.Forms.CheckBox();
 			this.FeatureFlagsLabel = new System.Windows.Forms.Label();
 			this.FeatureFlagsDescriptionLabel = new System.Windows.Forms.Label();
@@ -479,8 +479,8 @@ namespace RadeonPro
 			// LogoPictureBox
 			// 
 			this.LogoPictureBox.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.LogoPictureBox.Image = global::RadeonPro.ImageResources.GetBitmapResource13();
-			this.LogoPictureBox.InitialImage = global::RadeonPro.ImageResources.GetBitmapResource13();
+			this.LogoPictureBox.Image = global::RadeonPro.ImageResources.GetSettingsBitmap();
+			this.LogoPictureBox.InitialImage = global::RadeonPro.ImageResources.GetSettingsBitmap();
 			this.LogoPictureBox.Location = new System.Drawing.Point(0, 0);
 			this.LogoPictureBox.Name = "jc";
 			this.LogoPictureBox.Size = new System.Drawing.Size(227, 350);
@@ -779,8 +779,8 @@ namespace RadeonPro
 			// 
 			// ToolsPictureBox
 			// 
-			this.ToolsPictureBox.Image = global::RadeonPro.ImageResources.GetBitmapResource09();
-			this.ToolsPictureBox.InitialImage = global::RadeonPro.ImageResources.GetBitmapResource09();
+			this.ToolsPictureBox.Image = global::RadeonPro.ImageResources.GetDlgRotationBitmap();
+			this.ToolsPictureBox.InitialImage = global::RadeonPro.ImageResources.GetDlgRotationBitmap();
 			this.ToolsPictureBox.Location = new System.Drawing.Point(13, 13);
 			this.ToolsPictureBox.Name = "jv";
 			this.ToolsPictureBox.Size = new System.Drawing.Size(77, 80);
@@ -1481,10 +1481,10 @@ namespace RadeonPro
 			// FilterGroup
 			// 
 			this.FilterGroup.Controls.Add(this.FilterDefaultRadio);
-			this.FilterGroup.Controls.Add(this.FilterOptionDRadio);
-			this.FilterGroup.Controls.Add(this.FilterOptionCRadio);
-			this.FilterGroup.Controls.Add(this.FilterOptionBRadio);
-			this.FilterGroup.Controls.Add(this.FilterOptionARadio);
+			this.FilterGroup.Controls.Add(this.Filter16xRadio);
+			this.FilterGroup.Controls.Add(this.Filter8xRadio);
+			this.FilterGroup.Controls.Add(this.Filter4xRadio);
+			this.FilterGroup.Controls.Add(this.Filter2xRadio);
 			this.FilterGroup.Controls.Add(this.FilterOffRadio);
 			this.FilterGroup.Location = new System.Drawing.Point(30, 156);
 			this.FilterGroup.Name = "kt";
@@ -1506,49 +1506,49 @@ namespace RadeonPro
 			this.FilterDefaultRadio.UseVisualStyleBackColor = true;
 			this.FilterDefaultRadio.Click += new System.EventHandler(this.HandleFilterDefaultClick);
 			// 
-			// FilterOptionDRadio
+			// Filter16xRadio
 			// 
-			this.FilterOptionDRadio.AutoSize = true;
-			this.FilterOptionDRadio.Location = new System.Drawing.Point(17, 151);
-			this.FilterOptionDRadio.Name = "ku";
-			this.FilterOptionDRadio.Size = new System.Drawing.Size(42, 17);
-			this.FilterOptionDRadio.TabIndex = 4;
-			this.FilterOptionDRadio.Text = "12";
-			this.FilterOptionDRadio.UseVisualStyleBackColor = true;
-			this.FilterOptionDRadio.Click += new System.EventHandler(this.HandleFilterOptionDClick);
+			this.Filter16xRadio.AutoSize = true;
+			this.Filter16xRadio.Location = new System.Drawing.Point(17, 151);
+			this.Filter16xRadio.Name = "ku";
+			this.Filter16xRadio.Size = new System.Drawing.Size(42, 17);
+			this.Filter16xRadio.TabIndex = 4;
+			this.Filter16xRadio.Text = "12";
+			this.Filter16xRadio.UseVisualStyleBackColor = true;
+			this.Filter16xRadio.Click += new System.EventHandler(this.HandleFilter16xClick);
 			// 
-			// FilterOptionCRadio
+			// Filter8xRadio
 			// 
-			this.FilterOptionCRadio.AutoSize = true;
-			this.FilterOptionCRadio.Location = new System.Drawing.Point(17, 126);
-			this.FilterOptionCRadio.Name = "kv";
-			this.FilterOptionCRadio.Size = new System.Drawing.Size(36, 17);
-			this.FilterOptionCRadio.TabIndex = 3;
-			this.FilterOptionCRadio.Text = "15";
-			this.FilterOptionCRadio.UseVisualStyleBackColor = true;
-			this.FilterOptionCRadio.Click += new System.EventHandler(this.HandleFilterOptionCClick);
+			this.Filter8xRadio.AutoSize = true;
+			this.Filter8xRadio.Location = new System.Drawing.Point(17, 126);
+			this.Filter8xRadio.Name = "kv";
+			this.Filter8xRadio.Size = new System.Drawing.Size(36, 17);
+			this.Filter8xRadio.TabIndex = 3;
+			this.Filter8xRadio.Text = "15";
+			this.Filter8xRadio.UseVisualStyleBackColor = true;
+			this.Filter8xRadio.Click += new System.EventHandler(this.HandleFilter8xClick);
 			// 
-			// FilterOptionBRadio
+			// Filter4xRadio
 			// 
-			this.FilterOptionBRadio.AutoSize = true;
-			this.FilterOptionBRadio.Location = new System.Drawing.Point(17, 101);
-			this.FilterOptionBRadio.Name = "kw";
-			this.FilterOptionBRadio.Size = new System.Drawing.Size(36, 17);
-			this.FilterOptionBRadio.TabIndex = 2;
-			this.FilterOptionBRadio.Text = "16";
-			this.FilterOptionBRadio.UseVisualStyleBackColor = true;
-			this.FilterOptionBRadio.Click += new System.EventHandler(this.HandleFilterOptionBClick);
+			this.Filter4xRadio.AutoSize = true;
+			this.Filter4xRadio.Location = new System.Drawing.Point(17, 101);
+			this.Filter4xRadio.Name = "kw";
+			this.Filter4xRadio.Size = new System.Drawing.Size(36, 17);
+			this.Filter4xRadio.TabIndex = 2;
+			this.Filter4xRadio.Text = "16";
+			this.Filter4xRadio.UseVisualStyleBackColor = true;
+			this.Filter4xRadio.Click += new System.EventHandler(this.HandleFilter4xClick);
 			// 
-			// FilterOptionARadio
+			// Filter2xRadio
 			// 
-			this.FilterOptionARadio.AutoSize = true;
-			this.FilterOptionARadio.Location = new System.Drawing.Point(17, 75);
-			this.FilterOptionARadio.Name = "kx";
-			this.FilterOptionARadio.Size = new System.Drawing.Size(36, 17);
-			this.FilterOptionARadio.TabIndex = 1;
-			this.FilterOptionARadio.Text = "18";
-			this.FilterOptionARadio.UseVisualStyleBackColor = true;
-			this.FilterOptionARadio.Click += new System.EventHandler(this.HandleFilterOptionAClick);
+			this.Filter2xRadio.AutoSize = true;
+			this.Filter2xRadio.Location = new System.Drawing.Point(17, 75);
+			this.Filter2xRadio.Name = "kx";
+			this.Filter2xRadio.Size = new System.Drawing.Size(36, 17);
+			this.Filter2xRadio.TabIndex = 1;
+			this.Filter2xRadio.Text = "18";
+			this.Filter2xRadio.UseVisualStyleBackColor = true;
+			this.Filter2xRadio.Click += new System.EventHandler(this.HandleFilter2xClick);
 			// 
 			// FilterOffRadio
 			// 
@@ -1898,14 +1898,14 @@ namespace RadeonPro
 			// ExecutablePanel
 			// 
 			this.ExecutablePanel.Controls.Add(this.ExecutableBrowserPanel);
-			this.ExecutablePanel.Controls.Add(this.ExecutableActionCButton);
+			this.ExecutablePanel.Controls.Add(this.BrowseFoldersButton);
 			this.ExecutablePanel.Controls.Add(this.ExecutableIconPanel);
 			this.ExecutablePanel.Controls.Add(this.ArgumentsBox);
 			this.ExecutablePanel.Controls.Add(this.ArgumentsLabel);
 			this.ExecutablePanel.Controls.Add(this.ProfileNameBox);
 			this.ExecutablePanel.Controls.Add(this.ProfileNameLabel);
-			this.ExecutablePanel.Controls.Add(this.ExecutableActionBButton);
-			this.ExecutablePanel.Controls.Add(this.ExecutableActionAButton);
+			this.ExecutablePanel.Controls.Add(this.RunningProgramsButton);
+			this.ExecutablePanel.Controls.Add(this.BrowseExecutableButton);
 			this.ExecutablePanel.Controls.Add(this.ExecutablePathBox);
 			this.ExecutablePanel.Controls.Add(this.ExecutablePathLabel);
 			this.ExecutablePanel.Controls.Add(this.ExecutableDescriptionLabel);
@@ -1994,16 +1994,16 @@ namespace RadeonPro
 			this.ExecutableFolderTree.DrawNode += new System.Windows.Forms.DrawTreeNodeEventHandler(this.HandleExecutableFolderTreeDrawNode);
 			this.ExecutableFolderTree.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.HandleExecutableFolderTreeAfterSelect);
 			// 
-			// ExecutableActionCButton
+			// BrowseFoldersButton
 			// 
-			this.ExecutableActionCButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.ExecutableActionCButton.Location = new System.Drawing.Point(467, 200);
-			this.ExecutableActionCButton.Name = "oh";
-			this.ExecutableActionCButton.Size = new System.Drawing.Size(155, 28);
-			this.ExecutableActionCButton.TabIndex = 11;
-			this.ExecutableActionCButton.Text = "Select all files and folders";
-			this.ExecutableActionCButton.UseVisualStyleBackColor = true;
-			this.ExecutableActionCButton.Click += new System.EventHandler(this.HandleExecutableActionCClick);
+			this.BrowseFoldersButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.BrowseFoldersButton.Location = new System.Drawing.Point(467, 200);
+			this.BrowseFoldersButton.Name = "oh";
+			this.BrowseFoldersButton.Size = new System.Drawing.Size(155, 28);
+			this.BrowseFoldersButton.TabIndex = 11;
+			this.BrowseFoldersButton.Text = "Select all files and folders";
+			this.BrowseFoldersButton.UseVisualStyleBackColor = true;
+			this.BrowseFoldersButton.Click += new System.EventHandler(this.HandleBrowseFoldersClick);
 			// 
 			// ExecutableIconPanel
 			// 
@@ -2068,27 +2068,27 @@ namespace RadeonPro
 			this.ProfileNameLabel.TabIndex = 6;
 			this.ProfileNameLabel.Text = "Selected Profile:";
 			// 
-			// ExecutableActionBButton
+			// RunningProgramsButton
 			// 
-			this.ExecutableActionBButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.ExecutableActionBButton.Location = new System.Drawing.Point(237, 200);
-			this.ExecutableActionBButton.Name = "kn";
-			this.ExecutableActionBButton.Size = new System.Drawing.Size(173, 28);
-			this.ExecutableActionBButton.TabIndex = 5;
-			this.ExecutableActionBButton.Text = "Select per profile files only";
-			this.ExecutableActionBButton.UseVisualStyleBackColor = true;
-			this.ExecutableActionBButton.Click += new System.EventHandler(this.HandleExecutableActionBClick);
+			this.RunningProgramsButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.RunningProgramsButton.Location = new System.Drawing.Point(237, 200);
+			this.RunningProgramsButton.Name = "kn";
+			this.RunningProgramsButton.Size = new System.Drawing.Size(173, 28);
+			this.RunningProgramsButton.TabIndex = 5;
+			this.RunningProgramsButton.Text = "Select per profile files only";
+			this.RunningProgramsButton.UseVisualStyleBackColor = true;
+			this.RunningProgramsButton.Click += new System.EventHandler(this.HandleRunningProgramsClick);
 			// 
-			// ExecutableActionAButton
+			// BrowseExecutableButton
 			// 
-			this.ExecutableActionAButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.ExecutableActionAButton.Location = new System.Drawing.Point(29, 200);
-			this.ExecutableActionAButton.Name = "kj";
-			this.ExecutableActionAButton.Size = new System.Drawing.Size(149, 28);
-			this.ExecutableActionAButton.TabIndex = 4;
-			this.ExecutableActionAButton.Text = "Select common files only";
-			this.ExecutableActionAButton.UseVisualStyleBackColor = true;
-			this.ExecutableActionAButton.Click += new System.EventHandler(this.HandleExecutableActionAClick);
+			this.BrowseExecutableButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.BrowseExecutableButton.Location = new System.Drawing.Point(29, 200);
+			this.BrowseExecutableButton.Name = "kj";
+			this.BrowseExecutableButton.Size = new System.Drawing.Size(149, 28);
+			this.BrowseExecutableButton.TabIndex = 4;
+			this.BrowseExecutableButton.Text = "Select common files only";
+			this.BrowseExecutableButton.UseVisualStyleBackColor = true;
+			this.BrowseExecutableButton.Click += new System.EventHandler(this.HandleBrowseExecutableClick);
 			// 
 			// ExecutablePathBox
 			// 
@@ -2171,7 +2171,7 @@ namespace RadeonPro
 			// 
 			// FeatureFlagsPanel
 			// 
-			this.FeatureFlagsPanel.Controls.Add(this.FeatureFlagsList);
+			this.FeatureFlagsPanel.Controls.Add(this.CoreList);
 			this.FeatureFlagsPanel.Controls.Add(this.SharpenOverrideCheck);
 			this.FeatureFlagsPanel.Controls.Add(this.FeatureFlagsLabel);
 			this.FeatureFlagsPanel.Controls.Add(this.FeatureFlagsDescriptionLabel);
@@ -2182,18 +2182,18 @@ namespace RadeonPro
 			this.FeatureFlagsPanel.Size = new System.Drawing.Size(654, 588);
 			this.FeatureFlagsPanel.TabIndex = 1;
 			// 
-			// FeatureFlagsList
+			// CoreList
 			// 
-			this.FeatureFlagsList.BackColor = System.Drawing.SystemColors.Control;
-			this.FeatureFlagsList.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.FeatureFlagsList.CheckOnClick = true;
-			this.FeatureFlagsList.ColumnWidth = 80;
-			this.FeatureFlagsList.FormattingEnabled = true;
-			this.FeatureFlagsList.Location = new System.Drawing.Point(37, 174);
-			this.FeatureFlagsList.MultiColumn = true;
-			this.FeatureFlagsList.Name = "nx";
-			this.FeatureFlagsList.Size = new System.Drawing.Size(572, 150);
-			this.FeatureFlagsList.TabIndex = 13;
+			this.CoreList.BackColor = System.Drawing.SystemColors.Control;
+			this.CoreList.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			this.CoreList.CheckOnClick = true;
+			this.CoreList.ColumnWidth = 80;
+			this.CoreList.FormattingEnabled = true;
+			this.CoreList.Location = new System.Drawing.Point(37, 174);
+			this.CoreList.MultiColumn = true;
+			this.CoreList.Name = "nx";
+			this.CoreList.Size = new System.Drawing.Size(572, 150);
+			this.CoreList.TabIndex = 13;
 			// 
 			// SharpenOverrideCheck
 			// 

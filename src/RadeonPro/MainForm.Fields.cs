@@ -124,10 +124,10 @@ namespace RadeonPro
 		private RadioButton TextureHighestRadio;
 		private GroupBox FilterGroup;
 		private RadioButton FilterDefaultRadio;
-		private RadioButton FilterOptionDRadio;
-		private RadioButton FilterOptionCRadio;
-		private RadioButton FilterOptionBRadio;
-		private RadioButton FilterOptionARadio;
+		private RadioButton Filter16xRadio;
+		private RadioButton Filter8xRadio;
+		private RadioButton Filter4xRadio;
+		private RadioButton Filter2xRadio;
 		private RadioButton FilterOffRadio;
 		private Label TextureDescriptionLabel;
 		private Label TextureTitleLabel;
@@ -165,7 +165,7 @@ namespace RadeonPro
 		private RadeonPro.Controls.MyListView ExecutableListView;
 		private PictureBox ExecutablePictureBox;
 		private RadeonPro.OwnerDrawTreeView ExecutableFolderTree;
-		private Button ExecutableActionCButton;
+		private Button BrowseFoldersButton;
 		private Panel ExecutableIconPanel;
 		private Label ExecutableIconNoteLabel;
 		private ListView ExecutableIconList;
@@ -173,8 +173,8 @@ namespace RadeonPro
 		private Label ArgumentsLabel;
 		private TextBox ProfileNameBox;
 		private Label ProfileNameLabel;
-		private Button ExecutableActionBButton;
-		private Button ExecutableActionAButton;
+		private Button RunningProgramsButton;
+		private Button BrowseExecutableButton;
 		private TextBox ExecutablePathBox;
 		private Label ExecutablePathLabel;
 		private Label ExecutableDescriptionLabel;
@@ -184,7 +184,7 @@ namespace RadeonPro
 		private Label WelcomeDescriptionLabel;
 		private Label WelcomeTitleLabel;
 		private Panel FeatureFlagsPanel;
-		private CheckedListBox FeatureFlagsList;
+		private CheckedListBox CoreList;
 		private CheckBox SharpenOverrideCheck;
 		private Label FeatureFlagsLabel;
 		private Label FeatureFlagsDescriptionLabel;

@@ -114,10 +114,10 @@ public sealed partial class MainForm : Form
 	private void HandleTextureHighestClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
 
 	private void HandleFilterDefaultClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
-	private void HandleFilterOptionDClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
-	private void HandleFilterOptionCClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
-	private void HandleFilterOptionBClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
-	private void HandleFilterOptionAClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
+	private void HandleFilter16xClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
+	private void HandleFilter8xClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
+	private void HandleFilter4xClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
+	private void HandleFilter2xClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
 	private void HandleFilterOffClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
 
 	private void HandleSuperSamplingDefaultClick(object sender, EventArgs e) { HandleOptionChanged(sender, e); }
@@ -270,7 +270,7 @@ public sealed partial class MainForm : Form
 		}
 	}
 
-	private void HandleExecutableActionAClick(object sender, EventArgs e)
+	private void HandleBrowseExecutableClick(object sender, EventArgs e)
 	{
 		string path = BrowseExecutable();
 
@@ -281,7 +281,7 @@ public sealed partial class MainForm : Form
 	/// <summary>
 	/// Shows the programs that are running now, with their icons.
 	/// </summary>
-	private void HandleExecutableActionBClick(object sender, EventArgs e)
+	private void HandleRunningProgramsClick(object sender, EventArgs e)
 	{
 		ImageList images = new ImageList();
 		images.ImageSize = new Size(32, 32);
@@ -334,7 +334,7 @@ public sealed partial class MainForm : Form
 		ShowExecutableView(ExecutableIconPanel);
 	}
 
-	private void HandleExecutableActionCClick(object sender, EventArgs e)
+	private void HandleBrowseFoldersClick(object sender, EventArgs e)
 	{
 		if (ExecutableFolderTree.Nodes.Count == 0)
 		{
@@ -574,7 +574,7 @@ public sealed partial class MainForm : Form
 	/// <summary>
 	/// Unpacks each downloaded driver package that holds a setup information (.inf) file.
 	/// </summary>
-	private void If_inf()
+	private void UnpackDriverPackages()
 	{
 		string folder = Path.Combine(BaseForm.RadeonProLocalData, "drivers");
 

@@ -279,7 +279,7 @@ public sealed partial class MainForm : Form
 				{
 					if (!File.Exists(exe))
 					{
-						MessageBox.Show(this, ((Translator)BaseForm.Translator)[StringTable.azg(-1860789402)], StringTable.azg(-1860779435));
+						MessageBox.Show(this, BaseForm.Translator[StringTable.azg(-1860789402)], StringTable.azg(-1860779435));
 						return false;
 					}
 					else if (pathValidating != null)
@@ -292,7 +292,7 @@ public sealed partial class MainForm : Form
 
 						if (eventArgs.Cancel)
 						{
-							MessageBox.Show(this, ((Translator)BaseForm.Translator)[StringTable.azg(-1860789382)], StringTable.azg(-1860779435));
+							MessageBox.Show(this, BaseForm.Translator[StringTable.azg(-1860789382)], StringTable.azg(-1860779435));
 
 							ProfileNameBox.SelectAll();
 							ProfileNameBox.Focus();
@@ -456,7 +456,7 @@ public sealed partial class MainForm : Form
 		// wizard jumps back to the executable page.
 		if (!File.Exists(exe))
 		{
-			MessageBox.Show(this, ((Translator)BaseForm.Translator)[StringTable.azg(-1860789402)], StringTable.azg(-1860779435));
+			MessageBox.Show(this, BaseForm.Translator[StringTable.azg(-1860789402)], StringTable.azg(-1860779435));
 			ShowSection(ExecutablePanel);
 			return null;
 		}
@@ -573,7 +573,7 @@ public sealed partial class MainForm : Form
 			else
 			{
 				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777783), StringTable.azg(-1860777541)));
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778106), FilterOptionARadio.Checked ? StringTable.azg(-1860779391) : FilterOptionBRadio.Checked ? StringTable.azg(-1860779367) : FilterOptionCRadio.Checked ? StringTable.azg(-1860779383) : FilterOptionDRadio.Checked ? StringTable.azg(-1860779272) : StringTable.azg(-1860777541)));
+				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778106), Filter2xRadio.Checked ? StringTable.azg(-1860779391) : Filter4xRadio.Checked ? StringTable.azg(-1860779367) : Filter8xRadio.Checked ? StringTable.azg(-1860779383) : Filter16xRadio.Checked ? StringTable.azg(-1860779272) : StringTable.azg(-1860777541)));
 			}
 		}
 
@@ -794,15 +794,15 @@ public sealed partial class MainForm : Form
 		// Each item's bit is inserted at the front, so item 0 ends up as the rightmost (least
 		// significant) bit. E.g. with three items where only item 1 is unchecked, the string is
 		// "101" = 5.
-		for (int i = 0; i < FeatureFlagsList.Items.Count; i++)
+		for (int i = 0; i < CoreList.Items.Count; i++)
 		{
-			flags.Insert(0, FeatureFlagsList.GetItemChecked(i) ? StringTable.azg(-1860777661) : StringTable.azg(-1860777541));
+			flags.Insert(0, CoreList.GetItemChecked(i) ? StringTable.azg(-1860777661) : StringTable.azg(-1860777541));
 		}
 
-		// Builds a mask with one bit per feature flag, all set; e.g. 5 items gives "11111" = 31.
+		// Builds a mask with one bit per core, all set; e.g. 5 items gives "11111" = 31.
 		// The flags entry is written only when at least one item is unchecked. An empty list makes
 		// Convert.ToInt32 fail on the empty string, and more than 31 items overflow an int.
-		int allFlagValues = Convert.ToInt32(new string('1', FeatureFlagsList.Items.Count), 2);
+		int allFlagValues = Convert.ToInt32(new string('1', CoreList.Items.Count), 2);
 		int currentFlagValues = Convert.ToInt32(flags.ToString(), 2);
 
 		if (currentFlagValues != allFlagValues)

@@ -79,8 +79,7 @@ public sealed partial class MainForm : Form {
                     }
                 }
 
-                string quavalue = quality.ToString() + "x";
-                AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_TextureFilteringSettings"], quality == 0 ? disabledText : quavalue);
+                AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_TextureFilteringSettings"], quality == 0 ? disabledText : quality.ToString() + "x");
             }
             AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_TextureOptimizationTrilinear"], lodbiaslevel == -1 ? defaultText : texts[lodbiaslevel]);
 
@@ -102,7 +101,7 @@ public sealed partial class MainForm : Form {
                 AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_TextureOptimizationAniso"], defaultText);
             }
             else {
-                int anisolevel = FilterOptionARadio.Checked ? 2 : FilterOptionBRadio.Checked ? 4 : FilterOptionCRadio.Checked ? 8 : FilterOptionDRadio.Checked ? 16 : 0;
+                int anisolevel = Filter2xRadio.Checked ? 2 : Filter4xRadio.Checked ? 4 : Filter8xRadio.Checked ? 8 : Filter16xRadio.Checked ? 16 : 0;
                 if (anisolevel == 0) {
                     AddSummaryRow(RadeonPro.BaseForm.Translator["FlipQueue_TextureOptimizationAniso"], disabledText);
                 }
@@ -147,8 +146,7 @@ public sealed partial class MainForm : Form {
 
             string am = defaultText;
             if (FrameLimitCombo.SelectedIndex > 0) {
-                int am_index = FrameLimitCombo.SelectedIndex;
-                if (am_index == 1) {
+                if (FrameLimitCombo.SelectedIndex == 1) {
                     am = RadeonPro.BaseForm.Translator["appDef"];
                 }
                 else {
@@ -198,16 +196,16 @@ public sealed partial class MainForm : Form {
             AddSummaryRow(RadeonPro.BaseForm.Translator[StringTable.Get(-1860795905)], SharpenOverrideCheck.Checked ? on : off);
 
             StringBuilder coreMask = new StringBuilder();
-            for (int i = 0; i < FeatureFlagsList.Items.Count; i++) {
+            for (int i = 0; i < CoreList.Items.Count; i++) {
                 // Bits are prepended, so list item 0 ends up as the rightmost (least significant)
                 // bit of the mask. Three items with only item 0 checked give "001", which is 1.
-                coreMask.Insert(0, FeatureFlagsList.GetItemChecked(i) ? "1" : "0");
+                coreMask.Insert(0, CoreList.GetItemChecked(i) ? "1" : "0");
             }
             // A mask of all ones with one bit per list item. Four items give "1111", which is 15.
             // When the checked mask equals it, the row shows the translated all-cores text instead
             // of the number. An empty list gives an empty string, which Convert.ToInt32 rejects
             // with a FormatException. More than 31 items overflow an Int32.
-            int allCores = Convert.ToInt32(new string('1', FeatureFlagsList.Items.Count), 2);
+            int allCores = Convert.ToInt32(new string('1', CoreList.Items.Count), 2);
             int checkedCores = Convert.ToInt32(coreMask.ToString(), 2);
             AddSummaryRow(RadeonPro.BaseForm.Translator[StringTable.Get(-1860795921)], allCores == checkedCores ? RadeonPro.BaseForm.Translator[StringTable.Get(-1860790710)] : checkedCores.ToString());
         }
@@ -244,10 +242,10 @@ public sealed partial class MainForm : Form {
         string core = RadeonPro.BaseForm.Translator["FlipQueue_AllCore"];
         // fill core list
         for (int i = 0; i < RadeonPro.BaseForm.SystemInfo.CoreCount; i++) {
-            int index = FeatureFlagsList.Items.Add(new RadeonPro.CoreItem(core, i));
+            int index = CoreList.Items.Add(new RadeonPro.CoreItem(core, i));
             // All core entries start checked. A saved core_ratio mask then overrides this state
             // when it is read.
-            FeatureFlagsList.SetItemChecked(index, true);
+            CoreList.SetItemChecked(index, true);
         }
 
         // Set before anything reads the tag, because PopulateSummaryList unboxes it as a bool.
@@ -429,10 +427,10 @@ public sealed partial class MainForm : Form {
         ReadControlStates(doc, "texture_lod", new Object[] {
 			FilterDefaultRadio,
 			FilterOffRadio,
-			FilterOptionARadio,
-			FilterOptionBRadio,
-			FilterOptionCRadio,
-			FilterOptionDRadio});
+			Filter2xRadio,
+			Filter4xRadio,
+			Filter8xRadio,
+			Filter16xRadio});
 
         ReadControlStates(doc, "texture_anti_aliasing", new Object[] {
 			TextureDefaultRadio,
@@ -509,7 +507,7 @@ public sealed partial class MainForm : Form {
 
         ReadControlStates(doc, "core_ratio", new Object[] {
 			SharpenOverrideCheck,
-			FeatureFlagsList});
+			CoreList});
 
         object indexOption = 0;
         // indexOption starts as a boxed int, so ReadValue parses the stored text with
@@ -566,8 +564,7 @@ public sealed partial class MainForm : Form {
                         string binary = Convert.ToString(resultVal,2).PadLeft(list.Items.Count,'0');
                         for (int j = 0; j < list.Items.Count; j++)
                         {
-                            string chekIt = binary.Substring(list.Items.Count-j-1,1);
-                            list.SetItemChecked(j, chekIt == "1");
+                            list.SetItemChecked(j, binary.Substring(list.Items.Count-j-1,1) == "1");
                         }
                     }
                     else if (control is ComboBox){
@@ -599,7 +596,7 @@ public sealed partial class MainForm : Form {
 	/// Сохранение настроек в файл.
 	/// </summary>
 	private void SaveSettingsFile() {
-        string appDir = string.Format(@"{0}\settings.ini", RadeonPro.BaseForm.RadeonProLocalData);
+        string filePath = string.Format(@"{0}\settings.ini", RadeonPro.BaseForm.RadeonProLocalData);
 
         XmlDocument doc = new XmlDocument();
         doc.AppendChild(
@@ -641,10 +638,10 @@ public sealed partial class MainForm : Form {
         WriteControlStates(doc, "texture_lod", new Object[] {
 			FilterDefaultRadio,
 			FilterOffRadio,
-			FilterOptionARadio,
-			FilterOptionBRadio,
-			FilterOptionCRadio,
-			FilterOptionDRadio});
+			Filter2xRadio,
+			Filter4xRadio,
+			Filter8xRadio,
+			Filter16xRadio});
 
         WriteControlStates(doc, "texture_anti_aliasing", new Object[] {
 			TextureDefaultRadio,
@@ -724,9 +721,9 @@ public sealed partial class MainForm : Form {
 
         WriteControlStates(doc, "core_ratio", new Object[] {
 			SharpenOverrideCheck,
-			FeatureFlagsList});
+			CoreList});
 
-		doc.Save(appDir);
+		doc.Save(filePath);
     }
 
     /// <summary>
@@ -753,11 +750,11 @@ public sealed partial class MainForm : Form {
             }
             else if (control is CheckedListBox) {
                 StringBuilder sb = new StringBuilder();
-                for (int i = 0; i < FeatureFlagsList.Items.Count; i++) {
-                    sb.Insert(0, FeatureFlagsList.GetItemChecked(i) ? "1" : "0");
+                for (int i = 0; i < CoreList.Items.Count; i++) {
+                    sb.Insert(0, CoreList.GetItemChecked(i) ? "1" : "0");
                 }
                 // Packs the checked states into an integer, with item i stored as bit i. This
-                // reads FeatureFlagsList directly rather than the control passed in, so it always
+                // reads CoreList directly rather than the control passed in, so it always
                 // stores that list's state.
                 store = Convert.ToInt32(sb.ToString(), 2);
             }
@@ -863,15 +860,15 @@ public sealed partial class MainForm : Form {
         }
         // The key and value are the ones LoadRegistrySettings reads; the key is created when
         // absent.
-        Microsoft.Win32.RegistryKey rk2 = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(
+        Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(
             StringTable.Get(-1860789354)
         );
-        if (rk2 != null) {
+        if (key != null) {
             try {
-                rk2.SetValue(StringTable.Get(-1860789427), RegistryAutoApplyCheck.Checked ? 1 : 0);
+                key.SetValue(StringTable.Get(-1860789427), RegistryAutoApplyCheck.Checked ? 1 : 0);
             }
             finally {
-                rk2.Close();
+                key.Close();
             }
         }
         DialogResult = DialogResult.OK;
