@@ -46,7 +46,7 @@ namespace RadeonPro
         private LinkLabel button_discard;
         private PictureBox picture_radeon;
         private PictureBox picture_donate;
-        private LinkLabel linkLabel1;
+        private LinkLabel link_changelog;
 
         private TabControl tabs;
         private TabPage tab_aa;
@@ -159,7 +159,7 @@ namespace RadeonPro
             this.button_discard = new LinkLabel();
             this.picture_radeon = new PictureBox();
             this.picture_donate = new PictureBox();
-            this.linkLabel1 = new LinkLabel();
+            this.link_changelog = new LinkLabel();
             this.tabs = new TabControl();
             this.tab_aa = new TabPage();
             this.tab_effects = new TabPage();
@@ -343,11 +343,11 @@ namespace RadeonPro
             this.picture_donate.Name = "picture_donate";
             this.picture_donate.Size = new Size(32, 32);
             this.picture_donate.Click += new EventHandler(this.picture_donate_Click);
-            this.linkLabel1.Location = new Point(560, 540);
-            this.linkLabel1.Name = "linkLabel1";
-            this.linkLabel1.Size = new Size(110, 18);
-            this.linkLabel1.Text = "Change log";
-            this.linkLabel1.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
+            this.link_changelog.Location = new Point(560, 540);
+            this.link_changelog.Name = "linkLabel1";
+            this.link_changelog.Size = new Size(110, 18);
+            this.link_changelog.Text = "Change log";
+            this.link_changelog.LinkClicked += new LinkLabelLinkClickedEventHandler(this.link_changelog_LinkClicked);
             // 
             // tabs
             // 
@@ -499,7 +499,7 @@ namespace RadeonPro
             // BaseForm
             // 
             this.ClientSize = new Size(784, 566);
-            this.Controls.AddRange(new Control[] { this._listFilter, this.tabs, this.list_profiles, this._textFilter, this._buttonClearFilter, this.label_current_profile, this.label_current_settings, this.radio_scope_global, this.radio_scope_profile, this.button_save, this.button_discard, this.picture_radeon, this.picture_donate, this.linkLabel1, this.menu_main });
+            this.Controls.AddRange(new Control[] { this._listFilter, this.tabs, this.list_profiles, this._textFilter, this._buttonClearFilter, this.label_current_profile, this.label_current_settings, this.radio_scope_global, this.radio_scope_profile, this.button_save, this.button_discard, this.picture_radeon, this.picture_donate, this.link_changelog, this.menu_main });
             this.MainMenuStrip = this.menu_main;
             this.Name = "BaseForm";
             this.Text = "RadeonPro";

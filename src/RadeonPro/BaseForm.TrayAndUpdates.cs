@@ -77,7 +77,7 @@ namespace RadeonPro
             donate();
         }
 
-        private void linkLabel1_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
+        private void link_changelog_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
         {
             string site = "http://" + RadeonProSite + "/changelog.xml";
 
