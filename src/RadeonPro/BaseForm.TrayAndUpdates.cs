@@ -254,8 +254,8 @@ namespace RadeonPro
 
         private void tool_link_Click(object sender, EventArgs e)
         {
-            int sk;
-            CheckUpdates(false, out sk);
+            int skins;
+            CheckUpdates(false, out skins);
         }
 
         private string GetCapsForUpdateStatistics()
@@ -265,26 +265,26 @@ namespace RadeonPro
 
         public void CheckUpdates(bool checkSkins, out int skins)
         {
-            int loc = new System.Random((int)DateTime.Now.Ticks).Next(9999999);
+            int random = new System.Random((int)DateTime.Now.Ticks).Next(9999999);
 
             string url = string.Format("http://" + RadeonProSite +
-                "/update.xml?id={0}&ver={1}&caps={2}&lang={3}&r=" + loc.ToString(), (string)RPConfig.GetConfigValue("Computer_ID", string.Empty),
+                "/update.xml?id={0}&ver={1}&caps={2}&lang={3}&r=" + random.ToString(), (string)RPConfig.GetConfigValue("Computer_ID", string.Empty),
                 currentVersion, GetCapsForUpdateStatistics(), System.Globalization.CultureInfo.CurrentCulture.Name);
 
             skins = 0;
 
-            ManualResetEvent evnt = new ManualResetEvent(false);
+            ManualResetEvent done = new ManualResetEvent(false);
 
             try
             {
                 UpdateManifest ui = new UpdateManifest(url);
                 ui.connection = url;
 
-                ThreadPool.QueueUserWorkItem(checkUpdate, new object[] { ui, evnt, _installPath });
+                ThreadPool.QueueUserWorkItem(checkUpdate, new object[] { ui, done, _installPath });
 
                 while (true)
                 {
-                    if (evnt.WaitOne(100, false))
+                    if (done.WaitOne(100, false))
                     {
                         break;
                     }
@@ -358,7 +358,7 @@ namespace RadeonPro
             }
             finally
             {
-                evnt.Close();
+                done.Close();
             }
         }
 
@@ -391,11 +391,11 @@ namespace RadeonPro
         {
             int n = 0;
 
-            string reg_key = (string)RPConfig.GetConfigValue("Computer_ID", string.Empty);
+            string computerId = (string)RPConfig.GetConfigValue("Computer_ID", string.Empty);
 
             string url =
                    string.Format("http://" + RadeonProSite + "/versions_skins.xml?id={0}&r=" + new System.Random((int)DateTime.Now.Ticks).Next(9999999).ToString(),
-                   reg_key);
+                   computerId);
 
             HttpDownloader downloader = new HttpDownloader();
 
@@ -404,7 +404,7 @@ namespace RadeonPro
 
             string downloadPath;
             string resp;
-            Microsoft.Win32.RegistryKey myWinRegKeySet;
+            Microsoft.Win32.RegistryKey key;
 
             try
             {
@@ -420,20 +420,20 @@ namespace RadeonPro
 
                     foreach (XmlNode node in xDoc.SelectNodes(@"/esp/skins/skin"))
                     {
-                        string urlNodeGetSkin = node.Attributes["id"].Value;
+                        string skinId = node.Attributes["id"].Value;
 
-                        if (!IsPlainFileName(urlNodeGetSkin))
+                        if (!IsPlainFileName(skinId))
                         {
                             continue;
                         }
 
-                        if (!File.Exists(string.Format("{0}\\skins\\{1}.zip", _rootPath, urlNodeGetSkin)))
+                        if (!File.Exists(string.Format("{0}\\skins\\{1}.zip", _rootPath, skinId)))
                         {
-                            downloadPath = string.Format("{0}\\{1}.zip", _radeonProLocalData, urlNodeGetSkin);
+                            downloadPath = string.Format("{0}\\{1}.zip", _radeonProLocalData, skinId);
 
                             if (!File.Exists(downloadPath))
                             {
-                                url = string.Format("http://{0}/skins/{1}/{2}.zip", RadeonProSite, reg_key, urlNodeGetSkin);
+                                url = string.Format("http://{0}/skins/{1}/{2}.zip", RadeonProSite, computerId, skinId);
 
                                 downloader.SetUrl(url);
 
@@ -456,22 +456,22 @@ namespace RadeonPro
 
                     if (n == 0)
                     {
-                        myWinRegKeySet = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\RadeonPro", true);
+                        key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\RadeonPro", true);
 
-                        if (myWinRegKeySet != null)
+                        if (key != null)
                         {
-                            n = (int)myWinRegKeySet.GetValue("SkinDownload", 0);
-                            myWinRegKeySet.Close();
+                            n = (int)key.GetValue("SkinDownload", 0);
+                            key.Close();
                         }
                     }
                     else if (n > 0)
                     {
-                        myWinRegKeySet = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\RadeonPro", true);
+                        key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\RadeonPro", true);
 
-                        if (myWinRegKeySet != null)
+                        if (key != null)
                         {
-                            myWinRegKeySet.SetValue("SkinDownload", n);
-                            myWinRegKeySet.Close();
+                            key.SetValue("SkinDownload", n);
+                            key.Close();
                         }
                     }
                 }
@@ -531,9 +531,9 @@ namespace RadeonPro
 
         private void checkUpdate(object o)
         {
-            UpdateManifest _ui = (UpdateManifest)((object[])o)[0];
-            ManualResetEvent evnt = (ManualResetEvent)((object[])o)[1];
-            string isInstallDir = (string)((object[])o)[2];
+            UpdateManifest manifest = (UpdateManifest)((object[])o)[0];
+            ManualResetEvent done = (ManualResetEvent)((object[])o)[1];
+            string installDir = (string)((object[])o)[2];
 
             try
             {
@@ -542,14 +542,14 @@ namespace RadeonPro
                     HttpDownloader downloader = new HttpDownloader();
 
                     downloader.UserAgent = BuildUserAgent();
-                    downloader.SetUrl(_ui.connection);
+                    downloader.SetUrl(manifest.connection);
 
                     string resp = downloader.DownloadString("RT_STRING");
 
                     if (resp.Contains("<?xml"))
                     {
-                        _ui.Success = true;
-                        _ui.Version = string.Empty;
+                        manifest.Success = true;
+                        manifest.Version = string.Empty;
 
                         XmlDocument xDoc = new XmlDocument();
                         xDoc.XmlResolver = null;
@@ -557,29 +557,29 @@ namespace RadeonPro
 
                         if (xDoc.SelectSingleNode(@"/updates/sd_link") != null)
                         {
-                            _ui.SD_Available = true;
+                            manifest.SD_Available = true;
                         }
 
-                        UpdateFileList surinfo = new UpdateFileList(xDoc, isInstallDir);
-                        _ui.Version = surinfo.GetVersion();
-                        _ui.versionCurrent = surinfo.GetCurrentVersion();
-                        _ui.versionToDownload = surinfo.GetToDownloadVersion();
+                        UpdateFileList files = new UpdateFileList(xDoc, installDir);
+                        manifest.Version = files.GetVersion();
+                        manifest.versionCurrent = files.GetCurrentVersion();
+                        manifest.versionToDownload = files.GetToDownloadVersion();
                     }
                     else
                     {
-                        _ui.Success = false;
-                        _ui.Result = "Unable to contact update server.";
+                        manifest.Success = false;
+                        manifest.Result = "Unable to contact update server.";
                     }
                 }
                 catch (Exception err)
                 {
-                    _ui.Result = err.Message;
-                    _ui.Success = false;
+                    manifest.Result = err.Message;
+                    manifest.Success = false;
                 }
             }
             finally
             {
-                evnt.Set();
+                done.Set();
             }
         }
 
@@ -598,12 +598,12 @@ namespace RadeonPro
 
             // Get da update file names.
 
-            UpdateFileList directories;
+            UpdateFileList files;
             StringBuilder file_str = new StringBuilder();
 
-            directories = UpdateManifest.GetFiles(@"http://" + RadeonProSite + "/update/" + context.ComputerId + connUrl, _installPath);
+            files = UpdateManifest.GetFiles(@"http://" + RadeonProSite + "/update/" + context.ComputerId + connUrl, _installPath);
 
-            if (directories.Count < 1)
+            if (files.Count < 1)
             {
                 MessageBox.Show(this, my_lang["update.msg_climax"], "RadeonPro");
                 return;
@@ -611,19 +611,19 @@ namespace RadeonPro
 
             int size = 0;
 
-            foreach (UpdateFile fEntry in directories)
+            foreach (UpdateFile fEntry in files)
             {
                 size += fEntry.Size;
             }
 
-            if (directories.Count == 0)
+            if (files.Count == 0)
             {
                 return;
             }
 
             // Build the string of update goodies.
-            file_str.AppendFormat(my_lang["update.msg_upgrade_to_version"], currentVersion, directories.GetVersion());
-            file_str.AppendFormat(@"\download\", my_lang["langId"], directories.Count, my_lang["update.msg_files_should_be_downloaded"], decimal.Round(((decimal)(size) / 1024), 2).ToString("###"), my_lang["update.msg_kb"]);
+            file_str.AppendFormat(my_lang["update.msg_upgrade_to_version"], currentVersion, files.GetVersion());
+            file_str.AppendFormat(@"\download\", my_lang["langId"], files.Count, my_lang["update.msg_files_should_be_downloaded"], decimal.Round(((decimal)(size) / 1024), 2).ToString("###"), my_lang["update.msg_kb"]);
 
             // Display the "This is da changelog," message.
 
@@ -649,18 +649,18 @@ namespace RadeonPro
 
                     // Create the da progress form.
 
-                    ProgressForm dwn = new ProgressForm();
-                    dwn.totalSteps = size;
-                    dwn.itemCount = directories.Count;
+                    ProgressForm progressForm = new ProgressForm();
+                    progressForm.totalSteps = size;
+                    progressForm.itemCount = files.Count;
 
-                    UpdateManifest.DownloadProgress = dwn;
+                    UpdateManifest.DownloadProgress = progressForm;
 
                     // Launch the download shit.
 
-                    ThreadPool.QueueUserWorkItem(new WaitCallback(context.DownloadFiles), new object[] { directories, dwn });
+                    ThreadPool.QueueUserWorkItem(new WaitCallback(context.DownloadFiles), new object[] { files, progressForm });
 
-                    dwn.ShowDialog(this);
-                    dwn.Dispose();
+                    progressForm.ShowDialog(this);
+                    progressForm.Dispose();
 
                     SetProgressState("TBPF_NOPROGRESS");
                 }
@@ -769,21 +769,21 @@ namespace RadeonPro
 
         private void UpdateInfo_UpdateDownloadInfo(String file, int index, int bytesDownloaded)
         {
-            ProgressForm dwn = (ProgressForm)UpdateManifest.DownloadProgress;
+            ProgressForm progressForm = (ProgressForm)UpdateManifest.DownloadProgress;
 
             if (this.InvokeRequired)
             {
-                Invoke(new UpdateManifest.UpdateProgressHandler(UpdateInfo_SetProgress), new object[] { dwn, file, index, bytesDownloaded });
+                Invoke(new UpdateManifest.UpdateProgressHandler(UpdateInfo_SetProgress), new object[] { progressForm, file, index, bytesDownloaded });
             }
             else
             {
-                UpdateInfo_SetProgress(dwn, file, index, bytesDownloaded);
+                UpdateInfo_SetProgress(progressForm, file, index, bytesDownloaded);
             }
         }
 
-        private void UpdateInfo_SetProgress(ProgressForm dwn, String file, int index, int bytesDownloaded)
+        private void UpdateInfo_SetProgress(ProgressForm progressForm, String file, int index, int bytesDownloaded)
         {
-            int percent = dwn.ReportProgress(file, index, bytesDownloaded);
+            int percent = progressForm.ReportProgress(file, index, bytesDownloaded);
             SetProgressValue(percent);
         }
 
@@ -1013,13 +1013,13 @@ namespace RadeonPro
 
         private void ctx_updates_Click(object sender, System.EventArgs e)
         {
-            UpdateHistory uh = new UpdateHistory(_radeonProLocalData);
-            uh.ResetSeenUpdates();
+            UpdateHistory history = new UpdateHistory(_radeonProLocalData);
+            history.ResetSeenUpdates();
 
-            using (FormUpdates uipd = new FormUpdates())
+            using (FormUpdates form = new FormUpdates())
             {
-                uipd.setUpdates(uh);
-                uipd.ShowDialog(this);
+                form.setUpdates(history);
+                form.ShowDialog(this);
             }
         }
 
@@ -1193,7 +1193,7 @@ namespace RadeonPro
             try
             {
                 string currKey = OnGetSelectedProfileItemKey();
-                ProfileInfo ap = _profiles[currKey];
+                ProfileInfo profile = _profiles[currKey];
 
                 string xmlpath = RadeonProLocalData;
 
@@ -1217,7 +1217,7 @@ namespace RadeonPro
                 string xmlpath_tmp2 = xmlpath_tmp + ".tmp";
 
                 // Get info so we can be real descriptive
-                FileInfo fInfo = new FileInfo(ap.Executable);
+                FileInfo fInfo = new FileInfo(profile.Executable);
                 string AppName = fInfo.Name;
 
                 XmlDocument xDoc = new XmlDocument();
@@ -1227,7 +1227,7 @@ namespace RadeonPro
 
                 //Create text nodes, attach attributes fill in values and append to parent
                 XmlNode node = xDoc.CreateElement("Profils");
-                node.Attributes.Append(xDoc.CreateAttribute("Name_CN")).Value = ap.Name; // Ofc, display the friendly name
+                node.Attributes.Append(xDoc.CreateAttribute("Name_CN")).Value = profile.Name; // Ofc, display the friendly name
 
                 node.Attributes.Append(xDoc.CreateAttribute("AppName")).Value = AppName;
                 node.Attributes.Append(xDoc.CreateAttribute("DllName_CN")).Value = "None"; // dll name

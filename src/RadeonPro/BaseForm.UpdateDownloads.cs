@@ -54,9 +54,9 @@ namespace RadeonPro
             public void DownloadFiles(object state)
             {
                 UpdateFileList files = (UpdateFileList)((object[])state)[0];
-                ProgressForm dwn = (ProgressForm)((object[])state)[1];
+                ProgressForm progressForm = (ProgressForm)((object[])state)[1];
 
-                dwn.loadedEvent.WaitOne();
+                progressForm.loadedEvent.WaitOne();
 
                 int index = 0;
 
@@ -66,7 +66,7 @@ namespace RadeonPro
 
                     HttpDownloader downloader = new HttpDownloader();
                     downloader.UserAgent = BuildUserAgent();
-                    downloader.Trigger = dwn.cancelEvent;
+                    downloader.Trigger = progressForm.cancelEvent;
                     downloader.SetUrl(file.Url);
                     downloader.AddDownloadCallBack(delegate(string name, int size)
                     {
@@ -76,9 +76,9 @@ namespace RadeonPro
                     if (downloader.DownloadFile("GET", Path.Combine(RadeonProLocalData, file.Name)) == -1)
                     {
                         // A failed file acts as the Cancel button, so nothing is launched.
-                        if (!dwn.cancelEvent.WaitOne(0, false))
+                        if (!progressForm.cancelEvent.WaitOne(0, false))
                         {
-                            dwn.Invoke(new MethodInvoker(dwn.Close));
+                            progressForm.Invoke(new MethodInvoker(progressForm.Close));
                         }
                         break;
                     }
@@ -86,7 +86,7 @@ namespace RadeonPro
 
                 Owner.BeginInvoke(new MethodInvoker(delegate
                 {
-                    Owner.CloseDownloadFormAndStartUpdate(dwn, files);
+                    Owner.CloseDownloadFormAndStartUpdate(progressForm, files);
                 }));
             }
         }
