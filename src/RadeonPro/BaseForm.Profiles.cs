@@ -24,7 +24,7 @@ namespace RadeonPro
 
         public static string DefaultCulture = "en-US";
 
-        #region Controls of the profile jobs (created and placed by the designer)
+        #region Controls of the profile list and the menus (created and placed by the designer)
 
         private RadioButton radio_scope_global;
         private RadioButton radio_scope_profile;
@@ -505,9 +505,9 @@ namespace RadeonPro
         /// </summary>
         public void SetupContextItems()
         {
-            RPJumpLists jl = _jumpLists as RPJumpLists;
-            if (jl != null)
-                jl.AddUserTasks(_masterDisabled ? 0 : 1);
+            RPJumpLists jumpLists = _jumpLists as RPJumpLists;
+            if (jumpLists != null)
+                jumpLists.AddUserTasks(_masterDisabled ? 0 : 1);
             tool_disable_api_monitoring.Checked = _masterDisabled;
             _needLaunchContextUpdate = true;
             UpdateContextMenuLists();
@@ -547,17 +547,17 @@ namespace RadeonPro
             FillLaunchMenu(tool_favorites, favorites);
             FillLaunchMenu(tool_recent, recent);
 
-            RPJumpLists jl = _jumpLists as RPJumpLists;
-            if (jl != null)
+            RPJumpLists jumpLists = _jumpLists as RPJumpLists;
+            if (jumpLists != null)
             {
-                jl.ClearFavorites();
+                jumpLists.ClearFavorites();
                 foreach (ProfileInfo p in favorites)
-                    jl.PinProfile(p.Executable, p.Name, p.Arguments);
-                jl.ClearFrequent();
+                    jumpLists.PinProfile(p.Executable, p.Name, p.Arguments);
+                jumpLists.ClearFrequent();
                 if (!_dontKeepRecentlyPlayedJumpList)
                     foreach (ProfileInfo p in recent)
-                        jl.LoadProfile(p.Executable, p.Name, p.Arguments);
-                jl.InvokeRefresh();
+                        jumpLists.LoadProfile(p.Executable, p.Name, p.Arguments);
+                jumpLists.InvokeRefresh();
             }
         }
 
@@ -592,33 +592,33 @@ namespace RadeonPro
                 ResetTaskbarState();
             }
             tool_disable_api_monitoring.Checked = _masterDisabled;
-            RPJumpLists jl = _jumpLists as RPJumpLists;
-            if (jl != null)
+            RPJumpLists jumpLists = _jumpLists as RPJumpLists;
+            if (jumpLists != null)
             {
-                jl.AddUserTasks(_masterDisabled ? 0 : 1);
-                jl.InvokeRefresh();
+                jumpLists.AddUserTasks(_masterDisabled ? 0 : 1);
+                jumpLists.InvokeRefresh();
             }
         }
 
         private void SetTaskbarBusyState()
         {
-            RPJumpLists jl = _jumpLists as RPJumpLists;
-            if (jl != null)
-                jl.SetTaskbarBusyState();
+            RPJumpLists jumpLists = _jumpLists as RPJumpLists;
+            if (jumpLists != null)
+                jumpLists.SetTaskbarBusyState();
         }
 
         private void ResetTaskbarState()
         {
-            RPJumpLists jl = _jumpLists as RPJumpLists;
-            if (jl != null)
-                jl.ResetTaskbarState();
+            RPJumpLists jumpLists = _jumpLists as RPJumpLists;
+            if (jumpLists != null)
+                jumpLists.ResetTaskbarState();
         }
 
         private void NotifyTaskbarHidden()
         {
-            RPJumpLists jl = _jumpLists as RPJumpLists;
-            if (jl != null)
-                jl.HideFromTaskbar();
+            RPJumpLists jumpLists = _jumpLists as RPJumpLists;
+            if (jumpLists != null)
+                jumpLists.HideFromTaskbar();
         }
 
         #endregion
