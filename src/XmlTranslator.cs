@@ -76,7 +76,7 @@ public sealed class XmlTranslator: RadeonPro.Localization.MyTranslator {
 			
 			// With no language configured, the order is the prefixed key, then the bare key, then
 			// this file's XML.
-			if (string.IsNullOrEmpty(AppConfig.aaz())) {
+			if (string.IsNullOrEmpty(AppConfig.GetCurrentCulture())) {
 				string val_english = base[k];
 				if (val_english.StartsWith(InvalidLanguageString)) {
 					val_english = base[key];

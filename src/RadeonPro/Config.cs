@@ -98,7 +98,7 @@ namespace RadeonPro
         /// </summary>
         public static string CurrentCulture { get { return (string)RPConfig.GetConfigValue("Language", string.Empty); } }
 
-        public static string aaz()
+        public static string GetCurrentCulture()
         {
             return CurrentCulture;
         }
