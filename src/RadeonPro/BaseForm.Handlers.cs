@@ -66,35 +66,35 @@ namespace RadeonPro
 
 		static bool IsSpecialCommand(string cmd, ResponseData e, RequestData p)
 		{
-			var me = Form;
+			var window = Form;
 			var sb = new StringBuilder();
-			var ss = new List<string>(cmd.Split('\\'));
-			cmd = ss[0];
+			var parts = new List<string>(cmd.Split('\\'));
+			cmd = parts[0];
 			if ((string.Compare(cmd, "profiles", true) == 0))
 			{
 				sb.Append("{\"n\":[");
-				foreach (var key in me._profiles.Keys)
+				foreach (var key in window._profiles.Keys)
 				{
-					var pi = me._profiles[key];
+					var pi = window._profiles[key];
 					sb.AppendFormat("{{\"KEY\":\"{0}\",\"NAME\":\"{1}\",\"FILE\":\"{2}\",\"TRIGGERS\":\"{3}\"}}, ", GetEscapeString(key), GetEscapeString(pi.Name), GetEscapeString(pi.Executable), GetEscapeString(pi.GetTriggers()));
 				}
-				if (me._profiles.Count > 0)
+				if (window._profiles.Count > 0)
 					sb.Length -= 2;
 				sb.Append("]}");
 				e.Response = sb.ToString();
 				e.Kind = ResponseKind.Json;
 				return true;
 			}
-			else if (ss.Count > 1 && (string.Compare(cmd, "play", true) == 0 || string.Compare(cmd, "get", true) == 0))
+			else if (parts.Count > 1 && (string.Compare(cmd, "play", true) == 0 || string.Compare(cmd, "get", true) == 0))
 			{
-				ss.RemoveAt(0);
-				var file = HttpUtility.UrlDecode("\\" + string.Join("\\", ss.ToArray()));
+				parts.RemoveAt(0);
+				var file = HttpUtility.UrlDecode("\\" + string.Join("\\", parts.ToArray()));
 				if (!string.IsNullOrEmpty(file))
 				{
 					file = file.Replace('/', '\\');
-					if (me._profiles.ContainsKey(file))
+					if (window._profiles.ContainsKey(file))
 					{
-						var pi = me._profiles[file];
+						var pi = window._profiles[file];
 						if (string.Compare(cmd, "get", true) == 0)
 						{
 							e.Response = GetProfileJson(pi);
@@ -102,7 +102,7 @@ namespace RadeonPro
 						}
 						else
 						{
-							me.Play(pi);
+							window.Play(pi);
 							e.Response = file;
 							e.Kind = ResponseKind.Text;
 						}
@@ -227,7 +227,7 @@ FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 				LaunchBrowser(page);
 			}
 		}
-		private Control FindControl(Control.ControlCollection controls, Point formPoint, Dictionary<string, List<string>> cs, string key)
+		private Control FindControl(Control.ControlCollection controls, Point formPoint, Dictionary<string, List<string>> containers, string key)
 		{
 			foreach (Control ctrl in controls)
 			{
@@ -235,22 +235,22 @@ FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 				{
 					if (ctrl is Panel || ctrl is SplitContainer || ctrl is TabControl || ctrl is GroupBox)
 					{
-						if (cs != null && !cs.ContainsKey(ctrl.Name))
-							cs.Add(ctrl.Name, new List<string>());
-						var cc = FindControl(ctrl.Controls, formPoint, cs, ctrl.Name);
-						if (cc != null && cs == null)
-							return cc;
+						if (containers != null && !containers.ContainsKey(ctrl.Name))
+							containers.Add(ctrl.Name, new List<string>());
+						var found = FindControl(ctrl.Controls, formPoint, containers, ctrl.Name);
+						if (found != null && containers == null)
+							return found;
 					}
 					else if (ctrl.Visible)
 					{
-						var p = ctrl.Parent.PointToScreen(ctrl.Location);
-						var r = ctrl.Size;
-						if (formPoint.X >= p.X && formPoint.Y >= p.Y && formPoint.X <= p.X + r.Width && formPoint.Y <= p.Y + r.Height && cs == null)
+						var location = ctrl.Parent.PointToScreen(ctrl.Location);
+						var size = ctrl.Size;
+						if (formPoint.X >= location.X && formPoint.Y >= location.Y && formPoint.X <= location.X + size.Width && formPoint.Y <= location.Y + size.Height && containers == null)
 							return ctrl;
 
 					}
-					if (cs != null && key != null)
-						cs[key].Add(ctrl.Name);
+					if (containers != null && key != null)
+						containers[key].Add(ctrl.Name);
 				}
 			}
 			return null;
@@ -408,16 +408,16 @@ FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 
 		private void setSmaaCustomValues(string values)
 		{
-			var it = new List<string>(values.Split('&'));
-			foreach (var line in it)
+			var pairs = new List<string>(values.Split('&'));
+			foreach (var line in pairs)
 			{
-				var kp = line.Split('=');
+				var pair = line.Split('=');
 				foreach (DataGridViewRow row in data_smaa.Rows)
 				{
-					if (string.Compare((string)row.Cells[0].Value, kp[0], true) == 0)
+					if (string.Compare((string)row.Cells[0].Value, pair[0], true) == 0)
 					{
 						var v = 0M;
-						decimal.TryParse(kp[1], out v);
+						decimal.TryParse(pair[1], out v);
 						row.Cells[1].Value = v;
 						break;
 					}
@@ -707,26 +707,26 @@ FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 			}
 		}
 
-		private void refreshCurrentProfile(GroupBoxCheckBoxTitle g)
+		private void refreshCurrentProfile(GroupBoxCheckBoxTitle group)
 		{
 			if (IsScopeGlobalChecked())
 			{
-				g.Checked = true;
+				group.Checked = true;
 				return;
 			}
 			else if (IsScopeProfileChecked() && OnIsProfileItemSelected())
 			{
-				bool t = g.Updating;
-				g.Updating = true;
+				bool updating = group.Updating;
+				group.Updating = true;
 				try
 				{
-					g.Enabled = g.Checked;
+					group.Enabled = group.Checked;
 					if (!_updating)
 						SaveChange();
 				}
 				finally
 				{
-					g.Updating = t;
+					group.Updating = updating;
 				}
 			}
 		}
@@ -817,10 +817,10 @@ FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 			open.FileName = string.Empty;
 			if (System.Windows.Forms.DialogResult.OK == open.ShowDialog(this))
 			{
-				var fp = Path.GetDirectoryName(open.FileName);
-				if (string.Compare(fp, _lastUsedFolder, true) != 0)
+				var folder = Path.GetDirectoryName(open.FileName);
+				if (string.Compare(folder, _lastUsedFolder, true) != 0)
 				{
-					_lastUsedFolder = fp;
+					_lastUsedFolder = folder;
 					RPConfig.SetConfigValue("LastUsedFolder", _lastUsedFolder);
 				}
 				text_file_pos.Text = open.FileName;
