@@ -279,9 +279,8 @@ FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 			var multiplier = eqaa ? 2 : 1;
 			var rank = trackAALevel.Value / multiplier;
 			var odd = ((decimal)trackAALevel.Value / multiplier) != (trackAALevel.Value / multiplier);
-			var legal = rank == 2 ? 8 : (rank == 1 ? 4 : (rank == 0 ? 2 : 16));
-			var dataSamples = legal;
-			label_aa_quality.Text = string.Format("MSAA {0}x {1}", legal, odd ? "(EQAA)" : string.Empty);
+			var dataSamples = rank == 2 ? 8 : (rank == 1 ? 4 : (rank == 0 ? 2 : 16));
+			label_aa_quality.Text = string.Format("MSAA {0}x {1}", dataSamples, odd ? "(EQAA)" : string.Empty);
 			var coverage = dataSamples;
 
 			if (eqaa)
