@@ -53,7 +53,7 @@ namespace RadeonPro
             // Reentry guard: resetting SelectedIndex below raises this event again. The combo is
             // always returned to no selection, so the same template can be picked twice in a row.
             if (_updating || combo_template_pre.SelectedIndex == -1) return;
-            Boolean crr_update = _updating;
+            Boolean updating = _updating;
             if (text_pre_script.Text.Trim().Length > 0)
             {
                 // Declining the prompt keeps the existing script and clears the selection.
@@ -64,7 +64,7 @@ namespace RadeonPro
                     {
                         combo_template_pre.SelectedIndex = -1;
                     }
-                    finally { _updating = crr_update; }
+                    finally { _updating = updating; }
                     return;
                 }
             }
@@ -78,7 +78,7 @@ namespace RadeonPro
             {
                 combo_template_pre.SelectedIndex = -1;
             }
-            finally { _updating = crr_update; }
+            finally { _updating = updating; }
         }
 
         private void text_file_pre_TextChanged(object sender, EventArgs e)
