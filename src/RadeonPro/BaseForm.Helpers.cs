@@ -68,9 +68,7 @@ namespace RadeonPro
                     return;
                 }
             }
-            NamedEntry temp = (NamedEntry)combo_template_pre.SelectedItem;
-
-            text_pre_script.Text = temp.Description;
+            text_pre_script.Text = ((NamedEntry)combo_template_pre.SelectedItem).Description;
             SaveChange();
 
             _updating = true;
@@ -619,8 +617,7 @@ namespace RadeonPro
                     // that code is added again at this position. A first token that fails adds 0.
                     try
                     {
-                        System.Windows.Forms.Keys ek = (Keys)Enum.Parse(typeof(Keys), s);
-                        ele = (int)ek;
+                        ele = (int)(Keys)Enum.Parse(typeof(Keys), s);
                     }
                     catch { }
                 }
