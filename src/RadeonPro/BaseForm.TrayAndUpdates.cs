@@ -113,27 +113,19 @@ namespace RadeonPro
             }
             catch (Exception)
             {
-                try
-                {
-                    string strDefaultBrowser = GetDefaultBrowser();
+                string strDefaultBrowser = GetDefaultBrowser();
 
-                    if (!string.IsNullOrEmpty(strDefaultBrowser) &&
-                        !strDefaultBrowser.StartsWith("mozilla", StringComparison.InvariantCultureIgnoreCase))
-                    {
-                        Process p = new Process();
-                        p.StartInfo.FileName = strDefaultBrowser;
-                        p.StartInfo.Arguments = uri;
-                        p.Start();
-                    }
-                    else
-                    {
-                        throw new Exception("BrowserNotFound");
-                    }
+                if (!string.IsNullOrEmpty(strDefaultBrowser) &&
+                    !strDefaultBrowser.StartsWith("mozilla", StringComparison.InvariantCultureIgnoreCase))
+                {
+                    Process p = new Process();
+                    p.StartInfo.FileName = strDefaultBrowser;
+                    p.StartInfo.Arguments = uri;
+                    p.Start();
                 }
-                catch (Exception)
+                else
                 {
-
-                    throw;
+                    throw new Exception("BrowserNotFound");
                 }
             }
         }
@@ -308,7 +300,7 @@ namespace RadeonPro
                                 MessageBox.Show(this, my_lang["update.msg_climax"], "RadeonPro");
                             }
                         }
-                        else if (changelogsupdateresults <= 0 && changelogsupdateresults < 0)
+                        else if (changelogsupdateresults < 0)
                         {
                             MessageBox.Show(this, my_lang["update.msg_climax"], "RadeonPro");
                         }
@@ -328,14 +320,7 @@ namespace RadeonPro
                     {
                         if (!checkSkins)
                         {
-                            try
-                            {
-                                SelfUpdate(ui);
-                            }
-                            catch (Exception)
-                            {
-                                throw;
-                            }
+                            SelfUpdate(ui);
                         }
                         else
                         {
@@ -352,10 +337,6 @@ namespace RadeonPro
                     return;
                 }
             }
-            catch
-            {
-                throw;
-            }
             finally
             {
                 done.Close();
@@ -368,13 +349,6 @@ namespace RadeonPro
 
             for (Control curr = c; curr.Parent != null; curr = curr.Parent)
                 p.Offset(curr.Left, curr.Top);
-
-            Point ptCtl = c.PointToScreen(Point.Empty);
-            Point ptForm = this.PointToScreen(Point.Empty);
-
-            Size offset = (Size)(ptCtl - new Size(ptForm));
-
-            Point ptCtlInForm = c.FindForm().PointToClient(c.Parent.PointToScreen(c.Location));
 
             return p;
         }
@@ -494,7 +468,7 @@ namespace RadeonPro
 
         public static string BuildUserAgent()
         {
-            string baseUserAgent = string.Format(
+            return string.Format(
                 "RadeonPro:{0}.{1}:{2};{3};{4}",
                 CurrentVersion.Major,
                 CurrentVersion.Minor,
@@ -504,8 +478,6 @@ namespace RadeonPro
                   : "WINXP" + GetWindowsServicePackVersion(),
                 GetCurrentLanguage(),
                 CurrentVersion.ToString());
-
-            return baseUserAgent;
         }
 
 
@@ -1088,10 +1060,6 @@ namespace RadeonPro
             {
                 ProcessInfo pInfo = ProcessInfo.OpenById(ProcessId);
                 processName = Path.GetFileNameWithoutExtension(pInfo.details.FilePath);
-            }
-            catch (ArgumentException)
-            {
-                return false;
             }
             catch (System.Exception)
             {
