@@ -11,10 +11,10 @@ namespace RadeonPro
         /// <summary>
         /// Core 1 of GPU "0" gives Text "GPU 0 Core 1" and Value "1".
         /// </summary>
-        public CoreItem(string core, int c)
+        public CoreItem(string gpu, int core)
         {
-            this.Text = string.Format("GPU {0} Core {1}", core, c);
-            this.Value = c.ToString();
+            this.Text = string.Format("GPU {0} Core {1}", gpu, core);
+            this.Value = core.ToString();
         }
 
         public override string ToString()
@@ -31,10 +31,10 @@ namespace RadeonPro
         public string Name;
         public ProfileInfo Data;
 
-        public DelayedSaveState(ProfileInfo p, string pname)
+        public DelayedSaveState(ProfileInfo profile, string name)
         {
-            this.Name = pname;
-            this.Data = p;
+            this.Name = name;
+            this.Data = profile;
         }
     }
 
@@ -48,20 +48,20 @@ namespace RadeonPro
         {
         }
 
-        public DriverItem(string v, string l, bool u)
+        public DriverItem(string version, string location, bool userDefined)
         {
-            this.Version = v;
-            this.Location = l;
-            this.UserDefined = u;
+            this.Version = version;
+            this.Location = location;
+            this.UserDefined = userDefined;
         }
 
         /// <summary>
         /// A driver added with only version and location counts as user-defined.
         /// </summary>
-        public DriverItem(string v, string l)
+        public DriverItem(string version, string location)
         {
-            this.Version = v;
-            this.Location = l;
+            this.Version = version;
+            this.Location = location;
             this.UserDefined = true;
         }
 
@@ -96,12 +96,12 @@ namespace RadeonPro
         public string WindowTitle;
         public bool Ignored;
 
-        public ExeEntry(string e, string n, string t, bool i)
+        public ExeEntry(string executablePath, string name, string windowTitle, bool ignored)
         {
-            this.ExecutablePath = e;
-            this.Name = n;
-            this.WindowTitle = t;
-            this.Ignored = i;
+            this.ExecutablePath = executablePath;
+            this.Name = name;
+            this.WindowTitle = windowTitle;
+            this.Ignored = ignored;
         }
     }
 
@@ -114,18 +114,18 @@ namespace RadeonPro
         /// <summary>
         /// Without an explicit flag an entry is marked internal.
         /// </summary>
-        public ExeProfileEntry(string n, string e)
+        public ExeProfileEntry(string name, string exe)
         {
-            this.Name = n;
-            this.Exe = e;
+            this.Name = name;
+            this.Exe = exe;
             this.Internal = true;
         }
 
-        public ExeProfileEntry(string n, string e, bool i)
+        public ExeProfileEntry(string name, string exe, bool isInternal)
         {
-            this.Name = n;
-            this.Exe = e;
-            this.Internal = i;
+            this.Name = name;
+            this.Exe = exe;
+            this.Internal = isInternal;
         }
 
         public override string ToString()
