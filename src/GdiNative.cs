@@ -23,23 +23,13 @@ public sealed class GdiNative
 
     internal static int CallExtEscape(IntPtr hdc, int nEscape, int cbInput, ref EscapeRequest inData, int cbOutput, ref EscapeData outData)
     {
-        int result = ExtEscape(hdc, nEscape, cbInput, ref inData, cbOutput, ref outData);
-        return result;
+        return ExtEscape(hdc, nEscape, cbInput, ref inData, cbOutput, ref outData);
     }
 
     internal static IntPtr CreateDisplayContext(string deviceName)
     {
-        IntPtr hdc = IntPtr.Zero;
-        try
-        {
-            var mode = new UserDisplayNative.DeviceMode();
-            hdc = CreateDC(null, deviceName, null, ref mode);
-        }
-        catch (Exception)
-        {
-            throw;
-        }
-        return hdc;
+        var mode = new UserDisplayNative.DeviceMode();
+        return CreateDC(null, deviceName, null, ref mode);
     }
 
     internal static int ReleaseDisplayContext(IntPtr hdc)
@@ -116,21 +106,15 @@ public sealed class GdiNative
 
     internal static int ApplyDisplaySettings(string deviceName)
     {
-        int result = 0;
-        IntPtr hwnd = IntPtr.Zero;
         var mode = new UserDisplayNative.DeviceMode();
         mode.StructSize = (short)Marshal.SizeOf(mode);
         // Mode index -1 reads the current settings. DisplayFlags has bit 4 toggled, so a second
         // call flips it back.
         UserDisplayNative.EnumDisplaySettings(deviceName, -1, ref mode);
         mode.Fields = 0x600000;
-        mode.Fields = mode.Fields | 0x400000;
         mode.DisplayFlags = mode.DisplayFlags ^ 4;
-        if (result == 0)
-        {
-            result = UserDisplayNative.ChangeDisplaySettingsEx(deviceName, ref mode, hwnd, 0x40000001, hwnd);
-            DetachOtherDisplays(deviceName, true);
-        }
+        int result = UserDisplayNative.ChangeDisplaySettingsEx(deviceName, ref mode, IntPtr.Zero, 0x40000001, IntPtr.Zero);
+        DetachOtherDisplays(deviceName, true);
         return result;
     }
 
@@ -154,8 +138,7 @@ public sealed class GdiNative
                 mode.PositionX = 0;
                 mode.PositionY = 0;
                 mode.Fields = mode.Fields | 0x20;
-                IntPtr hwnd = IntPtr.Zero;
-                UserDisplayNative.ChangeDisplaySettingsEx(device.DeviceName, ref mode, hwnd, 0x10000001, hwnd);
+                UserDisplayNative.ChangeDisplaySettingsEx(device.DeviceName, ref mode, IntPtr.Zero, 0x10000001, IntPtr.Zero);
                 return;
             }
         }
@@ -189,13 +172,12 @@ public sealed class GdiNative
             for (int i = 0; i < count; i++)
             {
                 string name = names[i];
-                IntPtr hwnd = IntPtr.Zero;
                 var mode = new UserDisplayNative.DeviceMode();
                 mode.StructSize = (short)Marshal.SizeOf(mode);
                 UserDisplayNative.EnumDisplaySettings(name, -1, ref mode);
                 mode.DisplayFlags = mode.DisplayFlags ^ 4;
                 mode.Fields = 0x7C00A0;
-                UserDisplayNative.ChangeDisplaySettingsEx(name, ref mode, hwnd, 0x40000001, hwnd);
+                UserDisplayNative.ChangeDisplaySettingsEx(name, ref mode, IntPtr.Zero, 0x40000001, IntPtr.Zero);
             }
         }
     }
@@ -242,7 +224,7 @@ public sealed class GdiNative
         public uint Reserved2;
         public override string ToString()
         {
-            return string.Format("{0}-{1}-{2}-{3}", new object[] { Size, Identifier, Reserved1, Reserved2 });
+            return string.Format("{0}-{1}-{2}-{3}", Size, Identifier, Reserved1, Reserved2);
         }
     }
 
