@@ -77,10 +77,10 @@ namespace RadeonPro
                     }
                     else
                     {
-                        string s3dzipPath = Path.Combine(path, "RadeonSettings\\Setup3D.zip");
-                        string pcpzipPath = Path.Combine(path, "AMDCCCApp\\AMDMMApp.zip");
-                        string propaPath = Path.Combine(path, "RadeonSettings.exe");
-                        if (File.Exists(s3dzipPath) || File.Exists(pcpzipPath) || File.Exists(propaPath))
+                        string setup3dZipPath = Path.Combine(path, "RadeonSettings\\Setup3D.zip");
+                        string mmAppZipPath = Path.Combine(path, "AMDCCCApp\\AMDMMApp.zip");
+                        string settingsExePath = Path.Combine(path, "RadeonSettings.exe");
+                        if (File.Exists(setup3dZipPath) || File.Exists(mmAppZipPath) || File.Exists(settingsExePath))
                         {
                             DriverItem item = new DriverItem(name, path);
                             this.combo_driver.Items.Add(item);
