@@ -591,8 +591,7 @@ FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 				}
 				if (!found)
 				{
-					var newel = new ExeProfileEntry(title, exe, false);
-					list.Items.Add(newel);
+					list.Items.Add(new ExeProfileEntry(title, exe, false));
 				}
 			}
 		}
