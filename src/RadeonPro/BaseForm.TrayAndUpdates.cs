@@ -1166,14 +1166,14 @@ namespace RadeonPro
                 string xmlpath = RadeonProLocalData;
 
                 // Take the RadeonPro.xml and make a copy of old one before we do anything
-                string xmlpath_tmp = string.Format(@"{0}\{1}", xmlpath, @"RadeonPro.xml");
+                string aoListPath = string.Format(@"{0}\{1}", xmlpath, @"RadeonPro.xml");
 
-                if (File.Exists(xmlpath_tmp))
+                if (File.Exists(aoListPath))
                 {
                     try
                     {
                         // Make a copy with temporary name OldRadeonPro
-                        File.Copy(xmlpath_tmp, string.Format(@"{0}\Old{1}", xmlpath, Path.GetFileNameWithoutExtension(xmlpath_tmp)), true);
+                        File.Copy(aoListPath, string.Format(@"{0}\Old{1}", xmlpath, Path.GetFileNameWithoutExtension(aoListPath)), true);
                     }
                     catch (Exception)
                     {
@@ -1182,14 +1182,14 @@ namespace RadeonPro
                 }
 
                 // Write the changed document to a temporary file first
-                string xmlpath_tmp2 = xmlpath_tmp + ".tmp";
+                string tempPath = aoListPath + ".tmp";
 
                 // Get info so we can be real descriptive
                 FileInfo fInfo = new FileInfo(profile.Executable);
                 string AppName = fInfo.Name;
 
                 XmlDocument xDoc = new XmlDocument();
-                xDoc.Load(xmlpath_tmp);
+                xDoc.Load(aoListPath);
 
                 XmlNode gameProfilesNode = xDoc.DocumentElement;
 
@@ -1205,10 +1205,10 @@ namespace RadeonPro
 
                 try
                 {
-                    xDoc.Save(xmlpath_tmp2);
+                    xDoc.Save(tempPath);
 
-                    File.Delete(xmlpath_tmp);
-                    File.Move(xmlpath_tmp2, xmlpath_tmp);
+                    File.Delete(aoListPath);
+                    File.Move(tempPath, aoListPath);
                 }
                 catch (Exception exc)
                 {
