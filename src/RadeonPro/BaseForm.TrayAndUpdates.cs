@@ -272,7 +272,7 @@ namespace RadeonPro
                 UpdateManifest ui = new UpdateManifest(url);
                 ui.connection = url;
 
-                ThreadPool.QueueUserWorkItem(checkUpdate, new object[] { ui, done, _installPath });
+                ThreadPool.QueueUserWorkItem(ReadUpdateManifest, new object[] { ui, done, _installPath });
 
                 while (true)
                 {
@@ -501,7 +501,7 @@ namespace RadeonPro
 
         // ------------------------------
 
-        private void checkUpdate(object o)
+        private void ReadUpdateManifest(object o)
         {
             UpdateManifest manifest = (UpdateManifest)((object[])o)[0];
             ManualResetEvent done = (ManualResetEvent)((object[])o)[1];
