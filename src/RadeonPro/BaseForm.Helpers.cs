@@ -597,27 +597,27 @@ namespace RadeonPro
 
             int value = 0;
             int shift = 0;
-            int ele = 0;
+            int code = 0;
             while (list.Count > 0)
             {
                 string s = list[0];
                 // The four named modifiers map to the virtual-key codes 16, 18, 17 and 145, and
                 // anything else is parsed as a Keys member name. The comparison ignores case.
                 if (string.Compare(s, StringTable.Get(-1860799109), true) == 0)
-                    ele = 16;
+                    code = 16;
                 else if (string.Compare(s, StringTable.Get(-1860799225), true) == 0)
-                    ele = 18;
+                    code = 18;
                 else if (string.Compare(s, StringTable.Get(-1860799215), true) == 0)
-                    ele = 17;
+                    code = 17;
                 else if (string.Compare(s, StringTable.Get(-1860781331), true) == 0)
-                    ele = 145;
+                    code = 145;
                 else
                 {
-                    // A token that is not a Keys name keeps the previous token's code in ele, so
+                    // A token that is not a Keys name leaves code at the previous token's value, so
                     // that code is added again at this position. A first token that fails adds 0.
                     try
                     {
-                        ele = (int)(Keys)Enum.Parse(typeof(Keys), s);
+                        code = (int)(Keys)Enum.Parse(typeof(Keys), s);
                     }
                     catch { }
                 }
@@ -627,7 +627,7 @@ namespace RadeonPro
                 // for the first token and 8 after it. With tokens mapped to 17, 16 and 65 the
                 // result is ((17 << 8) + 16) << 8 + 65 = 0x111041. More than four tokens push the
                 // first ones out of the int.
-                value = (value << shift) + ele;
+                value = (value << shift) + code;
                 shift = 8;
             }
 
