@@ -53,7 +53,7 @@ namespace RadeonPro
             // Reentry guard: resetting SelectedIndex below raises this event again. The combo is
             // always returned to no selection, so the same template can be picked twice in a row.
             if (_updating || combo_template_pre.SelectedIndex == -1) return;
-            Boolean crr_update = _updating;
+            Boolean updating = _updating;
             if (text_pre_script.Text.Trim().Length > 0)
             {
                 // Declining the prompt keeps the existing script and clears the selection.
@@ -64,13 +64,11 @@ namespace RadeonPro
                     {
                         combo_template_pre.SelectedIndex = -1;
                     }
-                    finally { _updating = crr_update; }
+                    finally { _updating = updating; }
                     return;
                 }
             }
-            NamedEntry temp = (NamedEntry)combo_template_pre.SelectedItem;
-
-            text_pre_script.Text = temp.Description;
+            text_pre_script.Text = ((NamedEntry)combo_template_pre.SelectedItem).Description;
             SaveChange();
 
             _updating = true;
@@ -78,7 +76,7 @@ namespace RadeonPro
             {
                 combo_template_pre.SelectedIndex = -1;
             }
-            finally { _updating = crr_update; }
+            finally { _updating = updating; }
         }
 
         private void text_file_pre_TextChanged(object sender, EventArgs e)
@@ -599,28 +597,27 @@ namespace RadeonPro
 
             int value = 0;
             int shift = 0;
-            int ele = 0;
+            int code = 0;
             while (list.Count > 0)
             {
                 string s = list[0];
                 // The four named modifiers map to the virtual-key codes 16, 18, 17 and 145, and
                 // anything else is parsed as a Keys member name. The comparison ignores case.
                 if (string.Compare(s, StringTable.Get(-1860799109), true) == 0)
-                    ele = 16;
+                    code = 16;
                 else if (string.Compare(s, StringTable.Get(-1860799225), true) == 0)
-                    ele = 18;
+                    code = 18;
                 else if (string.Compare(s, StringTable.Get(-1860799215), true) == 0)
-                    ele = 17;
+                    code = 17;
                 else if (string.Compare(s, StringTable.Get(-1860781331), true) == 0)
-                    ele = 145;
+                    code = 145;
                 else
                 {
-                    // A token that is not a Keys name keeps the previous token's code in ele, so
+                    // A token that is not a Keys name leaves code at the previous token's value, so
                     // that code is added again at this position. A first token that fails adds 0.
                     try
                     {
-                        System.Windows.Forms.Keys ek = (Keys)Enum.Parse(typeof(Keys), s);
-                        ele = (int)ek;
+                        code = (int)(Keys)Enum.Parse(typeof(Keys), s);
                     }
                     catch { }
                 }
@@ -630,7 +627,7 @@ namespace RadeonPro
                 // for the first token and 8 after it. With tokens mapped to 17, 16 and 65 the
                 // result is ((17 << 8) + 16) << 8 + 65 = 0x111041. More than four tokens push the
                 // first ones out of the int.
-                value = (value << shift) + ele;
+                value = (value << shift) + code;
                 shift = 8;
             }
 
