@@ -50,7 +50,7 @@ public sealed partial class ExeProfileForm : Form
             {
                 foreach (TabPage page in ((TabControl)ctl).TabPages)
                 {
-                    string locTxt = ((Translator)BaseForm.Translator)[page.Name];
+                    string locTxt = BaseForm.Translator[page.Name];
 
                     if (!locTxt.StartsWith(BaseForm.Translator.InvalidLanguageString))
                         page.Text = locTxt;
@@ -67,7 +67,7 @@ public sealed partial class ExeProfileForm : Form
                     // Tag or the lookup gets a null key.
                     locText = string.IsNullOrEmpty(col.Name) ? (string)(col.Tag) : col.Name;
 
-                    string locTxt = ((Translator)BaseForm.Translator)[locText];
+                    string locTxt = BaseForm.Translator[locText];
                     if (!locTxt.StartsWith(BaseForm.Translator.InvalidLanguageString))
                         col.Text = locTxt;
                 }
@@ -78,7 +78,7 @@ public sealed partial class ExeProfileForm : Form
                     foreach (ToolStripItem obj in ((ToolStrip)ctl).Items)
                     {
                         string locText = obj.Name;
-                        string locTxt = ((Translator)BaseForm.Translator)[locText];
+                        string locTxt = BaseForm.Translator[locText];
 
                         if (!locTxt.StartsWith(BaseForm.Translator.InvalidLanguageString))
                             obj.Text = locTxt;
@@ -89,7 +89,7 @@ public sealed partial class ExeProfileForm : Form
 
 
             string locStr = ctl.Name;
-            string locTx = ((Translator)BaseForm.Translator)[locStr];
+            string locTx = BaseForm.Translator[locStr];
 
             if (!locTx.StartsWith(BaseForm.Translator.InvalidLanguageString))
                 ctl.Text = locTx;
@@ -233,7 +233,7 @@ public sealed partial class ExeProfileForm : Form
             return;
         }
 
-        if (MessageBox.Show(this, ((Translator)BaseForm.Translator)["confirm_app_deletion"], "warning",
+        if (MessageBox.Show(this, BaseForm.Translator["confirm_app_deletion"], "warning",
             MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
         {
             ExeProfileEntry item = (ExeProfileEntry)bx.SelectedItem;
@@ -280,12 +280,12 @@ public sealed partial class ExeProfileForm : Form
     {
         if (addGameTx.Tag == null)
         {
-            allowedListButton.Text = ((Translator)BaseForm.Translator)["list_addto_whitelist"];
+            allowedListButton.Text = BaseForm.Translator["list_addto_whitelist"];
             allowedListButton.Tag = null;
         }
         else
         {
-            allowedListButton.Text = ((Translator)BaseForm.Translator)["list_update"];
+            allowedListButton.Text = BaseForm.Translator["list_update"];
             allowedListButton.Tag = 1;
         }
     }
@@ -365,7 +365,7 @@ public sealed partial class ExeProfileForm : Form
         foreach (ExeProfileEntry item in bx.Items)
             if (string.Compare(item.Name, name, true) == 0 || string.Compare(item.Exe, exe, true) == 0)
             {
-                MessageBox.Show(this, ((Translator)BaseForm.Translator)["already_exist"], "warning", MessageBoxButtons.OK);
+                MessageBox.Show(this, BaseForm.Translator["already_exist"], "warning", MessageBoxButtons.OK);
                 return true;
             }
 

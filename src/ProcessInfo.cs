@@ -64,7 +64,7 @@ public sealed class ProcessInfo : IDisposable
             info.currentProcessId = id;
             // PROCESS_QUERY_INFORMATION | PROCESS_VM_READ | SYNCHRONIZE
             info.processHandle = NativeMethods.OpenProcess(0x00000400u | 0x00000010u | 0x00100000u,
-                (int)0, id);
+                0, id);
 
             if (info.processHandle != IntPtr.Zero)
             {
@@ -106,7 +106,7 @@ public sealed class ProcessInfo : IDisposable
 
         uint result = NativeMethods.WaitForSingleObject(processHandle, timeout);
         // 0x102 is WAIT_TIMEOUT.
-        if (result == (uint)0x00000102)
+        if (result == 0x00000102)
             return false;
         return true;
     }

@@ -216,7 +216,7 @@ public sealed class TranslationDialog : Form
                 {
                     foreach (TabPage tabPage in ((TabControl)control).TabPages)
                     {
-                        string translation = ((Translator)BaseForm.Translator)[tabPage.Name];
+                        string translation = BaseForm.Translator[tabPage.Name];
                         if (!translation.StartsWith(BaseForm.Translator.InvalidLanguageString))
                         {
                             tabPage.Text = translation;
@@ -231,7 +231,7 @@ public sealed class TranslationDialog : Form
                         // Columns with no Name fall back to their Tag as the key; a Tag that is
                         // not a string throws here.
                         var key = string.IsNullOrEmpty(item.Name) ? (string)item.Tag : item.Name;
-                        string translation = ((Translator)BaseForm.Translator)[key];
+                        string translation = BaseForm.Translator[key];
                         if (!translation.StartsWith(BaseForm.Translator.InvalidLanguageString))
                         {
                             item.Text = translation;
@@ -243,7 +243,7 @@ public sealed class TranslationDialog : Form
                     foreach (ToolStripItem toolStripItem in ((ToolStrip)control).Items)
                     {
                         var key = toolStripItem.Name;
-                        string translation = ((Translator)BaseForm.Translator)[key];
+                        string translation = BaseForm.Translator[key];
                         if (!translation.StartsWith(BaseForm.Translator.InvalidLanguageString))
                         {
                             toolStripItem.Text = translation;
@@ -251,7 +251,7 @@ public sealed class TranslationDialog : Form
                     }
                 }
                 var k = control.Name;
-                string t = ((Translator)BaseForm.Translator)[k];
+                string t = BaseForm.Translator[k];
                 if (!t.StartsWith(BaseForm.Translator.InvalidLanguageString))
                 {
                     control.Text = t;
