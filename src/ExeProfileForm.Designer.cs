@@ -265,7 +265,7 @@ partial class ExeProfileForm
         this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
         this.Text = "title";
         this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.closing);
-        this.Load += new System.EventHandler(gibMauerStachel);
+        this.Load += new System.EventHandler(load);
         this.toolbarStrip.ResumeLayout(false);
         this.toolbarStrip.PerformLayout();
         this.ResumeLayout(false);

@@ -62,12 +62,12 @@ public sealed partial class ExeProfileForm : Form
             {
                 foreach (ColumnHeader col in ((ListView)ctl).Columns)
                 {
-                    string locText;
+                    string key;
                     // A column with no Name uses its Tag as the key, so such columns need a string
                     // Tag or the lookup gets a null key.
-                    locText = string.IsNullOrEmpty(col.Name) ? (string)(col.Tag) : col.Name;
+                    key = string.IsNullOrEmpty(col.Name) ? (string)(col.Tag) : col.Name;
 
-                    string locTxt = BaseForm.Translator[locText];
+                    string locTxt = BaseForm.Translator[key];
                     if (!locTxt.StartsWith(BaseForm.Translator.InvalidLanguageString))
                         col.Text = locTxt;
                 }
@@ -75,24 +75,24 @@ public sealed partial class ExeProfileForm : Form
             else if (ctl is ToolStrip)
             {
                 {
-                    foreach (ToolStripItem obj in ((ToolStrip)ctl).Items)
+                    foreach (ToolStripItem item in ((ToolStrip)ctl).Items)
                     {
-                        string locText = obj.Name;
-                        string locTxt = BaseForm.Translator[locText];
+                        string key = item.Name;
+                        string locTxt = BaseForm.Translator[key];
 
                         if (!locTxt.StartsWith(BaseForm.Translator.InvalidLanguageString))
-                            obj.Text = locTxt;
+                            item.Text = locTxt;
                     }
                 }
 
             }
 
 
-            string locStr = ctl.Name;
-            string locTx = BaseForm.Translator[locStr];
+            string name = ctl.Name;
+            string text = BaseForm.Translator[name];
 
-            if (!locTx.StartsWith(BaseForm.Translator.InvalidLanguageString))
-                ctl.Text = locTx;
+            if (!text.StartsWith(BaseForm.Translator.InvalidLanguageString))
+                ctl.Text = text;
         }
     }
 
@@ -101,24 +101,24 @@ public sealed partial class ExeProfileForm : Form
     /// empty document with a "Compatibility" root is written first, so later appends always find a
     /// DocumentElement.
     /// </summary>
-    public void LoadProfiles(string p)
+    public void LoadProfiles(string path)
     {
-        ProfilePath = p;
+        ProfilePath = path;
         ProfileDocument = new XmlDocument();
         // No resolver, so external entities or DTDs referenced by the file are not fetched while
         // loading.
         ProfileDocument.XmlResolver = null;
-        if (!File.Exists(p))
+        if (!File.Exists(path))
         {
             ProfileDocument.AppendChild(ProfileDocument.CreateXmlDeclaration("1.0", "utf-8", null));
             ProfileDocument.AppendChild(ProfileDocument.CreateElement("Compatibility"));
-            ProfileDocument.Save(p);
+            ProfileDocument.Save(path);
         }
         else
         {
             try
             {
-                ProfileDocument.Load(p);
+                ProfileDocument.Load(path);
                 // The saved entries feed the autocomplete sources, and the Contains checks keep
                 // each suggestion single.
                 foreach (XmlNode node in ProfileDocument.SelectNodes("//Entry"))
@@ -165,8 +165,8 @@ public sealed partial class ExeProfileForm : Form
         if (CurrentList == "Whitelist" && allowedListBox.SelectedIndex != -1)
         {
             ExeProfileEntry item = (ExeProfileEntry)allowedListBox.SelectedItem;
-            // addDb returns true when a duplicate exists and has already warned the user.
-            if (addDb(blockedListBox, item.Name, item.Exe))
+            // hasDuplicate returns true when a duplicate exists and has already warned the user.
+            if (hasDuplicate(blockedListBox, item.Name, item.Exe))
                 return;
 
             blockedListBox.Items.Add(item);
@@ -175,7 +175,7 @@ public sealed partial class ExeProfileForm : Form
         else if (CurrentList == "Blacklist" && blockedListBox.SelectedIndex != -1)
         {
             ExeProfileEntry item = (ExeProfileEntry)blockedListBox.SelectedItem;
-            if (addDb(allowedListBox, item.Name, item.Exe))
+            if (hasDuplicate(allowedListBox, item.Name, item.Exe))
                 return;
 
             allowedListBox.Items.Add(item);
@@ -349,7 +349,7 @@ public sealed partial class ExeProfileForm : Form
     {
         if (verifyEntry(addGameTx.Text.Trim(), addExeTx.Text.Trim()))
         {
-            bool dupliEntry = addDb(bx, addGameTx.Text.Trim(), addExeTx.Text.Trim());
+            bool dupliEntry = hasDuplicate(bx, addGameTx.Text.Trim(), addExeTx.Text.Trim());
             if (!dupliEntry)
                 dupliEntry = OwnerForm.FindInList(bx == allowedListBox, addGameTx.Text.Trim(), addExeTx.Text.Trim());
 
@@ -360,7 +360,7 @@ public sealed partial class ExeProfileForm : Form
         return false;
     }
 
-    private bool addDb(ListBox bx, string name, string exe)
+    private bool hasDuplicate(ListBox bx, string name, string exe)
     {
         foreach (ExeProfileEntry item in bx.Items)
             if (string.Compare(item.Name, name, true) == 0 || string.Compare(item.Exe, exe, true) == 0)
@@ -411,18 +411,18 @@ public sealed partial class ExeProfileForm : Form
     /// The node is replaced in place, so its position in the document stays the same. If no node
     /// matches, both the file and the document are left untouched.
     /// </summary>
-    private void updateEntry(string listName, ExeProfileEntry _old, ExeProfileEntry _new)
+    private void updateEntry(string listName, ExeProfileEntry oldItem, ExeProfileEntry newItem)
     {
-        XmlNode node = findEntryNode(listName, _old);
+        XmlNode node = findEntryNode(listName, oldItem);
         if (node != null)
         {
             XmlNode updated = ProfileDocument.CreateElement("Entry");
             updated.Attributes.Append(ProfileDocument.CreateAttribute("list"));
             updated.Attributes["list"].Value = listName;
             updated.Attributes.Append(ProfileDocument.CreateAttribute("name"));
-            updated.Attributes["name"].Value = _new.Name;
+            updated.Attributes["name"].Value = newItem.Name;
             updated.Attributes.Append(ProfileDocument.CreateAttribute("exe"));
-            updated.Attributes["exe"].Value = _new.Exe;
+            updated.Attributes["exe"].Value = newItem.Exe;
             ProfileDocument.DocumentElement.ReplaceChild(updated, node);
             ProfileDocument.Save(ProfilePath);
         }
@@ -454,8 +454,8 @@ public sealed partial class ExeProfileForm : Form
         object[] editInfo = (object[])addGameTx.Tag;
         ListBox bx = (ListBox)editInfo[0];
         int index = (int)editInfo[1];
-        // The edit is checked for format only; addDb and FindInList are not called here, so the
-        // update can create a duplicate.
+        // The edit is checked for format only; hasDuplicate and FindInList are not called here, so
+        // the update can create a duplicate.
         if (verifyEntry(addGameTx.Text.Trim(), addExeTx.Text.Trim()))
         {
             ExeProfileEntry oldItem = (ExeProfileEntry)bx.Items[index];
@@ -482,7 +482,7 @@ public sealed partial class ExeProfileForm : Form
         BaseForm.Translator.PopContext();
     }
 
-    private void gibMauerStachel(object sender, System.EventArgs e)
+    private void load(object sender, System.EventArgs e)
     {
         BaseForm.Translator.PushContext("FM_Compatibility");
         localizeForm(this.Controls);
