@@ -100,7 +100,7 @@ public sealed class DriverDownloadForm : Form
         this.btnUpdate.TabIndex = 3;
         this.btnUpdate.Text = "TranslateDownloadandInstallUpdates";
         this.btnUpdate.UseVisualStyleBackColor = true;
-        this.btnUpdate.Click += this.Update;
+        this.btnUpdate.Click += this.btnUpdate_Click;
 
         this.btnCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
         this.btnCancel.DialogResult = DialogResult.Cancel;
@@ -110,7 +110,7 @@ public sealed class DriverDownloadForm : Form
         this.btnCancel.TabIndex = 4;
         this.btnCancel.Text = "TranslateCancel";
         this.btnCancel.UseVisualStyleBackColor = true;
-        this.btnCancel.Click += this.Cancel;
+        this.btnCancel.Click += this.btnCancel_Click;
 
         this.AutoScaleDimensions = new SizeF(6F, 13F);
         this.AutoScaleMode = AutoScaleMode.Font;
@@ -168,9 +168,9 @@ public sealed class DriverDownloadForm : Form
     /// Walks the control tree and replaces each Text with its translation. A lookup that starts
     /// with the translator's not-found marker is treated as having no translation, and the designer text is kept.
     /// </summary>
-    private void TranslateForm(Control.ControlCollection Controls)
+    private void TranslateForm(Control.ControlCollection controls)
     {
-        foreach (Control c in Controls)
+        foreach (Control c in controls)
         {
             if (c != null)
             {
@@ -293,7 +293,7 @@ public sealed class DriverDownloadForm : Form
         }
     }
 
-    private void Cancel(object sender, EventArgs e)
+    private void btnCancel_Click(object sender, EventArgs e)
     {
         Close();
     }
@@ -303,7 +303,7 @@ public sealed class DriverDownloadForm : Form
     /// pipe, and an unparsable size counts as 0. For example, "1200|http://site/a.zip" and
     /// "800|http://site/b.zip" give totalSteps 2000.
     /// </summary>
-    private void Update(object sender, EventArgs e)
+    private void btnUpdate_Click(object sender, EventArgs e)
     {
         progressForm = new ProgressForm();
         progressForm.itemCount = cbAvailableUpdates.CheckedItems.Count;
