@@ -334,7 +334,6 @@ public sealed class DriverDownloadForm : Form
         var canceled = false;
         DialogResult result;
 
-        var idx = 1;
         var output = string.Empty;
 
         foreach (DriverItem item in cbAvailableUpdates.CheckedItems)
@@ -375,8 +374,6 @@ public sealed class DriverDownloadForm : Form
             // Only files that completed are added, so the callback's completedBytes + size never
             // counts a file twice.
             completedBytes += size;
-
-            idx++;
         }
 
         if (canceled)
