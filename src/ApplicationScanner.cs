@@ -18,7 +18,7 @@ public sealed class ApplicationScanner
 {
     private string _basePath;
     private ApplicationEntryMap _gamesInstalled;
-    private List<string> _notfoundFiles;
+    private List<string> _skippedPrefixes;
     private string _dbFilePath;
     private XmlDocument _xmlGamesDatabase;
     private Dictionary<string, string> _dictGameEquivalences;
@@ -26,7 +26,7 @@ public sealed class ApplicationScanner
     private EntryCatalog _catalog;
     private ManualResetEvent _cancelEvent;
 
-    private bool _disableSaveCacheFileChanged = false;
+    private bool _forceRescan = false;
 
     private ProgressEventArgs _gameeventargs;
 
@@ -46,18 +46,18 @@ public sealed class ApplicationScanner
         _xmlGamesDatabase.XmlResolver = null;
         _gamesInstalled = new ApplicationEntryMap();
 
-        StreamReader doc1 = new StreamReader(BaseForm.GetEmbeddedFile("RadeonPro.garbage-folders.txt"));
+        StreamReader prefixReader = new StreamReader(BaseForm.GetEmbeddedFile("RadeonPro.garbage-folders.txt"));
         // Each '|'-separated token is a file-name prefix; executables whose name starts with any
         // of them (case-insensitive) are skipped.
-        _notfoundFiles = new List<string>(doc1.ReadToEnd().Split('|'));
-        doc1.Close();
+        _skippedPrefixes = new List<string>(prefixReader.ReadToEnd().Split('|'));
+        prefixReader.Close();
 
         _dictGameEquivalences = new Dictionary<string, string>();
 
-        StreamReader doc = new StreamReader(BaseForm.GetEmbeddedFile("RadeonPro.game-names-format.txt"));
+        StreamReader namesReader = new StreamReader(BaseForm.GetEmbeddedFile("RadeonPro.game-names-format.txt"));
         // Splitting on both CR and LF turns every CRLF into an empty entry, which the length check
         // below drops.
-        string[] lines = doc.ReadToEnd().Split(new char[2] { '\r', '\n'});
+        string[] lines = namesReader.ReadToEnd().Split(new char[2] { '\r', '\n'});
         foreach (string line in lines)
         {
             // Entries of zero or one character are skipped, so a one-character line is never
@@ -68,7 +68,7 @@ public sealed class ApplicationScanner
                 _dictGameEquivalences.Add(parts[0], parts[1]);
             }
         }
-        doc.Close();
+        namesReader.Close();
 
         _gameeventargs = new ProgressEventArgs();
 
@@ -137,7 +137,7 @@ public sealed class ApplicationScanner
     /// </summary>
     public void SetForceRescan(bool value)
     {
-        _disableSaveCacheFileChanged = value;
+        _forceRescan = value;
     }
 
     public void SetTranslator(Translator value)
@@ -166,16 +166,14 @@ public sealed class ApplicationScanner
     {
         _gamesInstalled.Clear();
 
-        // Despite its name, this flag is true when the existing cache was loaded and is left
-        // alone.
-        bool createNewFile = false;
-        if (File.Exists(_dbFilePath) && !_disableSaveCacheFileChanged)
+        bool cacheLoaded = false;
+        if (File.Exists(_dbFilePath) && !_forceRescan)
         {
             _xmlGamesDatabase.Load(_dbFilePath);
-            createNewFile = true;
+            cacheLoaded = true;
         }
 
-        if (!createNewFile)
+        if (!cacheLoaded)
         {
             _xmlGamesDatabase.RemoveAll();
             _xmlGamesDatabase.AppendChild(
@@ -538,7 +536,7 @@ public sealed class ApplicationScanner
 
                             }
 
-                            string xbasepath = currentGame.InstallFolder;
+                            string installFolder = currentGame.InstallFolder;
 
                             DirectoryInfo dirinfo_games = new DirectoryInfo(Path.Combine(_basePath, "Shared"));
 
@@ -546,7 +544,7 @@ public sealed class ApplicationScanner
 
                             // Candidate order is install folder "_Alt", install folder, then the
                             // name variants, and the first match wins.
-                            subGames.Insert(0, StripInvalidChars(xbasepath));
+                            subGames.Insert(0, StripInvalidChars(installFolder));
                             subGames.Insert(0, subGames[0] + "_Alt");
 
                             string[] possiblesubgames = subGames.ToArray();
@@ -555,12 +553,12 @@ public sealed class ApplicationScanner
                             // Pass one matches names directly under Shared, including wildcard
                             // patterns; pass two walks the tree recursively with exact,
                             // case-insensitive comparison.
-                            bool pagefoundgamesection = LookForCleanFolderName(dirinfo_games, possiblesubgames, out dirLocation, true);
-                            if (!pagefoundgamesection)
+                            bool folderFound = LookForCleanFolderName(dirinfo_games, possiblesubgames, out dirLocation, true);
+                            if (!folderFound)
                             {
-                                pagefoundgamesection = LookForCleanFolderName(dirinfo_games, possiblesubgames, out dirLocation, false);
+                                folderFound = LookForCleanFolderName(dirinfo_games, possiblesubgames, out dirLocation, false);
                             }
-                            if (pagefoundgamesection)
+                            if (folderFound)
                             {
                                 XmlNode xgame = _xmlGamesDatabase.DocumentElement.AppendChild(_xmlGamesDatabase.CreateElement("Game"));
                                 xgame.Attributes.Append(_xmlGamesDatabase.CreateAttribute("GameBaseId")).Value = currentGame.Id.ToString();
@@ -630,9 +628,9 @@ public sealed class ApplicationScanner
                 }
             }
         }
-        catch (Exception ex2)
+        catch (Exception ex)
         {
-            MessageBox.Show(ex2.Message + "\n" + ex2.StackTrace, "GameInstallsParser2");
+            MessageBox.Show(ex.Message + "\n" + ex.StackTrace, "GameInstallsParser2");
         }
 
         currentGame = null;
@@ -704,15 +702,15 @@ public sealed class ApplicationScanner
     }
 
     /// <summary>
-    /// With allowLookFor2, only names directly under basedir are tried; otherwise the whole tree is
+    /// With topLevelOnly, only names directly under basedir are tried; otherwise the whole tree is
     /// searched depth-first.
     /// </summary>
     private bool LookForCleanFolderName(
-        DirectoryInfo basedir, string[] possiblesubgames, out DirectoryInfo found, bool allowLookFor2)
+        DirectoryInfo basedir, string[] possiblesubgames, out DirectoryInfo found, bool topLevelOnly)
     {
         bool rel = false;
 
-        if (allowLookFor2)
+        if (topLevelOnly)
         {
             foreach (string subgamename in possiblesubgames)
             {
@@ -720,10 +718,10 @@ public sealed class ApplicationScanner
                 {
                     // GetDirectories treats the name as a search pattern, so '*' or '?' in a
                     // candidate act as wildcards.
-                    DirectoryInfo[] dif = basedir.GetDirectories(subgamename);
-                    if (dif.Length > 0 && dif[0].Exists)
+                    DirectoryInfo[] matches = basedir.GetDirectories(subgamename);
+                    if (matches.Length > 0 && matches[0].Exists)
                     {
-                        found = dif[0];
+                        found = matches[0];
                         return true;
                     }
                 }
@@ -786,11 +784,11 @@ public sealed class ApplicationScanner
                 }
                 if (bfound)
                 {
-                    XmlNode xniv = _xmlGamesDatabase.DocumentElement.AppendChild(_xmlGamesDatabase.CreateElement("Game"));
-                    xniv.Attributes.Append(_xmlGamesDatabase.CreateAttribute("GameBaseId")).Value = gi.Id.ToString();
-                    xniv.Attributes.Append(_xmlGamesDatabase.CreateAttribute("GameHash")).Value = gi.DisplayName;
-                    xniv.Attributes.Append(_xmlGamesDatabase.CreateAttribute("GameName")).Value = gi.Name;
-                    xniv.Attributes.Append(_xmlGamesDatabase.CreateAttribute("GamePath")).Value = di.FullName;
+                    XmlNode xgame = _xmlGamesDatabase.DocumentElement.AppendChild(_xmlGamesDatabase.CreateElement("Game"));
+                    xgame.Attributes.Append(_xmlGamesDatabase.CreateAttribute("GameBaseId")).Value = gi.Id.ToString();
+                    xgame.Attributes.Append(_xmlGamesDatabase.CreateAttribute("GameHash")).Value = gi.DisplayName;
+                    xgame.Attributes.Append(_xmlGamesDatabase.CreateAttribute("GameName")).Value = gi.Name;
+                    xgame.Attributes.Append(_xmlGamesDatabase.CreateAttribute("GamePath")).Value = di.FullName;
                     _xmlGamesDatabase.Save(_dbFilePath);
 
                     List<string> executablesGame = new List<string>();
@@ -819,7 +817,7 @@ public sealed class ApplicationScanner
     /// </summary>
     private void GetExecutables(int gameBaseId, DirectoryInfo di, ref List<string> executables)
     {
-        if (!_disableSaveCacheFileChanged)
+        if (!_forceRescan)
         {
             XmlNode xnode = _xmlGamesDatabase.SelectSingleNode(
                 string.Format("/Games/Game[@GameBaseId='{0}']", gameBaseId));
@@ -835,7 +833,7 @@ public sealed class ApplicationScanner
 
         foreach (FileInfo fi in di.GetFiles("*.exe"))
         {
-            if (!LookOnArrays(fi.Name))
+            if (!IsSkipped(fi.Name))
             {
                 executables.Add(fi.FullName);
             }
@@ -847,9 +845,9 @@ public sealed class ApplicationScanner
         }
     }
 
-    private bool LookOnArrays(string name)
+    private bool IsSkipped(string name)
     {
-        foreach (string pattern in _notfoundFiles)
+        foreach (string pattern in _skippedPrefixes)
         {
             if (name.StartsWith(pattern, StringComparison.InvariantCultureIgnoreCase))
             {
