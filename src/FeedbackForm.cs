@@ -27,11 +27,11 @@ public sealed class FeedbackForm : Form
 
     private readonly IContainer components;
     private Label label1;
-    private RichTextBox textBox1;
-    private Button button3;
-    private Button button2;
+    private RichTextBox txtReport;
+    private Button btnSend;
+    private Button btnCancel;
     private Label label2;
-    private TextBox textBox2;
+    private TextBox txtQuery;
 
     public FeedbackForm()
     {
@@ -103,7 +103,7 @@ public sealed class FeedbackForm : Form
         }
         sb.Append(@"\par }");
 
-        textBox1.Rtf = sb.ToString();
+        txtReport.Rtf = sb.ToString();
     }
 
     protected override void Dispose(bool disposing)
@@ -119,11 +119,11 @@ public sealed class FeedbackForm : Form
     {
         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FeedbackForm));
         this.label1 = new System.Windows.Forms.Label();
-        this.textBox1 = new System.Windows.Forms.RichTextBox();
-        this.button3 = new System.Windows.Forms.Button();
-        this.button2 = new System.Windows.Forms.Button();
+        this.txtReport = new System.Windows.Forms.RichTextBox();
+        this.btnSend = new System.Windows.Forms.Button();
+        this.btnCancel = new System.Windows.Forms.Button();
         this.label2 = new System.Windows.Forms.Label();
-        this.textBox2 = new System.Windows.Forms.TextBox();
+        this.txtQuery = new System.Windows.Forms.TextBox();
         this.SuspendLayout();
         // 
         // label1
@@ -136,37 +136,37 @@ public sealed class FeedbackForm : Form
         this.label1.TabIndex = 0;
         this.label1.Text = "New version available";
         // 
-        // textBox1
+        // txtReport
         // 
-        this.textBox1.BackColor = System.Drawing.Color.LightGray;
-        this.textBox1.Location = new System.Drawing.Point(17, 50);
-        this.textBox1.Multiline = true;
-        this.textBox1.Name = "textBox1";
-        this.textBox1.ReadOnly = true;
-        this.textBox1.ScrollBars = System.Windows.Forms.RichTextBoxScrollBars.Vertical;
-        this.textBox1.Size = new System.Drawing.Size(750, 186);
-        this.textBox1.TabIndex = 1;
+        this.txtReport.BackColor = System.Drawing.Color.LightGray;
+        this.txtReport.Location = new System.Drawing.Point(17, 50);
+        this.txtReport.Multiline = true;
+        this.txtReport.Name = "textBox1";
+        this.txtReport.ReadOnly = true;
+        this.txtReport.ScrollBars = System.Windows.Forms.RichTextBoxScrollBars.Vertical;
+        this.txtReport.Size = new System.Drawing.Size(750, 186);
+        this.txtReport.TabIndex = 1;
         // 
-        // button3
+        // btnSend
         // 
-        this.button3.Location = new System.Drawing.Point(185, 427);
-        this.button3.Name = "button3";
-        this.button3.Size = new System.Drawing.Size(130, 25);
-        this.button3.TabIndex = 2;
-        this.button3.Text = "Open download page";
-        this.button3.UseVisualStyleBackColor = true;
-        this.button3.Click += new System.EventHandler(this.navigateButton_Click);
+        this.btnSend.Location = new System.Drawing.Point(185, 427);
+        this.btnSend.Name = "button3";
+        this.btnSend.Size = new System.Drawing.Size(130, 25);
+        this.btnSend.TabIndex = 2;
+        this.btnSend.Text = "Open download page";
+        this.btnSend.UseVisualStyleBackColor = true;
+        this.btnSend.Click += new System.EventHandler(this.btnSend_Click);
         // 
-        // button2
+        // btnCancel
         // 
-        this.button2.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-        this.button2.Location = new System.Drawing.Point(447, 428);
-        this.button2.Name = "btnCancel";
-        this.button2.Size = new System.Drawing.Size(168, 25);
-        this.button2.TabIndex = 3;
-        this.button2.Text = "No Thanks!";
-        this.button2.UseVisualStyleBackColor = true;
-        this.button2.Click += new System.EventHandler(this.cleanNavigateButton_Click);
+        this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+        this.btnCancel.Location = new System.Drawing.Point(447, 428);
+        this.btnCancel.Name = "btnCancel";
+        this.btnCancel.Size = new System.Drawing.Size(168, 25);
+        this.btnCancel.TabIndex = 3;
+        this.btnCancel.Text = "No Thanks!";
+        this.btnCancel.UseVisualStyleBackColor = true;
+        this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
         // 
         // label2
         // 
@@ -178,28 +178,28 @@ public sealed class FeedbackForm : Form
         this.label2.TabIndex = 4;
         this.label2.Text = "Please help us make RadeonPro better. What were you doing?";
         // 
-        // textBox2
+        // txtQuery
         // 
-        this.textBox2.BackColor = System.Drawing.Color.LightGray;
-        this.textBox2.Location = new System.Drawing.Point(17, 281);
-        this.textBox2.MaxLength = 16384;
-        this.textBox2.Multiline = true;
-        this.textBox2.Name = "textBox2";
-        this.textBox2.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-        this.textBox2.Size = new System.Drawing.Size(750, 130);
-        this.textBox2.TabIndex = 5;
+        this.txtQuery.BackColor = System.Drawing.Color.LightGray;
+        this.txtQuery.Location = new System.Drawing.Point(17, 281);
+        this.txtQuery.MaxLength = 16384;
+        this.txtQuery.Multiline = true;
+        this.txtQuery.Name = "textBox2";
+        this.txtQuery.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+        this.txtQuery.Size = new System.Drawing.Size(750, 130);
+        this.txtQuery.TabIndex = 5;
         // 
         // FeedbackForm
         // 
         this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-        this.CancelButton = this.button2;
+        this.CancelButton = this.btnCancel;
         this.ClientSize = new System.Drawing.Size(779, 463);
-        this.Controls.Add(this.textBox2);
+        this.Controls.Add(this.txtQuery);
         this.Controls.Add(this.label2);
-        this.Controls.Add(this.button2);
-        this.Controls.Add(this.button3);
-        this.Controls.Add(this.textBox1);
+        this.Controls.Add(this.btnCancel);
+        this.Controls.Add(this.btnSend);
+        this.Controls.Add(this.txtReport);
         this.Controls.Add(this.label1);
         this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
         this.Icon = ((System.Drawing.Icon)(resources.GetObject("RadeonProIcon")));
@@ -211,7 +211,7 @@ public sealed class FeedbackForm : Form
         this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
         this.Text = "RadeonPro";
         this.Load += new System.EventHandler(this.WindowLoad);
-        this.Shown += new System.EventHandler(this.UpdateNotesForm_Shown);
+        this.Shown += new System.EventHandler(this.FeedbackForm_Shown);
         this.ResumeLayout(false);
         this.PerformLayout();
 
@@ -227,13 +227,13 @@ public sealed class FeedbackForm : Form
     /// Both buttons stay disabled for the whole send. The form always closes afterwards, whether
     /// the send succeeded or the user declined to retry.
     /// </summary>
-    private void navigateButton_Click(object sender, EventArgs e)
+    private void btnSend_Click(object sender, EventArgs e)
     {
-        var regData = textBox1.Text;
-        var query = textBox2.Text.Trim();
+        var regData = txtReport.Text;
+        var query = txtQuery.Text.Trim();
 
-        button3.Enabled = false;
-        button2.Enabled = false;
+        btnSend.Enabled = false;
+        btnCancel.Enabled = false;
 
         while (true)
         {
@@ -277,15 +277,15 @@ public sealed class FeedbackForm : Form
     }
 
 
-    private void cleanNavigateButton_Click(object sender, EventArgs e)
+    private void btnCancel_Click(object sender, EventArgs e)
     {
         Close();
     }
 
-    private void UpdateNotesForm_Shown(object sender, EventArgs e)
+    private void FeedbackForm_Shown(object sender, EventArgs e)
     {
-        textBox2.SelectAll();
-        textBox2.Focus();
+        txtQuery.SelectAll();
+        txtQuery.Focus();
     }
 
 }

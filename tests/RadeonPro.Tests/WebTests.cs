@@ -203,9 +203,9 @@ namespace RadeonPro.Tests
                 form.BuildReport();
                 OnDialog<FeedbackForm>(f =>
                 {
-                    Field<TextBox>(f, "textBox2").Text = "The game started with the wrong AA.";
+                    Field<TextBox>(f, "txtQuery").Text = "The game started with the wrong AA.";
                     OnMessageBox(DialogResult.OK, m => message = m);
-                    Field<Button>(f, "button3").PerformClick();
+                    Field<Button>(f, "btnSend").PerformClick();
                 });
                 form.ShowDialog();
             }
@@ -226,7 +226,7 @@ namespace RadeonPro.Tests
                 OnDialog<FeedbackForm>(f =>
                 {
                     OnMessageBox(DialogResult.No, m => message = m);
-                    Field<Button>(f, "button3").PerformClick();
+                    Field<Button>(f, "btnSend").PerformClick();
                 });
                 form.ShowDialog();
             }
