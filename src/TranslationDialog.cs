@@ -250,11 +250,11 @@ public sealed class TranslationDialog : Form
                         }
                     }
                 }
-                var k = control.Name;
-                string t = BaseForm.Translator[k];
-                if (!t.StartsWith(BaseForm.Translator.InvalidLanguageString))
+                var name = control.Name;
+                string text = BaseForm.Translator[name];
+                if (!text.StartsWith(BaseForm.Translator.InvalidLanguageString))
                 {
-                    control.Text = t;
+                    control.Text = text;
                 }
             }
         }
@@ -290,23 +290,23 @@ public sealed class TranslationDialog : Form
     {
         string findString = "<span class=\"bjcommand\">";
         string localCulture = System.Globalization.CultureInfo.CurrentCulture.Name;
-        HttpDownloader w = new HttpDownloader();
+        HttpDownloader downloader = new HttpDownloader();
         //查看是否有本地化后连接
         string detailUrl = urlLocationWithBetaUrl(p_version, localCulture);
-        w.SetUrl(detailUrl);
+        downloader.SetUrl(detailUrl);
         string content = string.Empty;
 
         while (true)
         {
             try
             {
-                content = w.DownloadString(StringTable.GetString(-1860784162));
+                content = downloader.DownloadString(StringTable.GetString(-1860784162));
             }
             catch (WebException)
             {
-                if (w.GetUrl().IndexOf("文言版") != -1)//本地化不成功 使用原始版本
+                if (downloader.GetUrl().IndexOf("文言版") != -1)//本地化不成功 使用原始版本
                 {
-                    w.SetUrl(p_version);
+                    downloader.SetUrl(p_version);
                     // The swapped URL no longer contains the marker, so a second WebException
                     // breaks out of the loop rather than retrying forever.
                     continue;
@@ -322,7 +322,7 @@ public sealed class TranslationDialog : Form
 
         // The URL actually fetched decides, so the plain page taken after a failed localized one is
         // searched for the span too.
-        if (w.GetUrl().IndexOf("文言版") == -1)
+        if (downloader.GetUrl().IndexOf("文言版") == -1)
         {
             int existContent = content.IndexOf(findString);
             if (existContent != -1)
