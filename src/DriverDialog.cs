@@ -469,35 +469,35 @@ public sealed class DriverPathForm : Form
 
           try
           {
-            for (ZipEntry e1 = zipStream.GetNextEntry(); e1 != null; e1 = zipStream.GetNextEntry())
+            for (ZipEntry entry = zipStream.GetNextEntry(); entry != null; entry = zipStream.GetNextEntry())
             {
               // Each entry gets up to 20 attempts to open its target, 250 ms apart, so about 5 s at
               // most. A successful write leaves the loop through the break below. If every attempt
               // fails, or the copy fails once the target is open, the entry is dropped without
               // notice.
-              for (Int32 e2 = 0; e2 < 20; e2++)
+              for (Int32 attempt = 0; attempt < 20; attempt++)
               {
                 FileStream targetStream = null;
                 try
                 {
-                  String final = Path.Combine(installDir, e1.Name);
+                  String targetPath = Path.Combine(installDir, entry.Name);
                   // Archive entry names can hold ".." parts or rooted paths that resolve outside
                   // installDir. Such entries are skipped, and the break also leaves the retry loop,
                   // so they are never retried.
-                  if (!isInsideFolder(installDir, final))
+                  if (!isInsideFolder(installDir, targetPath))
                   {
                     // Entries that point outside the driver folder are skipped.
                     break;
                   }
 
                   // An entry in a subfolder needs that folder; a folder entry has nothing to write.
-                  Directory.CreateDirectory(Path.GetDirectoryName(final));
-                  if (e1.IsDirectory)
+                  Directory.CreateDirectory(Path.GetDirectoryName(targetPath));
+                  if (entry.IsDirectory)
                   {
                     break;
                   }
 
-                  targetStream = new FileStream(final, FileMode.Create, FileAccess.Write);
+                  targetStream = new FileStream(targetPath, FileMode.Create, FileAccess.Write);
 
                   // The first read asks for a full 16384-byte block. The stream returns 0 at the
                   // end of the current entry, which ends the copy.
