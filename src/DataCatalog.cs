@@ -33,16 +33,16 @@ public sealed class DataCatalog
             string checksum = fileNode.Attributes["checksum"].Value;
             // The checksum is parsed as hex and reformatted as eight decimal digits, e.g. "1A"
             // becomes "00000026", matching Find's D8 form; group names are keyed the same way.
-            String sClass = Convert.ToInt32(checksum, 16).ToString("D8");
+            String groupId = Convert.ToInt32(checksum, 16).ToString("D8");
             // The first file element for a checksum wins; a repeated checksum is skipped, patches
             // included.
-            if (!GroupNames.ContainsKey(sClass))
+            if (!GroupNames.ContainsKey(groupId))
             {
-                GroupNames.Add(sClass, fileNode.Attributes["filename"].Value);
+                GroupNames.Add(groupId, fileNode.Attributes["filename"].Value);
 
-                foreach (XmlNode pNode in fileNode.SelectNodes("patch"))
+                foreach (XmlNode patchNode in fileNode.SelectNodes("patch"))
                 {
-                    Entries.Add(new ResourceEntry(sClass, pNode.Attributes["checksum"].Value, ExtractDescription(pNode.Attributes["filename"].Value)));
+                    Entries.Add(new ResourceEntry(groupId, patchNode.Attributes["checksum"].Value, ExtractDescription(patchNode.Attributes["filename"].Value)));
                 }
             }
         }

@@ -71,11 +71,11 @@ public sealed class ProcessInfo : IDisposable
                 // The buffer holds 512 characters; on return dwSize holds the length actually
                 // written, and the string is trimmed to it.
                 uint dwSize = 512;
-                string returnThis = new string(' ', (int)dwSize);
+                string imagePath = new string(' ', (int)dwSize);
 
-                NativeMethods.QueryFullProcessImageName(info.processHandle, 0x00000000, returnThis, ref dwSize);
+                NativeMethods.QueryFullProcessImageName(info.processHandle, 0x00000000, imagePath, ref dwSize);
 
-                info.details.FilePath = returnThis.Substring(0, (int)dwSize);
+                info.details.FilePath = imagePath.Substring(0, (int)dwSize);
             }
         }
 
