@@ -324,10 +324,10 @@ public sealed class TranslationDialog : Form
         // searched for the span too.
         if (downloader.GetUrl().IndexOf("文言版") == -1)
         {
-            int existContent = content.IndexOf(findString);
-            if (existContent != -1)
+            int spanIndex = content.IndexOf(findString);
+            if (spanIndex != -1)
             {
-                content = content.Substring(existContent);
+                content = content.Substring(spanIndex);
             }
             else
             {
@@ -338,8 +338,8 @@ public sealed class TranslationDialog : Form
         {
             // Removes every <...> run, leaving the page's text with its original line breaks and
             // entities.
-            Regex r = new Regex("<[^>]*>", RegexOptions.IgnoreCase);
-            content = r.Replace(content, string.Empty);
+            Regex tagPattern = new Regex("<[^>]*>", RegexOptions.IgnoreCase);
+            content = tagPattern.Replace(content, string.Empty);
         }
         return content;
     }
