@@ -93,11 +93,11 @@ public sealed class ResourceEntry
     public string Name;
     public string Value;
 
-    public ResourceEntry(string aClassName, string aName, string aDescription)
+    public ResourceEntry(string groupId, string name, string description)
     {
-        GroupId = aClassName;
-        Name = aName;
-        Value = aDescription;
+        GroupId = groupId;
+        Name = name;
+        Value = description;
     }
 
     public override string ToString()
