@@ -64,18 +64,18 @@ public sealed class ProcessInfo : IDisposable
             info.currentProcessId = id;
             // PROCESS_QUERY_INFORMATION | PROCESS_VM_READ | SYNCHRONIZE
             info.processHandle = NativeMethods.OpenProcess(0x00000400u | 0x00000010u | 0x00100000u,
-                (int)0, id);
+                0, id);
 
             if (info.processHandle != IntPtr.Zero)
             {
                 // The buffer holds 512 characters; on return dwSize holds the length actually
                 // written, and the string is trimmed to it.
                 uint dwSize = 512;
-                string returnThis = new string(' ', (int)dwSize);
+                string imagePath = new string(' ', (int)dwSize);
 
-                NativeMethods.QueryFullProcessImageName(info.processHandle, 0x00000000, returnThis, ref dwSize);
+                NativeMethods.QueryFullProcessImageName(info.processHandle, 0x00000000, imagePath, ref dwSize);
 
-                info.details.FilePath = returnThis.Substring(0, (int)dwSize);
+                info.details.FilePath = imagePath.Substring(0, (int)dwSize);
             }
         }
 
@@ -106,7 +106,7 @@ public sealed class ProcessInfo : IDisposable
 
         uint result = NativeMethods.WaitForSingleObject(processHandle, timeout);
         // 0x102 is WAIT_TIMEOUT.
-        if (result == (uint)0x00000102)
+        if (result == 0x00000102)
             return false;
         return true;
     }

@@ -216,7 +216,7 @@ public sealed class TranslationDialog : Form
                 {
                     foreach (TabPage tabPage in ((TabControl)control).TabPages)
                     {
-                        string translation = ((Translator)BaseForm.Translator)[tabPage.Name];
+                        string translation = BaseForm.Translator[tabPage.Name];
                         if (!translation.StartsWith(BaseForm.Translator.InvalidLanguageString))
                         {
                             tabPage.Text = translation;
@@ -231,7 +231,7 @@ public sealed class TranslationDialog : Form
                         // Columns with no Name fall back to their Tag as the key; a Tag that is
                         // not a string throws here.
                         var key = string.IsNullOrEmpty(item.Name) ? (string)item.Tag : item.Name;
-                        string translation = ((Translator)BaseForm.Translator)[key];
+                        string translation = BaseForm.Translator[key];
                         if (!translation.StartsWith(BaseForm.Translator.InvalidLanguageString))
                         {
                             item.Text = translation;
@@ -243,18 +243,18 @@ public sealed class TranslationDialog : Form
                     foreach (ToolStripItem toolStripItem in ((ToolStrip)control).Items)
                     {
                         var key = toolStripItem.Name;
-                        string translation = ((Translator)BaseForm.Translator)[key];
+                        string translation = BaseForm.Translator[key];
                         if (!translation.StartsWith(BaseForm.Translator.InvalidLanguageString))
                         {
                             toolStripItem.Text = translation;
                         }
                     }
                 }
-                var k = control.Name;
-                string t = ((Translator)BaseForm.Translator)[k];
-                if (!t.StartsWith(BaseForm.Translator.InvalidLanguageString))
+                var name = control.Name;
+                string text = BaseForm.Translator[name];
+                if (!text.StartsWith(BaseForm.Translator.InvalidLanguageString))
                 {
-                    control.Text = t;
+                    control.Text = text;
                 }
             }
         }
@@ -290,23 +290,23 @@ public sealed class TranslationDialog : Form
     {
         string findString = "<span class=\"bjcommand\">";
         string localCulture = System.Globalization.CultureInfo.CurrentCulture.Name;
-        HttpDownloader w = new HttpDownloader();
+        HttpDownloader downloader = new HttpDownloader();
         //查看是否有本地化后连接
         string detailUrl = urlLocationWithBetaUrl(p_version, localCulture);
-        w.SetUrl(detailUrl);
+        downloader.SetUrl(detailUrl);
         string content = string.Empty;
 
         while (true)
         {
             try
             {
-                content = w.DownloadString(StringTable.GetString(-1860784162));
+                content = downloader.DownloadString(StringTable.GetString(-1860784162));
             }
             catch (WebException)
             {
-                if (w.GetUrl().IndexOf("文言版") != -1)//本地化不成功 使用原始版本
+                if (downloader.GetUrl().IndexOf("文言版") != -1)//本地化不成功 使用原始版本
                 {
-                    w.SetUrl(p_version);
+                    downloader.SetUrl(p_version);
                     // The swapped URL no longer contains the marker, so a second WebException
                     // breaks out of the loop rather than retrying forever.
                     continue;
@@ -322,12 +322,12 @@ public sealed class TranslationDialog : Form
 
         // The URL actually fetched decides, so the plain page taken after a failed localized one is
         // searched for the span too.
-        if (w.GetUrl().IndexOf("文言版") == -1)
+        if (downloader.GetUrl().IndexOf("文言版") == -1)
         {
-            int existContent = content.IndexOf(findString);
-            if (existContent != -1)
+            int spanIndex = content.IndexOf(findString);
+            if (spanIndex != -1)
             {
-                content = content.Substring(existContent);
+                content = content.Substring(spanIndex);
             }
             else
             {
@@ -338,8 +338,8 @@ public sealed class TranslationDialog : Form
         {
             // Removes every <...> run, leaving the page's text with its original line breaks and
             // entities.
-            Regex r = new Regex("<[^>]*>", RegexOptions.IgnoreCase);
-            content = r.Replace(content, string.Empty);
+            Regex tagPattern = new Regex("<[^>]*>", RegexOptions.IgnoreCase);
+            content = tagPattern.Replace(content, string.Empty);
         }
         return content;
     }
