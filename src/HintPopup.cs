@@ -16,9 +16,9 @@ sealed class HintPopup : UserControl {
 		
 		// -1 means no argument is highlighted; OnPaint then draws the text plainly.
 		currentArgIndex = -1;
-		currents = new Dictionary<int,Point>();
+		argumentSpans = new Dictionary<int,Point>();
 	}
-	int start;
+	int caretPosition;
 	[DllImport("user32")]
 	public static extern int SetParent(IntPtr hWndChild, IntPtr hWnd);
 
@@ -44,81 +44,77 @@ sealed class HintPopup : UserControl {
 		this.beforeHide = (EventHandler<EventArgs>)Delegate.Remove(this.beforeHide, beforeHide);
 	}
 	
-	JsEdit txt;
-	public void SetEditor(JsEdit txt) {
-		this.txt = txt;
+	JsEdit editor;
+	public void SetEditor(JsEdit editor) {
+		this.editor = editor;
 	}
 
-	/// <summary>
-	/// The argument start is kept in "end" and the caret in "start"; the getter and setter names
-	/// cross over, so keep them paired.
-	/// </summary>
 	public int GetArgumentStart() {
-		return end;
+		return argumentStart;
 	}
 
 	public void SetArgumentStart(int value) {
-		end = value;
+		argumentStart = value;
 	}
 
 	public int GetCaretPosition() {
-		return start;
+		return caretPosition;
 	}
 
 	/// <summary>
 	/// Stores the caret even while hidden, so the position is current when the hint is shown again.
 	/// </summary>
 	public void UpdateCaretPosition(int value) {
-		start = value;
+		caretPosition = value;
 		
 		if (!this.Visible)
 			return;
 		
 		// Needs text after the argument start and a character before the caret; otherwise the hint
 		// is hidden and listeners are told.
-		if (end < txt.Text.Length && value > 0)
+		if (argumentStart < editor.Text.Length && value > 0)
 		{
-			string talvebexTestCh = txt.Text.Substring(value - 1, 1);
-			bool talvebexTestVal = (talvebexTestCh == ")");
+			string typedChar = editor.Text.Substring(value - 1, 1);
+			bool typedCloseParen = (typedChar == ")");
 			
-			bool talvebexExtrapar = false;
+			bool insideNestedCall = false;
 			// Collapses the text from the argument start to the caret: a "(" followed by a later "("
 			// is cut out with everything between, marking the cut with "+". If a lone "(" remains,
 			// the caret is inside a nested call. The argument start is the call's own "(", so the
 			// first search begins after it; that "(" is kept even with the caret just before it.
-			string rest = txt.Text.Substring(end, Math.Max(value - end, 1));
-			int talvebexPos = rest.IndexOf("(", 1);
-			while (talvebexPos != -1)
+			string rest = editor.Text.Substring(argumentStart, Math.Max(value - argumentStart, 1));
+			int openPos = rest.IndexOf("(", 1);
+			while (openPos != -1)
 			{
-				int talvebexPos2 = rest.IndexOf("(", talvebexPos + 1);
-				if (talvebexPos2 != -1)
+				int nextOpenPos = rest.IndexOf("(", openPos + 1);
+				if (nextOpenPos != -1)
 				{
 					// Example: "a(b(c" becomes "b(c" after the first cut, then the loop stops on
 					// the single "(" left.
-					if (talvebexPos == 0)
-						rest = rest.Substring(talvebexPos2 + 1);
+					if (openPos == 0)
+						rest = rest.Substring(nextOpenPos + 1);
 					else
-						rest = rest.Substring(0, talvebexPos) + "+" + rest.Substring(talvebexPos2 + 1);
-					talvebexPos = rest.IndexOf("(");
+						rest = rest.Substring(0, openPos) + "+" + rest.Substring(nextOpenPos + 1);
+					openPos = rest.IndexOf("(");
 				}
 				else
 				{
-					talvebexExtrapar = true;
+					insideNestedCall = true;
 					break;
 				}
 			} // while
 			
 			// A ")" just typed closes the call only when the remaining parentheses balance; then
 			// the hint hides.
-			if (talvebexTestVal)
+			if (typedCloseParen)
 			{
-				Regex talvebexLeft = new Regex("[(]");
-				Regex talvebexRight = new Regex("[)]");
+				Regex openParen = new Regex("[(]");
+				Regex closeParen = new Regex("[)]");
 				
-				int talvebexLeftCount = talvebexLeft.Matches(rest).Count;
-				int talvebexRightCount = talvebexRight.Matches(rest).Count;
+				int openCount = openParen.Matches(rest).Count;
+				int closeCount = closeParen.Matches(rest).Count;
 				
-				if (talvebexLeftCount == talvebexRightCount)
+				if (openCount == closeCount)
 				{
 					if (beforeHide != null)
 						beforeHide(this, EventArgs.Empty);
@@ -127,11 +123,11 @@ sealed class HintPopup : UserControl {
 					return;
 				}
 			}
-			else if (talvebexTestCh == "," && !talvebexExtrapar)
+			else if (typedChar == "," && !insideNestedCall)
 			{
-				Regex talvebexLeft = new System.Text.RegularExpressions.Regex(",");
-				MatchCollection talvebexMatches = talvebexLeft.Matches(rest);
-				currentArgIndex = talvebexMatches.Count;
+				Regex comma = new Regex(",");
+				MatchCollection commas = comma.Matches(rest);
+				currentArgIndex = commas.Count;
 				UpdateCurrent();
 				Invalidate();
 				return;
@@ -151,16 +147,16 @@ sealed class HintPopup : UserControl {
 	/// </summary>
 	void UpdateCurrent() {
 		
-		if (currentArgIndex == -1 || !currents.ContainsKey(currentArgIndex))
+		if (currentArgIndex == -1 || !argumentSpans.ContainsKey(currentArgIndex))
 			return;
 		
-		Point currentData = currents[currentArgIndex];
-		using (Bitmap talvebexFnt = new Bitmap(1, 1))
+		Point currentData = argumentSpans[currentArgIndex];
+		using (Bitmap bitmap = new Bitmap(1, 1))
 		{
-			using (Graphics talvebexG = Graphics.FromImage(talvebexFnt))
+			using (Graphics graphics = Graphics.FromImage(bitmap))
 			{
 				// Bold, as OnPaint draws the argument and the comment's first part.
-				using (Font talvebexFntBold = new Font(Font, FontStyle.Bold))
+				using (Font boldFont = new Font(Font, FontStyle.Bold))
 				{
 					
 					List<string> rows = new List<string>(Text.Split(new char[]{'\n'}));
@@ -170,9 +166,9 @@ sealed class HintPopup : UserControl {
 					
 					rows.RemoveAt(0);
 					
-					SizeF row_1_a_size = talvebexG.MeasureString(row_1_a, Font);
-					SizeF row_1_b_size = talvebexG.MeasureString(row_1_b, talvebexFntBold);
-					SizeF row_1_c_size = talvebexG.MeasureString(row_1_c, Font);
+					SizeF row_1_a_size = graphics.MeasureString(row_1_a, Font);
+					SizeF row_1_b_size = graphics.MeasureString(row_1_b, boldFont);
+					SizeF row_1_c_size = graphics.MeasureString(row_1_c, Font);
 					
 					int width = (int)Decimal.Round((decimal)row_1_a_size.Width + (decimal)row_1_b_size.Width + (decimal)row_1_c_size.Width, 0) + 6;
 					int width2 = width;
@@ -180,7 +176,7 @@ sealed class HintPopup : UserControl {
 					int height = (int)Decimal.Round((decimal)row_1_a_size.Height, 0);
 					
 					string txt = string.Join("\n", rows.ToArray());
-					SizeF txtSize = talvebexG.MeasureString(txt, Font);
+					SizeF txtSize = graphics.MeasureString(txt, Font);
 					
 					if (width2 < txtSize.Width)
 						width2 = (int)Decimal.Round((decimal)txtSize.Width, 0);
@@ -195,8 +191,8 @@ sealed class HintPopup : UserControl {
 						string[] comment = arg_comments[currentArgIndex].Split(new char[]{'#'});
 						comment[0] = comment[0] + ")  ";
 						comment[1] = "(" + comment[1];
-						SizeF commentSize1 = talvebexG.MeasureString(comment[0], talvebexFntBold);
-						SizeF commentSize2 = talvebexG.MeasureString(comment[1], Font);
+						SizeF commentSize1 = graphics.MeasureString(comment[0], boldFont);
+						SizeF commentSize2 = graphics.MeasureString(comment[1], Font);
 						int width3 = (int)Decimal.Round((decimal)commentSize1.Width + (decimal)commentSize2.Width, 0) + 6;
 						if (width < width3)
 						{
@@ -260,7 +256,7 @@ sealed class HintPopup : UserControl {
 			
 			Size = new Size(maxWidth + 6, height + 6);
 			
-			currents.Clear();
+			argumentSpans.Clear();
 			currentArgIndex = -1;
 			
 			int l = value.IndexOf("(");
@@ -277,9 +273,9 @@ sealed class HintPopup : UserControl {
 						// Each span is X = offset in the text, Y = length. Example: "f(a,bb)"
 						// gives 0->(2,1) and 1->(4,2). Commas inside an argument are not told
 						// apart.
-						currents.Add(idx++, new Point(m.Index + l + 1, m.Value.Length));
+						argumentSpans.Add(idx++, new Point(m.Index + l + 1, m.Value.Length));
 					}
-					if (currents.Count > 0)
+					if (argumentSpans.Count > 0)
 						currentArgIndex = 0;
 					UpdateCurrent();
 				} // if -- r2
@@ -291,15 +287,15 @@ sealed class HintPopup : UserControl {
 		e.Graphics.DrawRectangle(SystemPens.WindowText, 0, 0, ClientSize.Width - 1, ClientSize.Height - 1);
 		
 		// Draw text.
-		if (currentArgIndex == -1 || !currents.ContainsKey(currentArgIndex))
+		if (currentArgIndex == -1 || !argumentSpans.ContainsKey(currentArgIndex))
 		{
 			e.Graphics.DrawString(Text, Font, SystemBrushes.InfoText, 3, 3);
 		}
 		else
 		{
-			Point currentData = currents[currentArgIndex];
+			Point currentData = argumentSpans[currentArgIndex];
 			// Disposed in finally because a short first row makes Substring throw.
-			Font talvebexFntBold = new Font(Font, FontStyle.Bold);
+			Font boldFont = new Font(Font, FontStyle.Bold);
 			
 			try
 			{
@@ -312,11 +308,11 @@ sealed class HintPopup : UserControl {
 				rows.RemoveAt(0);
 				
 				SizeF row_1_a_size = e.Graphics.MeasureString(row_1_a, Font);
-				SizeF row_1_b_size = e.Graphics.MeasureString(row_1_b, talvebexFntBold);
+				SizeF row_1_b_size = e.Graphics.MeasureString(row_1_b, boldFont);
 				SizeF row_1_c_size = e.Graphics.MeasureString(row_1_c, Font);
 				
 				e.Graphics.DrawString(row_1_a, Font, SystemBrushes.InfoText, 3, 3);
-				e.Graphics.DrawString(row_1_b, talvebexFntBold, SystemBrushes.InfoText, 3 + row_1_a_size.Width, 3);
+				e.Graphics.DrawString(row_1_b, boldFont, SystemBrushes.InfoText, 3 + row_1_a_size.Width, 3);
 				e.Graphics.DrawString(row_1_c, Font, SystemBrushes.InfoText, 3 + row_1_a_size.Width + row_1_b_size.Width, 3);
 				
 				string txt = string.Join("\n", rows.ToArray());
@@ -329,14 +325,14 @@ sealed class HintPopup : UserControl {
 					string[] comment = arg_comments[currentArgIndex].Split(new char[]{'#'});
 					comment[0] = comment[0] + ")  ";
 					comment[1] = "(" + comment[1];
-					e.Graphics.DrawString(comment[0], talvebexFntBold, SystemBrushes.InfoText, 3, 3 + row_1_a_size.Height + 1 + txtSize.Height);
-					e.Graphics.DrawString(comment[1], Font, SystemBrushes.InfoText, 3 + e.Graphics.MeasureString(comment[0], talvebexFntBold).Width, 3 + row_1_a_size.Height + 1 + txtSize.Height);
+					e.Graphics.DrawString(comment[0], boldFont, SystemBrushes.InfoText, 3, 3 + row_1_a_size.Height + 1 + txtSize.Height);
+					e.Graphics.DrawString(comment[1], Font, SystemBrushes.InfoText, 3 + e.Graphics.MeasureString(comment[0], boldFont).Width, 3 + row_1_a_size.Height + 1 + txtSize.Height);
 				}
 			}
 			finally
 			{
-				if (talvebexFntBold != null)
-					talvebexFntBold.Dispose();
+				if (boldFont != null)
+					boldFont.Dispose();
 			}
 		}
 		
@@ -372,8 +368,8 @@ sealed class HintPopup : UserControl {
 		ShowWindow(this.Handle, 4);
 		this.Visible = true;
 	}
-	int end;
+	int argumentStart;
 	int currentArgIndex;
-	Dictionary<int, Point> currents;
+	Dictionary<int, Point> argumentSpans;
 	Point location;
 }
