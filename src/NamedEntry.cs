@@ -3,10 +3,10 @@ public sealed class NamedEntry
     public string Name;
     public string Description;
 
-    public NamedEntry(string p_url, string p_value)
+    public NamedEntry(string name, string description)
     {
-        this.Name = p_url;
-        this.Description = p_value;
+        this.Name = name;
+        this.Description = description;
     }
 
     /// <summary>
@@ -16,8 +16,8 @@ public sealed class NamedEntry
     {
         if (obj is NamedEntry && obj != null)
         {
-            NamedEntry oJCombo = (NamedEntry)obj;
-            return string.Compare(oJCombo.Name, this.Name, true) == 0;
+            NamedEntry other = (NamedEntry)obj;
+            return string.Compare(other.Name, this.Name, true) == 0;
         }
         return base.Equals(obj);
     }
