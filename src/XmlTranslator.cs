@@ -7,20 +7,20 @@ using RadeonPro;
 
 public sealed class XmlTranslator: RadeonPro.Localization.MyTranslator {
 	protected BaseForm ownerForm;
-	protected Stack<string> contextQueue;
+	protected Stack<string> contextStack;
 	
 	public XmlTranslator(Form form, string appname, Stream stream, string name): base(form, appname, stream, name) {
 		if (form is BaseForm)
 			ownerForm = (BaseForm)form;
 		
-		contextQueue = new Stack<string>();
+		contextStack = new Stack<string>();
 	} // ctor
 
 	public XmlTranslator(Form form, string appname, RadeonPro.Localization.Translator t): base(form, appname, t) {
 		if (form is BaseForm)
 			ownerForm = (BaseForm)form;
 		
-		contextQueue = new Stack<string>();
+		contextStack = new Stack<string>();
 	}
 	
 	public XmlDocument GetDocument() {
@@ -37,18 +37,18 @@ public sealed class XmlTranslator: RadeonPro.Localization.MyTranslator {
 	/// A stack: Peek and Pop act on the newest pushed context.
 	/// </summary>
 	public void PushContext(string groupname) {
-		contextQueue.Push(groupname);
+		contextStack.Push(groupname);
 	}
 	
 	public void PopContext() {
-		contextQueue.Pop();
+		contextStack.Pop();
 	}
 	
 	string AddGroupPrefix(string source) {
-		if (contextQueue.Count == 0)
+		if (contextStack.Count == 0)
 			return source;
 		
-		string peek = contextQueue.Peek();
+		string peek = contextStack.Peek();
 		if (!string.IsNullOrEmpty(peek))
 			return peek + source;
 		else
