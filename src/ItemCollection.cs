@@ -29,7 +29,7 @@ public sealed class ItemCollection
 				continue;
 
 			data.items.Add(new ItemEntry{
-			                   	aum = cols[0],
+			                   	name = cols[0],
 			                   	aun = int.Parse(cols[1]),
 			                   	auo = int.Parse(cols[2]),
 			                   	aup = int.Parse(cols[3]),
@@ -48,7 +48,7 @@ public sealed class ItemCollection
 	{
 		foreach (ItemEntry func in items)
 		{
-			if (func.aum == txt)
+			if (func.name == txt)
 				return func;
 		}
 		return null;
@@ -59,7 +59,7 @@ public sealed class ItemCollection
 		List<string> args = new List<string>();
 		foreach (ItemEntry func in items)
 		{
-			args.Add(string.Format("{0}|{1}|{2}|{3}|{4}|{5}", func.aum, func.aun, func.auo, func.aup, func.auq, func.aur));
+			args.Add(string.Format("{0}|{1}|{2}|{3}|{4}|{5}", func.name, func.aun, func.auo, func.aup, func.auq, func.aur));
 		}
 		return string.Join("+", args.ToArray());
 	}

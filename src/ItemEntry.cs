@@ -3,7 +3,7 @@
 /// </summary>
 public sealed class ItemEntry
 {
-    public string aum;
+    public string name;
     public int aun;
     public int auo;
     public int aup;
