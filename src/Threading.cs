@@ -136,7 +136,7 @@ public sealed class ProcessWindowCloser: IDisposable
 					
 					// SMTO_ABORTIFHUNG (2) with a 1 s timeout, then up to 5 s for the process to
 					// exit.
-					NativeMethods.SendMessageTimeout(wd, (uint)0x17ED, (IntPtr)0xD4FA9, IntPtr.Zero, 0x0002, 1000, IntPtr.Zero);
+					NativeMethods.SendMessageTimeout(wd, 0x17ED, (IntPtr)0xD4FA9, IntPtr.Zero, 0x0002, 1000, IntPtr.Zero);
 					
 					if (ph != IntPtr.Zero)
 					{
