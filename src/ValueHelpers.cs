@@ -11,24 +11,24 @@ public sealed class ValueHelpers {
     /// Any value that fails to convert, including null, a malformed string or one out of range,
     /// yields 0, so callers cannot tell a failure from a real zero.
     /// </summary>
-    public static int ToInt(object c) {
+    public static int ToInt(object value) {
         try {
-            return Convert.ToInt32(c, cf);
+            return Convert.ToInt32(value, cf);
         } catch (Exception) {}
         return 0;
     }
     // Replaces Convert.ToUInt64(), and prevents exceptions
-    public static ulong ToUInt64(object c) {
+    public static ulong ToUInt64(object value) {
         try {
-            return Convert.ToUInt64(c, cf);
+            return Convert.ToUInt64(value, cf);
         } catch (Exception) {}
         return 0;
     }
     // Replaces Convert.ToDecimal(), and prevents exceptions
-    public static decimal ToDecimal(object c) {
+    public static decimal ToDecimal(object value) {
         // Parsing uses the fixed culture cf, not the user's locale.
         try {
-            return Convert.ToDecimal(c, cf);
+            return Convert.ToDecimal(value, cf);
         } catch (Exception) {}
         return 0;
     }
@@ -41,14 +41,14 @@ public sealed class ValueHelpers {
         return (c > d) ? c : d;
     }
     // Replaces obj.Properties.Value with an exception handler
-    public static object GetWmiProperty(ManagementObject c, string d) {
+    public static object GetWmiProperty(ManagementObject obj, string propertyName) {
         object r = null;
         try {
-            r = c.Properties[d].Value;
+            r = obj.Properties[propertyName].Value;
         } catch (Exception ex) {
             // The original exception is not kept as InnerException; only its message survives,
             // formatted together with the property name.
-            throw new Exception(String.Format(StringTable.Get(-1860770758), d, ex.Message));
+            throw new Exception(String.Format(StringTable.Get(-1860770758), propertyName, ex.Message));
         }
         return r;
     }
