@@ -10,10 +10,10 @@ public sealed class ProgressDialog : Form
 	private IContainer components = null;
 	Label m_titleLabel;
 	ProgressBar progressBar1;
-	Label label1;
-	Label label2;
-	Button m_buttonModeless;
-	ManualResetEvent EventObject;
+	Label m_statusLabel;
+	Label m_detailLabel;
+	Button m_cancelButton;
+	ManualResetEvent m_cancelEvent;
 
 	public ProgressDialog()
 	{
@@ -30,9 +30,9 @@ public sealed class ProgressDialog : Form
 		ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ProgressDialog));
 		this.m_titleLabel = new System.Windows.Forms.Label();
 		this.progressBar1 = new System.Windows.Forms.ProgressBar();
-		this.label1 = new System.Windows.Forms.Label();
-		this.label2 = new System.Windows.Forms.Label();
-		this.m_buttonModeless = new System.Windows.Forms.Button();
+		this.m_statusLabel = new System.Windows.Forms.Label();
+		this.m_detailLabel = new System.Windows.Forms.Label();
+		this.m_cancelButton = new System.Windows.Forms.Button();
 		this.SuspendLayout();
 		// 
 		// m_titleLabel
@@ -53,41 +53,41 @@ public sealed class ProgressDialog : Form
 		// 
 		// label1
 		// 
-		this.label1.AutoSize = true;
-		this.label1.Location = new System.Drawing.Point(12, 124);
-		this.label1.Name = "label1";
-		this.label1.Size = new System.Drawing.Size(24, 13);
-		this.label1.TabIndex = 2;
-		this.label1.Text = "xxx";
+		this.m_statusLabel.AutoSize = true;
+		this.m_statusLabel.Location = new System.Drawing.Point(12, 124);
+		this.m_statusLabel.Name = "label1";
+		this.m_statusLabel.Size = new System.Drawing.Size(24, 13);
+		this.m_statusLabel.TabIndex = 2;
+		this.m_statusLabel.Text = "xxx";
 		// 
 		// label2
 		// 
-		this.label2.AutoSize = true;
-		this.label2.Location = new System.Drawing.Point(12, 81);
-		this.label2.Name = "label2";
-		this.label2.Size = new System.Drawing.Size(0, 13);
-		this.label2.TabIndex = 4;
+		this.m_detailLabel.AutoSize = true;
+		this.m_detailLabel.Location = new System.Drawing.Point(12, 81);
+		this.m_detailLabel.Name = "label2";
+		this.m_detailLabel.Size = new System.Drawing.Size(0, 13);
+		this.m_detailLabel.TabIndex = 4;
 		// 
 		// m_buttonModeless
 		// 
-		this.m_buttonModeless.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-		this.m_buttonModeless.Location = new System.Drawing.Point(196, 167);
-		this.m_buttonModeless.Name = "m_buttonModeless";
-		this.m_buttonModeless.Size = new System.Drawing.Size(118, 23);
-		this.m_buttonModeless.TabIndex = 5;
-		this.m_buttonModeless.Text = "button1";
-		this.m_buttonModeless.UseVisualStyleBackColor = true;
-		this.m_buttonModeless.Click += new System.EventHandler(this.BtnModelessClick);
+		this.m_cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+		this.m_cancelButton.Location = new System.Drawing.Point(196, 167);
+		this.m_cancelButton.Name = "m_buttonModeless";
+		this.m_cancelButton.Size = new System.Drawing.Size(118, 23);
+		this.m_cancelButton.TabIndex = 5;
+		this.m_cancelButton.Text = "button1";
+		this.m_cancelButton.UseVisualStyleBackColor = true;
+		this.m_cancelButton.Click += new System.EventHandler(this.BtnCancelClick);
 		// 
 		// ProgressDialog
 		// 
 		this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-		this.CancelButton = this.m_buttonModeless;
+		this.CancelButton = this.m_cancelButton;
 		this.ClientSize = new System.Drawing.Size(500, 198);
-		this.Controls.Add(this.m_buttonModeless);
-		this.Controls.Add(this.label2);
-		this.Controls.Add(this.label1);
+		this.Controls.Add(this.m_cancelButton);
+		this.Controls.Add(this.m_detailLabel);
+		this.Controls.Add(this.m_statusLabel);
 		this.Controls.Add(this.progressBar1);
 		this.Controls.Add(this.m_titleLabel);
 		this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
@@ -104,30 +104,30 @@ public sealed class ProgressDialog : Form
 	}
 	
 	public void SetStatus(string txt) {
-		label1.Text = txt;
+		m_statusLabel.Text = txt;
 	}
 
 	public string GetStatus() {
-		return label1.Text;
+		return m_statusLabel.Text;
 	}
 
 	public void SetDetail(string txt) {
-		label2.Text = txt;
+		m_detailLabel.Text = txt;
 	}
 
 	public string GetDetail() {
-		return label2.Text;
+		return m_detailLabel.Text;
 	}
 
 	/// <summary>
 	/// Must be set before cancelling; CancelOperation calls Set on it with no null check.
 	/// </summary>
 	public ManualResetEvent GetCancelEvent() {
-		return EventObject;
+		return m_cancelEvent;
 	}
 
 	public void SetCancelEvent(ManualResetEvent ev) {
-		EventObject = ev;
+		m_cancelEvent = ev;
 	}
 
 	public void SetMaximum(int val) {
@@ -154,7 +154,7 @@ public sealed class ProgressDialog : Form
 		m_titleLabel.Text = BaseForm.Translator["m_titleLabel"];
 	}
 	
-	void BtnModelessClick(object sender, EventArgs e) {
+	void BtnCancelClick(object sender, EventArgs e) {
 		CancelOperation();
 	}
 	
@@ -164,8 +164,8 @@ public sealed class ProgressDialog : Form
 	
 	public void CancelOperation() {
 		// Disabled first so a second click cannot signal the event again.
-		m_buttonModeless.Enabled = false;
-		EventObject.Set();
+		m_cancelButton.Enabled = false;
+		m_cancelEvent.Set();
 		DialogResult = DialogResult.Cancel;
 	}
 }
