@@ -10,7 +10,7 @@ using RadeonPro;
 public sealed class SelectionDialog : Form
 {
     private System.ComponentModel.IContainer components;
-    private Label label1;
+    private Label promptLabel;
     private ListBox drivers;
     private Button selectDriver;
     private Button Cancel_Button;
@@ -32,7 +32,7 @@ public sealed class SelectionDialog : Form
     private void InitializeComponent()
     {
         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SelectionDialog));
-        label1 = new Label();
+        promptLabel = new Label();
         drivers = new ListBox();
         selectDriver = new Button();
         Cancel_Button = new Button();
@@ -40,12 +40,12 @@ public sealed class SelectionDialog : Form
         // 
         // label1
         // 
-        label1.AutoSize = true;
-        label1.Location = new System.Drawing.Point(13, 13);
-        label1.Name = "label1";
-        label1.Size = new System.Drawing.Size(234, 13);
-        label1.TabIndex = 0;
-        label1.Text = "RadeonPro has detected the following drivers:";
+        promptLabel.AutoSize = true;
+        promptLabel.Location = new System.Drawing.Point(13, 13);
+        promptLabel.Name = "label1";
+        promptLabel.Size = new System.Drawing.Size(234, 13);
+        promptLabel.TabIndex = 0;
+        promptLabel.Text = "RadeonPro has detected the following drivers:";
         // 
         // drivers
         // 
@@ -87,7 +87,7 @@ public sealed class SelectionDialog : Form
         Controls.Add(Cancel_Button);
         Controls.Add(selectDriver);
         Controls.Add(drivers);
-        Controls.Add(label1);
+        Controls.Add(promptLabel);
         FormBorderStyle = FormBorderStyle.FixedSingle;
         Icon = (System.Drawing.Icon)resources.GetObject("$this.Icon");
         MaximizeBox = false;
