@@ -9,7 +9,7 @@ public sealed class ProgressDialog : Form
 {
 	private IContainer components = null;
 	Label m_titleLabel;
-	ProgressBar progressBar1;
+	ProgressBar m_progressBar;
 	Label m_statusLabel;
 	Label m_detailLabel;
 	Button m_cancelButton;
@@ -29,7 +29,7 @@ public sealed class ProgressDialog : Form
 	 void InitializeComponent(){
 		ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ProgressDialog));
 		this.m_titleLabel = new System.Windows.Forms.Label();
-		this.progressBar1 = new System.Windows.Forms.ProgressBar();
+		this.m_progressBar = new System.Windows.Forms.ProgressBar();
 		this.m_statusLabel = new System.Windows.Forms.Label();
 		this.m_detailLabel = new System.Windows.Forms.Label();
 		this.m_cancelButton = new System.Windows.Forms.Button();
@@ -45,11 +45,11 @@ public sealed class ProgressDialog : Form
 		// 
 		// progressBar1
 		// 
-		this.progressBar1.Location = new System.Drawing.Point(15, 104);
-		this.progressBar1.Name = "progressBar1";
-		this.progressBar1.Size = new System.Drawing.Size(473, 13);
-		this.progressBar1.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
-		this.progressBar1.TabIndex = 1;
+		this.m_progressBar.Location = new System.Drawing.Point(15, 104);
+		this.m_progressBar.Name = "progressBar1";
+		this.m_progressBar.Size = new System.Drawing.Size(473, 13);
+		this.m_progressBar.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
+		this.m_progressBar.TabIndex = 1;
 		// 
 		// label1
 		// 
@@ -88,7 +88,7 @@ public sealed class ProgressDialog : Form
 		this.Controls.Add(this.m_cancelButton);
 		this.Controls.Add(this.m_detailLabel);
 		this.Controls.Add(this.m_statusLabel);
-		this.Controls.Add(this.progressBar1);
+		this.Controls.Add(this.m_progressBar);
 		this.Controls.Add(this.m_titleLabel);
 		this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 		this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -131,7 +131,7 @@ public sealed class ProgressDialog : Form
 	}
 
 	public void SetMaximum(int val) {
-		progressBar1.Maximum = val;
+		m_progressBar.Maximum = val;
 	}
 
 	/// <summary>
@@ -140,13 +140,13 @@ public sealed class ProgressDialog : Form
 	/// </summary>
 	public void SetProgress(int val) {
 		if (val == -1) {
-			progressBar1.Style = ProgressBarStyle.Marquee;
+			m_progressBar.Style = ProgressBarStyle.Marquee;
 		}
 		else
 		{
-			if (progressBar1.Style != ProgressBarStyle.Blocks)
-				progressBar1.Style = ProgressBarStyle.Blocks;
-			progressBar1.Value = val;
+			if (m_progressBar.Style != ProgressBarStyle.Blocks)
+				m_progressBar.Style = ProgressBarStyle.Blocks;
+			m_progressBar.Value = val;
 		}
 	}
 	
