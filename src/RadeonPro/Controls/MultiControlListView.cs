@@ -4,8 +4,8 @@ using System.Windows.Forms;
 namespace RadeonPro.Controls
 {
     /// <summary>
-    /// A list view whose rows carry editor controls; an editor reports a changed value through bth,
-    /// which raises ItemValueChanged.
+    /// A list view whose rows carry editor controls; an editor reports a changed value through
+    /// RaiseItemValueChanged.
     /// </summary>
     public class MultiControlListView : ListView
     {
@@ -23,7 +23,7 @@ namespace RadeonPro.Controls
 
         public event EventHandler<MultiListViewItemValueChangedEventArgs> ItemValueChanged;
 
-        public void bth(object sender, MultiListViewItemValueChangedEventArgs e)
+        public void RaiseItemValueChanged(object sender, MultiListViewItemValueChangedEventArgs e)
         {
             if (ItemValueChanged != null)
             {

@@ -20,12 +20,12 @@ namespace RadeonPro.Controls
             // but nothing is copied or reported.
             if (this.Tag != null)
             {
-                var it = (ListViewItem)this.Tag;
-                it.SubItems[1].Text = this.Value.ToString();
+                var item = (ListViewItem)this.Tag;
+                item.SubItems[1].Text = this.Value.ToString();
                 // The row's ListView is cast to MultiControlListView, so any other list view makes
                 // this cast throw.
-                var lview = (MultiControlListView)it.ListView;
-                lview.bth(this, new MultiControlListView.MultiListViewItemValueChangedEventArgs(it));
+                var listView = (MultiControlListView)item.ListView;
+                listView.RaiseItemValueChanged(this, new MultiControlListView.MultiListViewItemValueChangedEventArgs(item));
             }
         }
     }
