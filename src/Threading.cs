@@ -20,9 +20,9 @@ public sealed class ProcessWindowCloser: IDisposable
 		m_pidWindow  =new Dictionary<int, IntPtr>();
 		m_pidhProcess = new Dictionary<int, IntPtr>();
 		// Clears the 16-byte shared block named "JavascriptPro" at construction.
-		m_glMemory = RpssdStream.bot("JavascriptPro", 16);
+		m_glMemory = RpssdStream.Open("JavascriptPro", 16);
 		byte[] blankPID = new byte[16];
-		m_glMemory.bot(0, blankPID);
+		m_glMemory.Write(0, blankPID);
 	} // ctor
 	
 	public void AddShouldCloseHandler(ShouldCloseHandler deleg) {
@@ -37,8 +37,8 @@ public sealed class ProcessWindowCloser: IDisposable
 	{
 		uint dwProcessId =  NativeMethods.GetCurrentProcessId();
 		// Casting the handle and pid to int keeps each field at 4 bytes, at offsets 4 and 8.
-		m_glMemory.bot(4, BitConverter.GetBytes((int)hWnd));
-		m_glMemory.bot(8, BitConverter.GetBytes((int)dwProcessId));
+		m_glMemory.Write(4, BitConverter.GetBytes((int)hWnd));
+		m_glMemory.Write(8, BitConverter.GetBytes((int)dwProcessId));
 	}
 
 	/// <summary>

@@ -17,7 +17,7 @@ namespace RadeonPro
             _rpssd = new RPSSD();
             _rpssd.iCorner = (CornerPosition)(int)RPConfig.GetConfigValue(StringTable.Get(-1860772889), (int)CornerPosition.TopLeft);
             _rpssd.iOpacity = (OpacityLevel)(int)RPConfig.GetConfigValue(StringTable.Get(-1860799126), (int)OpacityLevel.Opaque);
-            _rpssdFile = RpssdStream.bot(RPSSD.BlockName, RPSSD.BlockSize);
+            _rpssdFile = RpssdStream.Open(RPSSD.BlockName, RPSSD.BlockSize);
             WriteRPSSD();
 
             _rpssdTimer = new System.Timers.Timer(1000);
@@ -33,10 +33,10 @@ namespace RadeonPro
             if (_rpssdFile == null) return;
             if (settings == null) settings = _rpssd;
 
-            _rpssdFile.bot(0, BitConverter.GetBytes(disableHook ? 1 : 0));
-            _rpssdFile.bot(4, BitConverter.GetBytes(settings.bChangedByAppProfiles));
-            _rpssdFile.bot(552, BitConverter.GetBytes((int)settings.iCorner));
-            _rpssdFile.bot(556, BitConverter.GetBytes((int)settings.iOpacity));
+            _rpssdFile.Write(0, BitConverter.GetBytes(disableHook ? 1 : 0));
+            _rpssdFile.Write(4, BitConverter.GetBytes(settings.bChangedByAppProfiles));
+            _rpssdFile.Write(552, BitConverter.GetBytes((int)settings.iCorner));
+            _rpssdFile.Write(556, BitConverter.GetBytes((int)settings.iOpacity));
         }
     }
 }

@@ -29,12 +29,12 @@ namespace RadeonPro
         /// <summary>
         /// Opens the block, creating it zero-filled when no process has it yet.
         /// </summary>
-        public static RpssdStream bot(string name, int size)
+        public static RpssdStream Open(string name, int size)
         {
             return new RpssdStream(name, size);
         }
 
-        public void bot(int offset, byte[] data)
+        public void Write(int offset, byte[] data)
         {
             _view.WriteArray(offset, data, 0, data.Length);
         }

@@ -29,7 +29,7 @@ namespace RadeonPro.Tests
         {
             Start();
             byte[] pid;
-            using (RpssdStream block = RpssdStream.bot("JavascriptPro", 16))
+            using (RpssdStream block = RpssdStream.Open("JavascriptPro", 16))
                 block.Read(8, out pid, 4);
 
             Assert.Equal(System.Diagnostics.Process.GetCurrentProcess().Id, BitConverter.ToInt32(pid, 0));

@@ -202,7 +202,7 @@ namespace RadeonPro.Tests
             string corner = StringTable.Get(-1860772889), opacity = StringTable.Get(-1860799126);
             RPConfig.SetConfigValue(corner, (int)CornerPosition.TopRight);
             BaseForm window = Start();
-            using (RpssdStream block = RpssdStream.bot(RPSSD.BlockName, RPSSD.BlockSize))
+            using (RpssdStream block = RpssdStream.Open(RPSSD.BlockName, RPSSD.BlockSize))
             {
                 byte[] b;
                 block.Read(552, out b, 4);
@@ -211,9 +211,9 @@ namespace RadeonPro.Tests
                 // Other running copies of the program open the same block and clear its state word.
                 Action<int> write = c =>
                 {
-                    block.bot(552, BitConverter.GetBytes(c));
-                    block.bot(556, BitConverter.GetBytes((int)OpacityLevel.Transparent));
-                    block.bot(4, BitConverter.GetBytes(1));
+                    block.Write(552, BitConverter.GetBytes(c));
+                    block.Write(556, BitConverter.GetBytes((int)OpacityLevel.Transparent));
+                    block.Write(4, BitConverter.GetBytes(1));
                 };
                 WaitFor(() => { write(9); return (int)RPConfig.GetConfigValue(opacity, 1) == 0; });
                 Assert.Equal(0, (int)RPConfig.GetConfigValue(opacity, 1));
