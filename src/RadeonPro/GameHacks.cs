@@ -11,13 +11,13 @@ namespace RadeonPro
   /// </summary>
   public sealed class GameHacks : Dictionary<String, GameHack>
   {
-    public GameHacks(Stream o)
+    public GameHacks(Stream stream)
       : base(StringComparer.CurrentCultureIgnoreCase)
     {
       var hacks = new XmlDocument();
       // With no resolver, external entities and DTDs are not fetched while loading.
       hacks.XmlResolver = null;
-      hacks.Load(o);
+      hacks.Load(stream);
 
       foreach (XmlNode node in hacks.SelectNodes("HackProfiles/Profile"))
       {

@@ -15,7 +15,7 @@ namespace RadeonPro
     /// </summary>
     public class HttpDownloader
     {
-        public delegate void DownloadFileProc(string downloadStat, int size);
+        public delegate void DownloadFileProc(string fileName, int bytesSaved);
 
         public string UserAgent;
 

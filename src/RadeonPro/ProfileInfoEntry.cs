@@ -8,10 +8,10 @@ namespace RadeonPro
         public string Property;
         public string Value;
 
-        public ProfileInfoEntry(string p, string v)
+        public ProfileInfoEntry(string property, string value)
         {
-            this.Property = p;
-            this.Value = v;
+            this.Property = property;
+            this.Value = value;
         }
     }
 }

@@ -15,15 +15,15 @@ namespace RadeonPro
         {
         }
 
-        public ProfileListInfoItem(string n, string e) : this(n, e, DateTime.Now)
+        public ProfileListInfoItem(string name, string executable) : this(name, executable, DateTime.Now)
         {
         }
 
-        public ProfileListInfoItem(string n, string e, DateTime l)
+        public ProfileListInfoItem(string name, string executable, DateTime lastPlayedTime)
         {
-            this.Name = n;
-            this.Executable = e;
-            this.LastPlayedTime = l;
+            this.Name = name;
+            this.Executable = executable;
+            this.LastPlayedTime = lastPlayedTime;
         }
 
         public override bool Equals(object obj)

@@ -10,10 +10,10 @@ namespace RadeonPro
         public string Guid;
         public ProfileInfo Profile;
 
-        public ProfileLoadedEventArgs(string g, ProfileInfo p)
+        public ProfileLoadedEventArgs(string guid, ProfileInfo profile)
         {
-            this.Guid = g;
-            this.Profile = p;
+            this.Guid = guid;
+            this.Profile = profile;
         }
     }
 }

@@ -9,10 +9,10 @@ namespace RadeonPro
         public string Value;
         public int Position;
 
-        public RememberSetting(string p, string v, int pos)
+        public RememberSetting(string property, string value, int pos)
         {
-            this.Property = p;
-            this.Value = v;
+            this.Property = property;
+            this.Value = value;
             this.Position = pos;
         }
     }

@@ -11,7 +11,7 @@ namespace RadeonPro
     /// </summary>
     public class UpdateManifest
     {
-        public delegate void UpdateProgressHandler(ProgressForm dwn, string file, int index, int bytesDownloaded);
+        public delegate void UpdateProgressHandler(ProgressForm progress, string file, int index, int bytesDownloaded);
 
         public static ProgressForm DownloadProgress;
 
