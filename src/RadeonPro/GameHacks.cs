@@ -24,14 +24,14 @@ namespace RadeonPro
         // Each Profile needs AppName, OriginalFileName and ChangeRadeonProAi attributes, or
         // reading .Value throws.
         var name = node.Attributes["AppName"].Value;
-        var caption = node.Attributes["OriginalFileName"].Value;
+        var fileName = node.Attributes["OriginalFileName"].Value;
 
         int changeCatalystAi;
         // A value that is not a number leaves changeCatalystAi at 0.
         int.TryParse(node.Attributes["ChangeRadeonProAi"].Value,out changeCatalystAi);
 
         // Add throws when two profiles share an OriginalFileName, ignoring case.
-        Add(caption, new GameHack(name, changeCatalystAi));
+        Add(fileName, new GameHack(name, changeCatalystAi));
       }
     }
 

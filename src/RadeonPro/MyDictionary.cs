@@ -16,9 +16,9 @@ namespace RadeonPro
     {
       foreach (TKey key in base.Keys)
       {
-        TValue b = base[key];
+        TValue item = base[key];
         // Linear scan comparing each value with Equals.
-        if (b.Equals(value))
+        if (item.Equals(value))
           return true;
       }
       return false;
@@ -38,9 +38,9 @@ namespace RadeonPro
       // returned.
       foreach (TKey mkey in base.Keys)
       {
-        TValue b = base[mkey];
-        if (b.Equals(key))
-          return b;
+        TValue item = base[mkey];
+        if (item.Equals(key))
+          return item;
       }
       // No key or value matched, so the result is null for reference types.
       return default(TValue);

@@ -49,16 +49,16 @@ namespace RadeonPro
                 {
                     // Falls back to the current time when the stored timestamp is missing or not
                     // valid hex.
-                    DateTime min = DateTime.Now;
+                    DateTime lastPlayed = DateTime.Now;
                     try
                     {
-                        min = DateTime.FromBinary(Convert.ToInt64(node.Attributes[StringTable.azg(-1860770836)].Value, 0x10));
+                        lastPlayed = DateTime.FromBinary(Convert.ToInt64(node.Attributes[StringTable.azg(-1860770836)].Value, 0x10));
                     }
                     catch
                     {
                     }
                     // A duplicate key throws and ends the load at that node.
-                    base.Add(node.Attributes[StringTable.azg(-1860770818)].Value, new ProfileListInfoItem(node.Attributes[StringTable.azg(-1860779086)].Value, node.Attributes[StringTable.azg(-1860770936)].Value, min));
+                    base.Add(node.Attributes[StringTable.azg(-1860770818)].Value, new ProfileListInfoItem(node.Attributes[StringTable.azg(-1860779086)].Value, node.Attributes[StringTable.azg(-1860770936)].Value, lastPlayed));
                 }
             }
             catch
@@ -70,15 +70,15 @@ namespace RadeonPro
         {
             XmlDocument document = new XmlDocument();
             document.AppendChild(document.CreateXmlDeclaration(StringTable.azg(-1860779009), StringTable.azg(-1860779127), null));
-            XmlNode node = document.AppendChild(document.CreateElement(this._elementName));
+            XmlNode root = document.AppendChild(document.CreateElement(this._elementName));
             foreach (string str in base.Keys)
             {
-                XmlNode node2 = node.AppendChild(document.CreateElement(StringTable.azg(-1860770919)));
-                node2.Attributes.Append(document.CreateAttribute(StringTable.azg(-1860770818))).Value = str;
-                node2.Attributes.Append(document.CreateAttribute(StringTable.azg(-1860779086))).Value = base[str].Name;
-                node2.Attributes.Append(document.CreateAttribute(StringTable.azg(-1860770936))).Value = base[str].Executable;
+                XmlNode entry = root.AppendChild(document.CreateElement(StringTable.azg(-1860770919)));
+                entry.Attributes.Append(document.CreateAttribute(StringTable.azg(-1860770818))).Value = str;
+                entry.Attributes.Append(document.CreateAttribute(StringTable.azg(-1860779086))).Value = base[str].Name;
+                entry.Attributes.Append(document.CreateAttribute(StringTable.azg(-1860770936))).Value = base[str].Executable;
                 // Time is written as DateTime.ToBinary, which Load reads back as a base-16 Int64.
-                node2.Attributes.Append(document.CreateAttribute(StringTable.azg(-1860770836))).Value = base[str].LastPlayedTime.ToBinary().ToString(StringTable.azg(-1860770908));
+                entry.Attributes.Append(document.CreateAttribute(StringTable.azg(-1860770836))).Value = base[str].LastPlayedTime.ToBinary().ToString(StringTable.azg(-1860770908));
             }
             document.Save(this._file);
         }
@@ -89,18 +89,18 @@ namespace RadeonPro
         public List<ProfileListInfoItem> GetListSortedByAccessTime()
         {
             List<ProfileListInfoItem> list = new List<ProfileListInfoItem>();
-            SortedList<_ProfileListInfoItemKey, ProfileListInfoItem> list2 = new SortedList<_ProfileListInfoItemKey, ProfileListInfoItem>(new _ProfileListInfoItemKey());
+            SortedList<_ProfileListInfoItemKey, ProfileListInfoItem> sorted = new SortedList<_ProfileListInfoItemKey, ProfileListInfoItem>(new _ProfileListInfoItemKey());
             foreach (string str in base.Keys)
             {
                 ProfileListInfoItem item = base[str];
                 _ProfileListInfoItemKey key = new _ProfileListInfoItemKey(item.LastPlayedTime, item.Name);
                 // Two entries with the same time and name make this Add throw, since SortedList
                 // rejects equal keys.
-                list2.Add(key, item);
+                sorted.Add(key, item);
             }
-            foreach (_ProfileListInfoItemKey key2 in list2.Keys)
+            foreach (_ProfileListInfoItemKey key in sorted.Keys)
             {
-                list.Insert(0, list2[key2]);
+                list.Insert(0, sorted[key]);
             }
             return list;
         }
