@@ -26,7 +26,7 @@ namespace RadeonPro
     {
       AppConfig.Log(string.Format("Parse APIs string: {0}", apis));
 
-      var enableOverridesApis = new System.Collections.Generic.List<DeviceEntry>();
+      var entries = new System.Collections.Generic.List<DeviceEntry>();
 
       string[] eachApis = apis.Split(new char[]
       {
@@ -36,7 +36,7 @@ namespace RadeonPro
       {
         AppConfig.Log(string.Format("Processing API: {0}", text));
 
-        DeviceEntry enableOverridesUtil = new DeviceEntry();
+        DeviceEntry entry = new DeviceEntry();
         string[] parts = text.Split(new char[]
         {
           ':'
@@ -48,7 +48,7 @@ namespace RadeonPro
           try
           {
             // Enum.Parse throws on an unknown name, which drops just this entry.
-            enableOverridesUtil.Api = (RPSSD_API)Enum.Parse(typeof(RPSSD_API), parts[0], true);
+            entry.Api = (RPSSD_API)Enum.Parse(typeof(RPSSD_API), parts[0], true);
             if (parts[1].IndexOf(',') != -1)
             {
               string[] modeParts = parts[1].Split(new char[]
@@ -62,27 +62,27 @@ namespace RadeonPro
               int.TryParse(modeParts[1].Trim(), out second);
               if (first == second)
               {
-                enableOverridesUtil.Mode = first;
+                entry.Mode = first;
               }
               else
               {
                 // Packs a pair into one int: "3,1" gives 3*256+1=769, "1,3" gives -(3*256+1)=-769,
                 // "2,2" gives 2.
-                enableOverridesUtil.Mode = ((first > second) ? (first * 256 + second) : (-1 * (second * 256 + first)));
+                entry.Mode = ((first > second) ? (first * 256 + second) : (-1 * (second * 256 + first)));
               }
             }
             else
             {
               // A failed parse sets Mode to 0, not -1.
-              int.TryParse(parts[1], out enableOverridesUtil.Mode);
+              int.TryParse(parts[1], out entry.Mode);
             }
-            int.TryParse(parts[2].Substring(2), System.Globalization.NumberStyles.AllowHexSpecifier, BaseForm.EnUS, out enableOverridesUtil.DeviceId);
+            int.TryParse(parts[2].Substring(2), System.Globalization.NumberStyles.AllowHexSpecifier, BaseForm.EnUS, out entry.DeviceId);
 
             // A failed hex parse yields 0, which passes this check.
-            if (enableOverridesUtil.DeviceId != -1)
+            if (entry.DeviceId != -1)
             {
-              AppConfig.Log(string.Format("Parsed API: {0} {1} {2}", new object[] { enableOverridesUtil.Api.ToString(), enableOverridesUtil.Mode, enableOverridesUtil.DeviceId }));
-              enableOverridesApis.Add(enableOverridesUtil);
+              AppConfig.Log(string.Format("Parsed API: {0} {1} {2}", new object[] { entry.Api.ToString(), entry.Mode, entry.DeviceId }));
+              entries.Add(entry);
             }
           }
           catch (Exception ex)
@@ -91,7 +91,7 @@ namespace RadeonPro
           }
         }
       }
-      return enableOverridesApis.ToArray();
+      return entries.ToArray();
     }
 
     public string FormatSpec()
