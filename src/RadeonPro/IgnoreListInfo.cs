@@ -25,7 +25,7 @@ namespace RadeonPro
       Load();
     }
 
-    internal String _xe(String s)
+    internal String EscapeXml(String s)
     {
       return SecurityElement.Escape(s);
     }
