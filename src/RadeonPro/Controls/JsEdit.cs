@@ -581,7 +581,7 @@ namespace RadeonPro.Controls
 
             string fColor = @"cf1";
             string fKeyword = @"cf3";
-            string fQuting = @"cf4";
+            string fQuoting = @"cf4";
             string fComment = @"cf5";
 
             try
@@ -589,12 +589,12 @@ namespace RadeonPro.Controls
                 // The capturing group makes Split return each separator as an item of its own, so
                 // separators are copied to the output as well.
                 Regex reg = new Regex(@"(\/\/|""|'|\[|\]|\(|\)|\{|\}|\^|\+|\-|\*|\/|\;|\,|\s|\t|\r|\n)");
-                // startQuoting marks an open comment and commentI an open string literal, both -1
+                // commentStart marks an open comment and quoteStart an open string literal, both -1
                 // when closed. endTypeQuoting records which character or line end closes the open
                 // one.
-                int startQuoting = -1;
+                int commentStart = -1;
                 int endTypeQuoting = 0;
-                int commentI = -1;
+                int quoteStart = -1;
                 int currentPos = 0;
                 string[] split = reg.Split(this.Text);
                 foreach (string str in split)
@@ -611,22 +611,22 @@ namespace RadeonPro.Controls
 
                     if (item == "'" || item == "\"")
                     {
-                        if (commentI == -1 && startQuoting == -1)
+                        if (quoteStart == -1 && commentStart == -1)
                         {
-                            commentI = currentPos;
+                            quoteStart = currentPos;
                             // 0 means the literal opened with a double quote and 1 with a single
                             // quote; only the same quote closes it.
                             endTypeQuoting = (item == "\"") ? 0 : 1;
-                            result.Append(@"\" + fQuting);
+                            result.Append(@"\" + fQuoting);
                             result.Append(item);
                         }
                         else
                         {
-                            if (startQuoting == -1)
+                            if (commentStart == -1)
                             {
                                 if ((endTypeQuoting == 0 && item == "\"") || (endTypeQuoting == 1 && item == "'"))
                                 {
-                                    commentI = -1;
+                                    quoteStart = -1;
                                     // The closing quote is written in the quote colour, then
                                     // colour 1 resumes.
                                     result.Append(item + @"\cf1");
@@ -642,13 +642,13 @@ namespace RadeonPro.Controls
                     }
                     else
                     {
-                        if (commentI == -1)
+                        if (quoteStart == -1)
                         {
-                            if (startQuoting == -1)
+                            if (commentStart == -1)
                             {
                                 if (item == @"//")
                                 {
-                                    startQuoting = currentPos;
+                                    commentStart = currentPos;
                                     // A // comment ends at the next line break (endTypeQuoting 0).
                                     // A # comment ends only at a single quote (endTypeQuoting 1),
                                     // so line breaks inside it keep the comment colour.
@@ -658,7 +658,7 @@ namespace RadeonPro.Controls
                                 }
                                 else if (item == @"#")
                                 {
-                                    startQuoting = currentPos;
+                                    commentStart = currentPos;
                                     endTypeQuoting = 1;
                                     result.Append(@"\" + fComment);
                                     result.Append(item);
@@ -690,7 +690,7 @@ namespace RadeonPro.Controls
                                 {
                                     if (endTypeQuoting == 0)
                                     {
-                                        startQuoting = -1;
+                                        commentStart = -1;
                                         result.Append(@"\cf1");
                                     }
 
@@ -698,7 +698,7 @@ namespace RadeonPro.Controls
                                 }
                                 else if (item == @"'" && endTypeQuoting == 1)
                                 {
-                                    startQuoting = -1;
+                                    commentStart = -1;
                                     result.Append(item + @"\cf1");
                                 }
                                 else
@@ -725,25 +725,25 @@ namespace RadeonPro.Controls
             return result.ToString();
         }
 
-        private string GetMethodColor(string k)
+        private string GetMethodColor(string token)
         {
-            int i = k.IndexOf(@".");
+            int i = token.IndexOf(@".");
             if (i == -1)
             {
-                return k;
+                return token;
             }
 
             string intelliColor = @"cf2";
-            string res = String.Format(@"{0}\{1}{2}", k.Substring(0, i), intelliColor, k.Substring(i));
+            string res = String.Format(@"{0}\{1}{2}", token.Substring(0, i), intelliColor, token.Substring(i));
             return res;
         }
 
         private void ShowParams(string token, int pos)
         {
-            string where = _lang.Function(token);
+            string signature = _lang.Function(token);
             // The translator reports unknown names with text starting "Not Found". That prefix is
             // treated as a miss here and in ShowHelpi.
-            if (where.StartsWith("Not Found"))
+            if (signature.StartsWith("Not Found"))
             {
                 if (this.boxi.Visible)
                     boxi.Hide();
@@ -762,7 +762,7 @@ namespace RadeonPro.Controls
                 _parentPosition.X + _form.Location.X + pointRelative.X + pointImm.X + this.Margin.Left,
                 _parentPosition.Y + _form.Location.Y + this.Margin.Top + pointRelative.Y + pointImm.Y + this.Font.Height);
 
-            boxi.Text = where;
+            boxi.Text = signature;
             boxi.SetAnchorPoint(point);
             boxi.Location = new ScreenClampedPoint(point, boxi.Size).GetPosition();
             boxi.SetSignatures(parameters);
@@ -782,9 +782,9 @@ namespace RadeonPro.Controls
                 Regex regs = new Regex(@"(\[|\]|\(|\)|\{|\}|\^|\+|\-|\*|\/|\;|\,|\s|\t|\r|\n)", RegexOptions.RightToLeft);
 
                 string[] split = regs.Split(this.Text.Substring(0, this.SelectionStart));
-                int currency = this.SelectionStart;
+                int position = this.SelectionStart;
                 // Walks back from the bracket, skipping empty items, brackets, quotes, slashes and
-                // line breaks, while currency tracks the text position. The first other item
+                // line breaks, with position moved back past each. The first other item
                 // decides.
                 for (
                     int i = split.Length - 1;
@@ -794,7 +794,7 @@ namespace RadeonPro.Controls
                     string splitedItem = split[i];
                     if (String.IsNullOrEmpty(splitedItem) || splitedItem == "(" || splitedItem == "\"" || splitedItem == "/" || splitedItem == Environment.NewLine)
                     {
-                        currency -= splitedItem.Length;
+                        position -= splitedItem.Length;
                     }
                     else
                     {
@@ -804,8 +804,8 @@ namespace RadeonPro.Controls
                             {
                                 // Remembered so the hint closes once the caret moves before this
                                 // position.
-                                boxiPos = currency;
-                                ShowParams(splitedItem, currency);
+                                boxiPos = position;
+                                ShowParams(splitedItem, position);
                             }
                         }
 
@@ -820,7 +820,7 @@ namespace RadeonPro.Controls
                             return;
                         }
 
-                        boxi.UpdateCaretPosition(currency);
+                        boxi.UpdateCaretPosition(position);
                         return;
                     }
                 }
@@ -850,10 +850,10 @@ namespace RadeonPro.Controls
             if ((this.SelectionStart - pos) + 1 > 3)
             {
                 bool cancel = false;
-                string lockissue = text.Substring(pos + 1, this.SelectionStart - pos - 1).ToLower();
+                string word = text.Substring(pos + 1, this.SelectionStart - pos - 1).ToLower();
 
-                string eq = lockissue.Substring(lockissue.Length - 1);
-                if (_matchEnd.IndexOf(eq) != -1 || keywords.HasToken(lockissue) || functions.HasToken(lockissue))
+                string lastChar = word.Substring(word.Length - 1);
+                if (_matchEnd.IndexOf(lastChar) != -1 || keywords.HasToken(word) || functions.HasToken(word))
                 {
                     // A word ending in a separator, or one that is already a full keyword or
                     // function name, closes the list.
@@ -868,7 +868,7 @@ namespace RadeonPro.Controls
                     List<string> matches = new List<string>();
                     foreach (string item in all.Keys)
                     {
-                        if (item.ToLower().Contains(lockissue))
+                        if (item.ToLower().Contains(word))
                         {
                             matches.Add(item);
                         }
@@ -890,12 +890,12 @@ namespace RadeonPro.Controls
                             // selected and OnKeyDown lets keys through.
                             if (!foundTheSame)
                             {
-                                if (String.Compare(item, lockissue, true) == 0)
+                                if (String.Compare(item, word, true) == 0)
                                 {
                                     foundTheSame = true;
                                     intelli.SelectedIndex = currentIndex;
                                 }
-                                else if (item.ToLower().StartsWith(lockissue))
+                                else if (item.ToLower().StartsWith(word))
                                 {
                                     intelli.SelectedIndex = currentIndex;
                                 }
@@ -989,13 +989,13 @@ namespace RadeonPro.Controls
                     {
                         foreach (string item in split)
                         {
-                            SizeF teste = g.MeasureString(item, this.Font);
-                            if (teste.Width > maxWidth)
-                                maxWidth = (int)teste.Width;
+                            SizeF size = g.MeasureString(item, this.Font);
+                            if (size.Width > maxWidth)
+                                maxWidth = (int)size.Width;
 
                             maxHeight += this.Font.Height;
 
-                            if (teste.Height != 0)
+                            if (size.Height != 0)
                                 maxHeight += 1;
                         }
                     }
