@@ -734,8 +734,7 @@ namespace RadeonPro.Controls
             }
 
             string intelliColor = @"cf2";
-            string res = String.Format(@"{0}\{1}{2}", token.Substring(0, i), intelliColor, token.Substring(i));
-            return res;
+            return String.Format(@"{0}\{1}{2}", token.Substring(0, i), intelliColor, token.Substring(i));
         }
 
         private void ShowParams(string token, int pos)
