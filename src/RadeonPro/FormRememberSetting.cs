@@ -116,7 +116,7 @@ namespace RadeonPro
       this.Controls.Add(this.check_remember);
       this.Controls.Add(this.label_text);
       this.Controls.Add(this.picture_icon);
-      this.FormBorderStyle = ((FormBorderStyle)FormBorderStyle.FixedDialog);
+      this.FormBorderStyle = FormBorderStyle.FixedDialog;
       this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
       this.MaximizeBox = false;
       this.MinimizeBox = false;
