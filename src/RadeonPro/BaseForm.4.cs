@@ -278,7 +278,7 @@ namespace RadeonPro
             try
             {
                 UpdateManifest ui = new UpdateManifest(url);
-                ui.connection = url;
+                ui.Url = url;
 
                 ThreadPool.QueueUserWorkItem(checkUpdate, new object[] { ui, evnt, _installPath });
 
@@ -542,7 +542,7 @@ namespace RadeonPro
                     HttpDownloader downloader = new HttpDownloader();
 
                     downloader.UserAgent = BuildUserAgent();
-                    downloader.SetUrl(_ui.connection);
+                    downloader.SetUrl(_ui.Url);
 
                     string resp = downloader.DownloadString("RT_STRING");
 

@@ -15,7 +15,7 @@ namespace RadeonPro
 
         public static ProgressForm DownloadProgress;
 
-        public string connection;
+        public string Url;
         public bool Success;
         public string Version;
         public bool SD_Available;
@@ -25,7 +25,7 @@ namespace RadeonPro
 
         public UpdateManifest(string url)
         {
-            connection = url;
+            Url = url;
         }
 
         /// <summary>
