@@ -337,7 +337,7 @@ public sealed class ApplicationScanner
 
         HttpDownloader wr = new HttpDownloader();
         wr.SetUrl(strRequest);
-        wr.PostContentBufferSize = 16384;
+        wr.BufferSize = 16384;
         wr.GetRequestCookies().Add(new Uri("http://" + BaseForm.RadeonProSite), new System.Net.Cookie("ATIAppDetection", "True", "/"));
         wr.GetRequestCookies().Add(new Uri("http://" + BaseForm.RadeonProSite), new System.Net.Cookie("ATIGameDetection", "True", "/"));
 

@@ -22,7 +22,7 @@ namespace RadeonPro
         /// <summary>
         /// Size of the buffer a transfer is copied through.
         /// </summary>
-        public int PostContentBufferSize = 4096;
+        public int BufferSize = 4096;
 
         /// <summary>
         /// Once set, DownloadFile stops at its next block and fails.
@@ -86,7 +86,7 @@ namespace RadeonPro
                 using (Stream input = response.GetResponseStream())
                 using (FileStream output = new FileStream(path, FileMode.Create, FileAccess.Write))
                 {
-                    byte[] buffer = new byte[PostContentBufferSize];
+                    byte[] buffer = new byte[BufferSize];
                     int read;
 
                     while ((read = input.Read(buffer, 0, buffer.Length)) > 0)
