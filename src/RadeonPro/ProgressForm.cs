@@ -12,7 +12,7 @@ namespace RadeonPro
   public sealed class ProgressForm : Form
   {
     private IContainer components;
-    private Label label1;
+    private Label statusLabel;
     private ProgressBar progressBar1;
     private Button closeBtn;
     public int totalSteps;
@@ -56,15 +56,15 @@ namespace RadeonPro
     private void InitializeComponent()
     {
       var resources = new System.ComponentModel.ComponentResourceManager(typeof(ProgressForm));
-      this.label1 = new System.Windows.Forms.Label();
+      this.statusLabel = new System.Windows.Forms.Label();
       this.progressBar1 = new System.Windows.Forms.ProgressBar();
       this.closeBtn = new System.Windows.Forms.Button();
       this.SuspendLayout();
-      this.label1.Location = new System.Drawing.Point(13, 13);
-      this.label1.Name = Strings.Dummy;
-      this.label1.Size = new System.Drawing.Size(456, 23);
-      this.label1.TabIndex = 0;
-      this.label1.Text = Strings.SomeOperationInProgress;
+      this.statusLabel.Location = new System.Drawing.Point(13, 13);
+      this.statusLabel.Name = Strings.Dummy;
+      this.statusLabel.Size = new System.Drawing.Size(456, 23);
+      this.statusLabel.TabIndex = 0;
+      this.statusLabel.Text = Strings.SomeOperationInProgress;
 
       this.progressBar1.Location = new System.Drawing.Point(16, 53);
       this.progressBar1.Name = Strings.Dummy;
@@ -84,7 +84,7 @@ namespace RadeonPro
       this.ClientSize = new System.Drawing.Size(481, 127);
       this.Controls.Add(this.closeBtn);
       this.Controls.Add(this.progressBar1);
-      this.Controls.Add(this.label1);
+      this.Controls.Add(this.statusLabel);
       this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
       this.Icon = ((System.Drawing.Icon)(resources.GetObject(Strings.Dummy)));
       this.MaximizeBox = false;
@@ -260,7 +260,7 @@ namespace RadeonPro
       // turns into Close.
       if (currentIndex == -1 && newValue == -1)
       {
-        this.label1.Text = status;
+        this.statusLabel.Text = status;
 
         this.closeBtn.Text = RadeonPro.BaseForm.Translator[Strings.Close];
         this.closeBtn.Tag = 1;
@@ -270,7 +270,7 @@ namespace RadeonPro
       }
       else
       {
-        this.label1.Text = string.Format("{0} [{1}] ({2} / {3})", new object[]
+        this.statusLabel.Text = string.Format("{0} [{1}] ({2} / {3})", new object[]
         {
                     RadeonPro.BaseForm.Translator[Strings.SettingUp],
                     status,
@@ -286,13 +286,13 @@ namespace RadeonPro
           this.percentBase += this.prevValue;
           this.currentIndex = currentIndex;
         }
-        int num = this.percentBase + newValue;
+        int barValue = this.percentBase + newValue;
         // Maximum grows instead of letting Value exceed it, which would throw.
-        if (num > this.progressBar1.Maximum)
+        if (barValue > this.progressBar1.Maximum)
         {
-          this.progressBar1.Maximum = num;
+          this.progressBar1.Maximum = barValue;
         }
-        this.progressBar1.Value = num;
+        this.progressBar1.Value = barValue;
         this.prevValue = newValue;
       }
       // Pumps messages so the label and bar repaint while the UI thread is busy.
