@@ -18,7 +18,7 @@ using System.Web;
 /// </summary>
 public sealed class FeedbackForm : Form
 {
-    private SystemInfo2 systemInfo;
+    private SystemInfo systemInfo;
     private MyTranslator translator = BaseForm.Translator;
     private string contactAddress = null;
     private string title = null;
@@ -64,7 +64,7 @@ public sealed class FeedbackForm : Form
         this.title = title;
     }
 
-    public void SetReport(SystemInfo2 systemInfo)
+    public void SetReport(SystemInfo systemInfo)
     {
         this.systemInfo = systemInfo;
     }

@@ -16,7 +16,7 @@ namespace RadeonPro
         public static BaseForm Form { get; private set; }
         public static string RadeonProSite { get { return (string)RPConfig.GetConfigValue("RadeonProSite", "127.0.0.1:8642"); } }
         public static Radeon Radeon { get; private set; }
-        public static SystemInfo2 SystemInfo { get { return _systemInfo; } }
+        public static SystemInfo SystemInfo { get { return _systemInfo; } }
         public static readonly CultureInfo EnUS = new CultureInfo("en-US");
         public static string CurrentLang { get { return AppConfig.GetLanguage(); } }
         public static string MainDeviceName { get { return Screen.PrimaryScreen.DeviceName; } }
@@ -35,7 +35,7 @@ namespace RadeonPro
         private static bool _isCrossfireSystem;
         private static bool _isVistaOrGreater;
         private static bool _isSevenOrGreater;
-        private static SystemInfo2 _systemInfo;
+        private static SystemInfo _systemInfo;
 
         private XmlTranslator my_lang;
         private GameProfiles _profiles = new GameProfiles();
@@ -80,7 +80,7 @@ namespace RadeonPro
             _isSevenOrGreater = _isVistaOrGreater && Environment.OSVersion.Version >= new Version(6, 1);
             currentVersion = CurrentVersion.ToString();
             _radeon = Radeon = new Radeon();
-            _systemInfo = new SystemInfo2();
+            _systemInfo = new SystemInfo();
             ProcessMap = new ProcessWindowCloser();
 
             using (Stream s = GetEmbeddedFile("RadeonPro.scripting-functions.xml"))

@@ -197,7 +197,7 @@ namespace RadeonPro.Tests
             string message = null;
             using (FeedbackForm form = new FeedbackForm())
             {
-                form.SetReport(new SystemInfo2());
+                form.SetReport(new SystemInfo());
                 form.SetContactAddress("user@localhost");
                 form.SetTitle("Report");
                 form.BuildReport();

@@ -7,7 +7,7 @@ namespace RadeonPro
     /// DriverVersion is what the driver reports of itself (its caps). The card reports no
     /// Catalyst version and no memory size, and .NET no physical memory size; those stay empty.
     /// </summary>
-    public class SystemInfo2
+    public class SystemInfo
     {
         public string OsName;
         public string OsVersion;
@@ -20,7 +20,7 @@ namespace RadeonPro
         public int CoreCount = Environment.ProcessorCount;
         public string DriverKeyPath = @"SYSTEM\CurrentControlSet\Control\Class\{4d36e968-e325-11ce-bfc1-08002be10318}\0000";
 
-        public SystemInfo2()
+        public SystemInfo()
         {
             OsName = Environment.OSVersion.Platform.ToString();
             OsVersion = Environment.OSVersion.Version.ToString() + (Environment.Is64BitOperatingSystem ? " x64" : " x86");
