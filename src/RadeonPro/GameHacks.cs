@@ -40,7 +40,7 @@ namespace RadeonPro
     /// </summary>
     /// <param name="executable"></param>
     /// <returns>The game hack if exists in the list</returns>
-    public GameHack Contains(String executable)
+    public GameHack Find(String executable)
     {
       return (ContainsKey(executable)) ? this[executable] : null;
     }

@@ -25,7 +25,7 @@ namespace RadeonPro
     /// </summary>
     /// <param name="executable">Executable path</param>
     /// <returns>The profile for the executable desired</returns>
-    public ProfileInfo Contains(String executable)
+    public ProfileInfo Find(String executable)
     {
       // Matches on Launcher, not on the key, by a linear scan. The first match in enumeration
       // order wins, compared ignoring case under the current culture.

@@ -282,8 +282,8 @@ namespace RadeonPro.Tests
 
             GameHacks hacks = new GameHacks(new MemoryStream(Encoding.UTF8.GetBytes(
                 "<HackProfiles><Profile AppName='Game' OriginalFileName='Game.exe' ChangeRadeonProAi='2'/></HackProfiles>")));
-            Assert.Equal(2, hacks.Contains("GAME.EXE").ChangeCatalystAi);
-            Assert.Null(hacks.Contains("other.exe"));
+            Assert.Equal(2, hacks.Find("GAME.EXE").ChangeCatalystAi);
+            Assert.Null(hacks.Find("other.exe"));
 
             string ignored = Path.Combine(DataFolder, "ignore.xml");
             new IgnoreListInfo(ignored).Add("c:\\games\\Tom's & Jerry.exe");
@@ -292,7 +292,7 @@ namespace RadeonPro.Tests
 
             GameProfiles profiles = new GameProfiles();
             profiles.Add("k", new ProfileInfo { Launcher = "C:\\Game.exe" });
-            Assert.Same(profiles["k"], profiles.Contains("c:\\game.EXE"));
+            Assert.Same(profiles["k"], profiles.Find("c:\\game.EXE"));
             MyDictionary<string, string> names = new MyDictionary<string, string> { { "a", "b" } };
             Assert.Equal("b", names.Get("b"));
             Assert.Null(names.Get("c"));
