@@ -237,10 +237,9 @@ namespace RadeonPro
     /// </summary>
     public int ReportProgress(string status, int currentIndex, int newValue)
     {
-      int ret;
       if (this.InvokeRequired)
       {
-        ret = (int)this.Invoke(new ProgressForm.ProgressCallback(this.UpdateProgressInternal), new object[]
+        return (int)this.Invoke(new ProgressForm.ProgressCallback(this.UpdateProgressInternal), new object[]
         {
                 status,
                 currentIndex,
@@ -249,9 +248,8 @@ namespace RadeonPro
       }
       else
       {
-        ret = this.UpdateProgressInternal(status, currentIndex, newValue);
+        return this.UpdateProgressInternal(status, currentIndex, newValue);
       }
-      return ret;
     }
 
     private int UpdateProgressInternal(string status, int currentIndex, int newValue)
