@@ -929,9 +929,8 @@ namespace RadeonPro.Controls
                             boxiPos = -1;
 
                             Point pointRelative = GetLocationRelativeToForm(this);
-                            // Reduces to pos + 1, the first character of the word being typed;
-                            // with pos 9 the list is anchored at index 10.
-                            intelliPos = (this.SelectionStart - (this.SelectionStart - pos)) + 1;
+                            // The list is anchored at the first character of the word being typed.
+                            intelliPos = pos + 1;
                             Point pointImm = GetPositionFromCharIndex(intelliPos);
                             intelli.Location = new ScreenClampedPoint(new Point(
                                 _parentPosition.X + _form.Location.X + pointRelative.X + pointImm.X + this.Margin.Left,
