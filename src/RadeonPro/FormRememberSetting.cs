@@ -83,7 +83,7 @@ namespace RadeonPro
       // 
       // button_yes
       // 
-      this.button_yes.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+      this.button_yes.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
       this.button_yes.Location = new System.Drawing.Point(74, 195);
       this.button_yes.Name = "button_yes";
       this.button_yes.Size = new System.Drawing.Size(125, 23);
@@ -94,7 +94,7 @@ namespace RadeonPro
       // 
       // button_no
       // 
-      this.button_no.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+      this.button_no.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
       this.button_no.DialogResult = DialogResult.Cancel;
       this.button_no.Location = new System.Drawing.Point(309, 195);
       this.button_no.Name = "button_no";
