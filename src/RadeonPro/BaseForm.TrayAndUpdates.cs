@@ -270,7 +270,7 @@ namespace RadeonPro
             try
             {
                 UpdateManifest ui = new UpdateManifest(url);
-                ui.connection = url;
+                ui.Url = url;
 
                 ThreadPool.QueueUserWorkItem(ReadUpdateManifest, new object[] { ui, done, _installPath });
 
@@ -514,7 +514,7 @@ namespace RadeonPro
                     HttpDownloader downloader = new HttpDownloader();
 
                     downloader.UserAgent = BuildUserAgent();
-                    downloader.SetUrl(manifest.connection);
+                    downloader.SetUrl(manifest.Url);
 
                     string resp = downloader.DownloadString("RT_STRING");
 

@@ -11,27 +11,27 @@ namespace RadeonPro
   /// </summary>
   public sealed class GameHacks : Dictionary<String, GameHack>
   {
-    public GameHacks(Stream o)
+    public GameHacks(Stream stream)
       : base(StringComparer.CurrentCultureIgnoreCase)
     {
       var hacks = new XmlDocument();
       // With no resolver, external entities and DTDs are not fetched while loading.
       hacks.XmlResolver = null;
-      hacks.Load(o);
+      hacks.Load(stream);
 
       foreach (XmlNode node in hacks.SelectNodes("HackProfiles/Profile"))
       {
         // Each Profile needs AppName, OriginalFileName and ChangeRadeonProAi attributes, or
         // reading .Value throws.
         var name = node.Attributes["AppName"].Value;
-        var caption = node.Attributes["OriginalFileName"].Value;
+        var fileName = node.Attributes["OriginalFileName"].Value;
 
         int changeCatalystAi;
         // A value that is not a number leaves changeCatalystAi at 0.
         int.TryParse(node.Attributes["ChangeRadeonProAi"].Value,out changeCatalystAi);
 
         // Add throws when two profiles share an OriginalFileName, ignoring case.
-        Add(caption, new GameHack(name, changeCatalystAi));
+        Add(fileName, new GameHack(name, changeCatalystAi));
       }
     }
 
@@ -40,7 +40,7 @@ namespace RadeonPro
     /// </summary>
     /// <param name="executable"></param>
     /// <returns>The game hack if exists in the list</returns>
-    public GameHack Contains(String executable)
+    public GameHack Find(String executable)
     {
       return (ContainsKey(executable)) ? this[executable] : null;
     }

@@ -15,14 +15,14 @@ namespace RadeonPro
     /// </summary>
     public class HttpDownloader
     {
-        public delegate void DownloadFileProc(string downloadStat, int size);
+        public delegate void DownloadFileProc(string fileName, int bytesSaved);
 
         public string UserAgent;
 
         /// <summary>
         /// Size of the buffer a transfer is copied through.
         /// </summary>
-        public int PostContentBufferSize = 4096;
+        public int BufferSize = 4096;
 
         /// <summary>
         /// Once set, DownloadFile stops at its next block and fails.
@@ -86,7 +86,7 @@ namespace RadeonPro
                 using (Stream input = response.GetResponseStream())
                 using (FileStream output = new FileStream(path, FileMode.Create, FileAccess.Write))
                 {
-                    byte[] buffer = new byte[PostContentBufferSize];
+                    byte[] buffer = new byte[BufferSize];
                     int read;
 
                     while ((read = input.Read(buffer, 0, buffer.Length)) > 0)

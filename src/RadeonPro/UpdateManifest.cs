@@ -11,11 +11,11 @@ namespace RadeonPro
     /// </summary>
     public class UpdateManifest
     {
-        public delegate void UpdateProgressHandler(ProgressForm dwn, string file, int index, int bytesDownloaded);
+        public delegate void UpdateProgressHandler(ProgressForm progress, string file, int index, int bytesDownloaded);
 
         public static ProgressForm DownloadProgress;
 
-        public string connection;
+        public string Url;
         public bool Success;
         public string Version;
         public bool SD_Available;
@@ -25,7 +25,7 @@ namespace RadeonPro
 
         public UpdateManifest(string url)
         {
-            connection = url;
+            Url = url;
         }
 
         /// <summary>
