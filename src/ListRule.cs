@@ -3,7 +3,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Accepts only the values given at construction.
 /// </summary>
-internal sealed class ListRule : Rule
+internal  sealed   class   ListRule : Rule
 {
     private List<string> values;
 

@@ -1,7 +1,7 @@
 /// <summary>
 /// Rule with no restriction on the value.
 /// </summary>
-internal sealed class PlainRule : Rule
+internal  sealed   class   PlainRule : Rule
 {
     public PlainRule()
     {

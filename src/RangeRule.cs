@@ -1,7 +1,7 @@
 /// <summary>
 /// Whole-number rule; the order of min and max is not checked.
 /// </summary>
-internal sealed class RangeRule : Rule
+internal  sealed   class   RangeRule : Rule
 {
     private int minimum;
 

@@ -1,7 +1,7 @@
 /// <summary>
 /// Binds each profile setting key to one validation rule, fixed at construction.
 /// </summary>
-public sealed class RuleSet
+public sealed   class   RuleSet
 {
     private RuleTable rules;
 
