@@ -271,7 +271,7 @@ public sealed class TranslationDialog : Form
     private void frmVersionString_Load(object sender, EventArgs e)
     {
         // The table must be loaded before translateControls runs, or every lookup fails.
-        BaseForm.Translator.PushContext(StringTable.GetString(-1860826388));
+        BaseForm.Translator.PushContext(StringTable.Get(-1860826388));
 
         translateControls(Controls);
 
@@ -300,7 +300,7 @@ public sealed class TranslationDialog : Form
         {
             try
             {
-                content = downloader.DownloadString(StringTable.GetString(-1860784162));
+                content = downloader.DownloadString(StringTable.Get(-1860784162));
             }
             catch (WebException)
             {

@@ -136,15 +136,15 @@ public sealed partial class MainForm : Form
 
 	private void LoadExeProfiles(XmlDocument doc)
 	{
-		XmlNodeList nodes = doc.SelectNodes(StringTable.azg(-1860789268));
+		XmlNodeList nodes = doc.SelectNodes(StringTable.Get(-1860789268));
 		foreach (XmlNode node in nodes)
 		{
-			string location = node.Attributes[StringTable.azg(-1860789374)].Value;
-			string profileName = node.Attributes[StringTable.azg(-1860771056)].Value;
-			string profileExe = node.Attributes[StringTable.azg(-1860770749)].Value;
+			string location = node.Attributes[StringTable.Get(-1860789374)].Value;
+			string profileName = node.Attributes[StringTable.Get(-1860771056)].Value;
+			string profileExe = node.Attributes[StringTable.Get(-1860770749)].Value;
 			// The location attribute chooses the target list, compared case-insensitively. Any
 			// value other than the one tested goes to ProfileCombo.
-			ComboBox comboBox = String.Compare(location, StringTable.azg(-1860789363), true) == 0 ? ExeProfileCombo : ProfileCombo;
+			ComboBox comboBox = String.Compare(location, StringTable.Get(-1860789363), true) == 0 ? ExeProfileCombo : ProfileCombo;
 			bool found = false;
 
 			for (int i = 0; i < comboBox.Items.Count; i++)
@@ -208,7 +208,7 @@ public sealed partial class MainForm : Form
 
 	private bool LoadSavedFlag()
 	{
-		using (RegistryKey key = Registry.CurrentUser.OpenSubKey(StringTable.azg(-1860789354)))
+		using (RegistryKey key = Registry.CurrentUser.OpenSubKey(StringTable.Get(-1860789354)))
 		{
 			if (key != null)
 			{
@@ -216,7 +216,7 @@ public sealed partial class MainForm : Form
 				{
 					// The value is cast directly to int, so a registry value stored as anything
 					// other than a DWORD throws InvalidCastException. A missing value reads as 0.
-					int value = (int)key.GetValue(StringTable.azg(-1860789329), 0);
+					int value = (int)key.GetValue(StringTable.Get(-1860789329), 0);
 					return value == 1;
 				}
 				finally
@@ -231,13 +231,13 @@ public sealed partial class MainForm : Form
 
 	private void LoadRegistrySettings()
 	{
-		using (RegistryKey key = Registry.CurrentUser.OpenSubKey(StringTable.azg(-1860789354)))
+		using (RegistryKey key = Registry.CurrentUser.OpenSubKey(StringTable.Get(-1860789354)))
 		{
 			if (key != null)
 			{
 				try
 				{
-					int value = (int)key.GetValue(StringTable.azg(-1860789427), 0);
+					int value = (int)key.GetValue(StringTable.Get(-1860789427), 0);
 
 					if (value == 1)
 					{
@@ -279,7 +279,7 @@ public sealed partial class MainForm : Form
 				{
 					if (!File.Exists(exe))
 					{
-						MessageBox.Show(this, BaseForm.Translator[StringTable.azg(-1860789402)], StringTable.azg(-1860779435));
+						MessageBox.Show(this, BaseForm.Translator[StringTable.Get(-1860789402)], StringTable.Get(-1860779435));
 						return false;
 					}
 					else if (pathValidating != null)
@@ -292,7 +292,7 @@ public sealed partial class MainForm : Form
 
 						if (eventArgs.Cancel)
 						{
-							MessageBox.Show(this, BaseForm.Translator[StringTable.azg(-1860789382)], StringTable.azg(-1860779435));
+							MessageBox.Show(this, BaseForm.Translator[StringTable.Get(-1860789382)], StringTable.Get(-1860779435));
 
 							ProfileNameBox.SelectAll();
 							ProfileNameBox.Focus();
@@ -309,7 +309,7 @@ public sealed partial class MainForm : Form
 
 	private void LoadGameProfiles()
 	{
-		using (Stream stream = BaseForm.GetEmbeddedFile(StringTable.azg(-1860789463)))
+		using (Stream stream = BaseForm.GetEmbeddedFile(StringTable.Get(-1860789463)))
 		{
 			ExeProfileCombo.SuspendLayout();
 
@@ -320,36 +320,36 @@ public sealed partial class MainForm : Form
 			// was chosen". Keep this entry first.
 			ExeProfileCombo.Items.Add(new ExeProfileEntry(String.Empty, String.Empty));
 
-			foreach (XmlNode node in doc.SelectNodes(StringTable.azg(-1860789444)))
+			foreach (XmlNode node in doc.SelectNodes(StringTable.Get(-1860789444)))
 			{
 				// Embedded exe names are lowercased here, but user-file and secondary exe names
 				// keep their case. Contains() may therefore fail to match the same exe written
 				// with different casing.
-				string exe = node.Attributes[StringTable.azg(-1860779075)].Value.ToLower();
-				ExeProfileCombo.Items.Add(new ExeProfileEntry(node.Attributes[StringTable.azg(-1860779086)].Value, exe));
+				string exe = node.Attributes[StringTable.Get(-1860779075)].Value.ToLower();
+				ExeProfileCombo.Items.Add(new ExeProfileEntry(node.Attributes[StringTable.Get(-1860779086)].Value, exe));
 			}
 
 			stream.Close();
 			// The same XmlDocument is reused for the user file after being cleared.
 			doc.RemoveAll();
 
-			string userProfileFile = String.Format(StringTable.azg(-1860789555), BaseForm.RadeonProLocalData);
+			string userProfileFile = String.Format(StringTable.Get(-1860789555), BaseForm.RadeonProLocalData);
 
 			if (File.Exists(userProfileFile))
 			{
 				doc.Load(userProfileFile);
 
-				foreach (XmlNode node in doc.SelectNodes(StringTable.azg(-1860789444)))
+				foreach (XmlNode node in doc.SelectNodes(StringTable.Get(-1860789444)))
 				{
-					if (node.Attributes[StringTable.azg(-1860789532)] != null)
+					if (node.Attributes[StringTable.Get(-1860789532)] != null)
 					{
-						string c = node.Attributes[StringTable.azg(-1860789532)].Value;
+						string c = node.Attributes[StringTable.Get(-1860789532)].Value;
 						// Convert.ToInt32 with base 16 throws on a malformed value and aborts the
 						// whole load.
 						int id = Convert.ToInt32(c, 16);
 
-						string exe = node.Attributes[StringTable.azg(-1860779075)].Value;
-						ExeProfileEntry entry = new ExeProfileEntry(node.Attributes[StringTable.azg(-1860779086)].Value, exe);
+						string exe = node.Attributes[StringTable.Get(-1860779075)].Value;
+						ExeProfileEntry entry = new ExeProfileEntry(node.Attributes[StringTable.Get(-1860779086)].Value, exe);
 
 						// A user profile is accepted only when its stored hex value equals the
 						// entry's hash code, so edited or mistyped entries are dropped silently.
@@ -370,7 +370,7 @@ public sealed partial class MainForm : Form
 
 	private void LoadSecondaryProfiles()
 	{
-		using (Stream stream = BaseForm.GetEmbeddedFile(StringTable.azg(-1860789517)))
+		using (Stream stream = BaseForm.GetEmbeddedFile(StringTable.Get(-1860789517)))
 		{
 			ProfileCombo.SuspendLayout();
 
@@ -379,32 +379,32 @@ public sealed partial class MainForm : Form
 
 			ProfileCombo.Items.Add(new ExeProfileEntry(String.Empty, String.Empty));
 
-			foreach (XmlNode node in doc.SelectNodes(StringTable.azg(-1860789444)))
+			foreach (XmlNode node in doc.SelectNodes(StringTable.Get(-1860789444)))
 			{
-				string exe = node.Attributes[StringTable.azg(-1860779075)].Value;
-				ProfileCombo.Items.Add(new ExeProfileEntry(node.Attributes[StringTable.azg(-1860779086)].Value, exe));
+				string exe = node.Attributes[StringTable.Get(-1860779075)].Value;
+				ProfileCombo.Items.Add(new ExeProfileEntry(node.Attributes[StringTable.Get(-1860779086)].Value, exe));
 			}
 
 			stream.Close();
 			doc.RemoveAll();
 
-			string userProfileFile = String.Format(StringTable.azg(-1860789620), BaseForm.RadeonProLocalData);
+			string userProfileFile = String.Format(StringTable.Get(-1860789620), BaseForm.RadeonProLocalData);
 
 			if (File.Exists(userProfileFile))
 			{
 				doc.Load(userProfileFile);
 
-				foreach (XmlNode node in doc.SelectNodes(StringTable.azg(-1860789444)))
+				foreach (XmlNode node in doc.SelectNodes(StringTable.Get(-1860789444)))
 				{
-					if (node.Attributes[StringTable.azg(-1860789532)] != null)
+					if (node.Attributes[StringTable.Get(-1860789532)] != null)
 					{
-						string c = node.Attributes[StringTable.azg(-1860789532)].Value;
+						string c = node.Attributes[StringTable.Get(-1860789532)].Value;
 						// Same hash check as for game profiles. A non-hex value throws
 						// FormatException out of the load.
 						int id = Convert.ToInt32(c, 16);
 
-						string exe = node.Attributes[StringTable.azg(-1860779075)].Value;
-						ExeProfileEntry entry = new ExeProfileEntry(node.Attributes[StringTable.azg(-1860779086)].Value, exe);
+						string exe = node.Attributes[StringTable.Get(-1860779075)].Value;
+						ExeProfileEntry entry = new ExeProfileEntry(node.Attributes[StringTable.Get(-1860779086)].Value, exe);
 
 						if (entry.GetHashCode() == id)
 						{
@@ -421,7 +421,7 @@ public sealed partial class MainForm : Form
 
 	private void LoadSpoofEntries()
 	{
-		using (Stream stream = BaseForm.GetEmbeddedFile(StringTable.azg(-1860789591)))
+		using (Stream stream = BaseForm.GetEmbeddedFile(StringTable.Get(-1860789591)))
 		{
 			DataCatalog.LoadXml(stream);
 
@@ -456,7 +456,7 @@ public sealed partial class MainForm : Form
 		// wizard jumps back to the executable page.
 		if (!File.Exists(exe))
 		{
-			MessageBox.Show(this, BaseForm.Translator[StringTable.azg(-1860789402)], StringTable.azg(-1860779435));
+			MessageBox.Show(this, BaseForm.Translator[StringTable.Get(-1860789402)], StringTable.Get(-1860779435));
 			ShowSection(ExecutablePanel);
 			return null;
 		}
@@ -472,24 +472,24 @@ public sealed partial class MainForm : Form
 			// Choosing a sync option writes fixed values in place of the texture quality level.
 			if (VsyncOnRadio.Checked || VsyncAdaptiveRadio.Checked)
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777671), StringTable.azg(-1860777661)));
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778001), StringTable.azg(-1860777541)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777671), StringTable.Get(-1860777661)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860778001), StringTable.Get(-1860777541)));
 
 				if (VsyncAdaptiveRadio.Checked)
 				{
-					profile.Items.Add(CreateProfileItem(StringTable.azg(-1860789572), StringTable.azg(-1860777661)));
+					profile.Items.Add(CreateProfileItem(StringTable.Get(-1860789572), StringTable.Get(-1860777661)));
 				}
 			}
 			else
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777671), StringTable.azg(-1860779391)));
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778001), TextureBalancedRadio.Checked ? StringTable.azg(-1860779391) : TextureQualityRadio.Checked ? StringTable.azg(-1860779367) : TexturePerformanceRadio.Checked ? StringTable.azg(-1860779383) : TextureOptimizedRadio.Checked ? StringTable.azg(-1860779272) : StringTable.azg(-1860777541)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777671), StringTable.Get(-1860779391)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860778001), TextureBalancedRadio.Checked ? StringTable.Get(-1860779391) : TextureQualityRadio.Checked ? StringTable.Get(-1860779367) : TexturePerformanceRadio.Checked ? StringTable.Get(-1860779383) : TextureOptimizedRadio.Checked ? StringTable.Get(-1860779272) : StringTable.Get(-1860777541)));
 			}
 		}
 
 		if (!AnisotropicDefaultRadio.Checked)
 		{
-			profile.Items.Add(CreateProfileItem(StringTable.azg(-1860779315), AnisotropicHighRadio.Checked ? StringTable.azg(-1860777541) : AnisotropicMediumRadio.Checked ? StringTable.azg(-1860777661) : AnisotropicLowRadio.Checked ? StringTable.azg(-1860779391) : AnisotropicOffRadio.Checked ? StringTable.azg(-1860779375) : StringTable.azg(-1860777541)));
+			profile.Items.Add(CreateProfileItem(StringTable.Get(-1860779315), AnisotropicHighRadio.Checked ? StringTable.Get(-1860777541) : AnisotropicMediumRadio.Checked ? StringTable.Get(-1860777661) : AnisotropicLowRadio.Checked ? StringTable.Get(-1860779391) : AnisotropicOffRadio.Checked ? StringTable.Get(-1860779375) : StringTable.Get(-1860777541)));
 		}
 
 		if (!SuperSamplingDefaultRadio.Checked)
@@ -500,37 +500,37 @@ public sealed partial class MainForm : Form
 			{
 				if (SuperSamplingHighRadio.Checked)
 				{
-					profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777742), StringTable.azg(-1860777541)));
-					profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777731), StringTable.azg(-1860779063)));
-					profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777849), StringTable.azg(-1860777541)));
-					profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777839), StringTable.azg(-1860779063)));
+					profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777742), StringTable.Get(-1860777541)));
+					profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777731), StringTable.Get(-1860779063)));
+					profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777849), StringTable.Get(-1860777541)));
+					profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777839), StringTable.Get(-1860779063)));
 				}
 				else if (SuperSamplingMediumRadio.Checked)
 				{
-					profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777742), StringTable.azg(-1860777661)));
-					profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777731), StringTable.azg(-1860777661)));
-					profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777849), StringTable.azg(-1860777541)));
-					profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777839), StringTable.azg(-1860779063)));
+					profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777742), StringTable.Get(-1860777661)));
+					profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777731), StringTable.Get(-1860777661)));
+					profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777849), StringTable.Get(-1860777541)));
+					profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777839), StringTable.Get(-1860779063)));
 				}
 				else
 				{
-					profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777742), StringTable.azg(-1860777661)));
-					profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777731), StringTable.azg(-1860777661)));
-					profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777849), StringTable.azg(-1860777661)));
-					profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777839), StringTable.azg(-1860779063)));
+					profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777742), StringTable.Get(-1860777661)));
+					profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777731), StringTable.Get(-1860777661)));
+					profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777849), StringTable.Get(-1860777661)));
+					profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777839), StringTable.Get(-1860779063)));
 				}
 			}
 			else if (SuperSamplingHighRadio.Checked)
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777731), StringTable.azg(-1860779391)));
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777742), StringTable.azg(-1860777661)));
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777839), StringTable.azg(-1860779063)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777731), StringTable.Get(-1860779391)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777742), StringTable.Get(-1860777661)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777839), StringTable.Get(-1860779063)));
 			}
 			else if (SuperSamplingMediumRadio.Checked)
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777731), StringTable.azg(-1860777661)));
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777742), StringTable.azg(-1860777661)));
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777839), StringTable.azg(-1860779063)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777731), StringTable.Get(-1860777661)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777742), StringTable.Get(-1860777661)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777839), StringTable.Get(-1860779063)));
 			}
 		}
 
@@ -538,28 +538,28 @@ public sealed partial class MainForm : Form
 		{
 			if (MlaaEnabledCheck.Checked)
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777637), StringTable.azg(-1860777661)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777637), StringTable.Get(-1860777661)));
 			}
 
 			if (MlaaTemporalCheck.Checked)
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777617), StringTable.azg(-1860777661)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777617), StringTable.Get(-1860777661)));
 			}
 
 			if (!MlaaDefaultRadio.Checked)
 			{
-				string value = StringTable.azg(-1860779391);
+				string value = StringTable.Get(-1860779391);
 
 				if (MlaaHighRadio.Checked)
 				{
-					value = StringTable.azg(-1860777541);
+					value = StringTable.Get(-1860777541);
 				}
 				else if (MlaaLowRadio.Checked)
 				{
-					value = StringTable.azg(-1860777661);
+					value = StringTable.Get(-1860777661);
 				}
 
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777627), value));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777627), value));
 			}
 		}
 
@@ -567,13 +567,13 @@ public sealed partial class MainForm : Form
 		{
 			if (FilterOffRadio.Checked)
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777783), StringTable.azg(-1860777661)));
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778106), StringTable.azg(-1860777541)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777783), StringTable.Get(-1860777661)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860778106), StringTable.Get(-1860777541)));
 			}
 			else
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777783), StringTable.azg(-1860777541)));
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778106), Filter2xRadio.Checked ? StringTable.azg(-1860779391) : Filter4xRadio.Checked ? StringTable.azg(-1860779367) : Filter8xRadio.Checked ? StringTable.azg(-1860779383) : Filter16xRadio.Checked ? StringTable.azg(-1860779272) : StringTable.azg(-1860777541)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777783), StringTable.Get(-1860777541)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860778106), Filter2xRadio.Checked ? StringTable.Get(-1860779391) : Filter4xRadio.Checked ? StringTable.Get(-1860779367) : Filter8xRadio.Checked ? StringTable.Get(-1860779383) : Filter16xRadio.Checked ? StringTable.Get(-1860779272) : StringTable.Get(-1860777541)));
 			}
 		}
 
@@ -581,40 +581,40 @@ public sealed partial class MainForm : Form
 		{
 			if (TextureLowRadio.Checked)
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860779873), StringTable.azg(-1860779375)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860779873), StringTable.Get(-1860779375)));
 			}
 			else if (TextureMediumRadio.Checked)
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860779873), StringTable.azg(-1860779391)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860779873), StringTable.Get(-1860779391)));
 			}
 			else if (TextureHighRadio.Checked)
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860779873), StringTable.azg(-1860777661)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860779873), StringTable.Get(-1860777661)));
 			}
 			else
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860779873), StringTable.azg(-1860777541)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860779873), StringTable.Get(-1860777541)));
 			}
 		}
 
 		if (LodBiasEnabledCheck.Checked)
 		{
-			profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778386), LodBiasTrackBar.Value.ToString()));
+			profile.Items.Add(CreateProfileItem(StringTable.Get(-1860778386), LodBiasTrackBar.Value.ToString()));
 		}
 
 		if (!ReflectionDefaultRadio.Checked)
 		{
 			if (ReflectionHighRadio.Checked)
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778980), StringTable.azg(-1860777541)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860778980), StringTable.Get(-1860777541)));
 			}
 			else if (ReflectionMediumRadio.Checked)
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778980), StringTable.azg(-1860777661)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860778980), StringTable.Get(-1860777661)));
 			}
 			else
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778980), StringTable.azg(-1860779391)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860778980), StringTable.Get(-1860779391)));
 			}
 		}
 
@@ -622,19 +622,19 @@ public sealed partial class MainForm : Form
 		{
 			if (ShadowHighRadio.Checked)
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860779856), StringTable.azg(-1860777541)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860779856), StringTable.Get(-1860777541)));
 			}
 			else if (ShadowMediumRadio.Checked)
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860779856), StringTable.azg(-1860777661)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860779856), StringTable.Get(-1860777661)));
 			}
 			else if (ShadowOffRadio.Checked)
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860779856), StringTable.azg(-1860779391)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860779856), StringTable.Get(-1860779391)));
 			}
 			else
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860779856), StringTable.azg(-1860779375)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860779856), StringTable.Get(-1860779375)));
 			}
 		}
 
@@ -642,7 +642,7 @@ public sealed partial class MainForm : Form
 		{
 			// Index 0 means no limit, so the stored value is the index shifted down by one. For
 			// example, index 3 stores "2".
-			profile.Items.Add(CreateProfileItem(StringTable.azg(-1860779054), (FrameLimitCombo.SelectedIndex - 1).ToString()));
+			profile.Items.Add(CreateProfileItem(StringTable.Get(-1860779054), (FrameLimitCombo.SelectedIndex - 1).ToString()));
 		}
 
 		if (ExtraExecutablesList.Items.Count > 0)
@@ -651,7 +651,7 @@ public sealed partial class MainForm : Form
 			// separator string.
 			if (ExtraExecutablesList.Items.Count == 1)
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777692), BaseForm.GetProfileKey(ExtraExecutablesList.Items[0].SubItems[0].Text)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777692), BaseForm.GetProfileKey(ExtraExecutablesList.Items[0].SubItems[0].Text)));
 			}
 			else
 			{
@@ -662,24 +662,24 @@ public sealed partial class MainForm : Form
 					names.Add(BaseForm.GetProfileKey(item.SubItems[0].Text));
 				}
 
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860777692), String.Join(StringTable.azg(-1860776369), names.ToArray())));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860777692), String.Join(StringTable.Get(-1860776369), names.ToArray())));
 			}
 		}
 
 		if (ExeProfileCombo.SelectedIndex > 0)
 		{
 			ExeProfileEntry entry = (ExeProfileEntry)ExeProfileCombo.SelectedItem;
-			profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778299), String.Format(StringTable.azg(-1860768454), entry.Name, entry.Exe)));
+			profile.Items.Add(CreateProfileItem(StringTable.Get(-1860778299), String.Format(StringTable.Get(-1860768454), entry.Name, entry.Exe)));
 		}
 
 		if (TessellationCheck.Checked)
 		{
-			profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778237), StringTable.azg(-1860777661)));
+			profile.Items.Add(CreateProfileItem(StringTable.Get(-1860778237), StringTable.Get(-1860777661)));
 		}
 
 		if (FastSyncCheck.Checked)
 		{
-			profile.Items.Add(CreateProfileItem(StringTable.azg(-1860789682), StringTable.azg(-1860777661)));
+			profile.Items.Add(CreateProfileItem(StringTable.Get(-1860789682), StringTable.Get(-1860777661)));
 		}
 
 		// When optimizations are disabled, the individual shader, threading and sharpen options
@@ -688,47 +688,47 @@ public sealed partial class MainForm : Form
 		{
 			if (ShaderCacheCheck.Checked)
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860789655), StringTable.azg(-1860777661)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860789655), StringTable.Get(-1860777661)));
 			}
 
 			if (ThreadedOptimizationCheck.Checked)
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860789633), StringTable.azg(-1860777661)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860789633), StringTable.Get(-1860777661)));
 			}
 
 			if (ShaderDiskCacheCheck.Checked)
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860789729), StringTable.azg(-1860777661)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860789729), StringTable.Get(-1860777661)));
 			}
 
 			if (SharpenEnabledCheck.Checked)
 			{
-				string value = StringTable.azg(-1860777541);
+				string value = StringTable.Get(-1860777541);
 
 				if (SharpenHighRadio.Checked)
 				{
-					value = StringTable.azg(-1860777661);
+					value = StringTable.Get(-1860777661);
 				}
 				else if (SharpenMediumRadio.Checked)
 				{
-					value = StringTable.azg(-1860779391);
+					value = StringTable.Get(-1860779391);
 				}
 				else if (SharpenLowRadio.Checked)
 				{
-					value = StringTable.azg(-1860779375);
+					value = StringTable.Get(-1860779375);
 				}
 
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860789824), value));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860789824), value));
 			}
 
 			if (AsyncComputeCheck.Checked)
 			{
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860789807), StringTable.azg(-1860777661)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860789807), StringTable.Get(-1860777661)));
 			}
 		}
 		else
 		{
-			profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778675), StringTable.azg(-1860777661)));
+			profile.Items.Add(CreateProfileItem(StringTable.Get(-1860778675), StringTable.Get(-1860777661)));
 		}
 
 		#region Launcher
@@ -746,7 +746,7 @@ public sealed partial class MainForm : Form
 
 		if (!String.IsNullOrEmpty(extraOptions))
 		{
-			profile.Items.Add(CreateProfileItem(StringTable.azg(-1860789788), extraOptions));
+			profile.Items.Add(CreateProfileItem(StringTable.Get(-1860789788), extraOptions));
 		}
 
 		#endregion
@@ -754,39 +754,39 @@ public sealed partial class MainForm : Form
 		if (ProfileCombo.SelectedIndex > 0)
 		{
 			ExeProfileEntry secondary = (ExeProfileEntry)ProfileCombo.SelectedItem;
-			profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778279), String.Format(StringTable.azg(-1860768454), secondary.Name, secondary.Exe)));
+			profile.Items.Add(CreateProfileItem(StringTable.Get(-1860778279), String.Format(StringTable.Get(-1860768454), secondary.Name, secondary.Exe)));
 		}
 
 		if (!MipmapDefaultRadio.Checked)
 		{
-			profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778210), MipmapOffRadio.Checked ? StringTable.azg(-1860779063) : MipmapNearestRadio.Checked ? StringTable.azg(-1860777541) : MipmapPointRadio.Checked ? StringTable.azg(-1860777661) : MipmapBilinearRadio.Checked ? StringTable.azg(-1860779391) : MipmapTrilinearRadio.Checked ? StringTable.azg(-1860779375) : StringTable.azg(-1860779063)));
+			profile.Items.Add(CreateProfileItem(StringTable.Get(-1860778210), MipmapOffRadio.Checked ? StringTable.Get(-1860779063) : MipmapNearestRadio.Checked ? StringTable.Get(-1860777541) : MipmapPointRadio.Checked ? StringTable.Get(-1860777661) : MipmapBilinearRadio.Checked ? StringTable.Get(-1860779391) : MipmapTrilinearRadio.Checked ? StringTable.Get(-1860779375) : StringTable.Get(-1860779063)));
 		}
 
 		if (FullScreenOptimizeCheck.Checked)
 		{
-			profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778195), StringTable.azg(-1860777661)));
+			profile.Items.Add(CreateProfileItem(StringTable.Get(-1860778195), StringTable.Get(-1860777661)));
 		}
 
 		if (ShaderLevelEnabledCheck.Checked && ShaderLevelCombo.SelectedIndex >= 0)
 		{
 			// The shader level is stored 1-based, like the launcher method.
 			string shaderLevel = (ShaderLevelCombo.SelectedIndex + 1).ToString();
-			profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778592), shaderLevel));
+			profile.Items.Add(CreateProfileItem(StringTable.Get(-1860778592), shaderLevel));
 		}
 
 		if (ForceTripleBufferCheck.Checked)
 		{
-			profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778157), StringTable.azg(-1860777661)));
+			profile.Items.Add(CreateProfileItem(StringTable.Get(-1860778157), StringTable.Get(-1860777661)));
 		}
 
 		if (SharpenOverrideCheck.Checked)
 		{
-			profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778482), StringTable.azg(-1860777661)));
+			profile.Items.Add(CreateProfileItem(StringTable.Get(-1860778482), StringTable.Get(-1860777661)));
 		}
 
 		if (SuperSamplingSmoothCheck.Checked)
 		{
-			profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778373), StringTable.azg(-1860777661)));
+			profile.Items.Add(CreateProfileItem(StringTable.Get(-1860778373), StringTable.Get(-1860777661)));
 		}
 
 		StringBuilder flags = new StringBuilder();
@@ -796,7 +796,7 @@ public sealed partial class MainForm : Form
 		// "101" = 5.
 		for (int i = 0; i < CoreList.Items.Count; i++)
 		{
-			flags.Insert(0, CoreList.GetItemChecked(i) ? StringTable.azg(-1860777661) : StringTable.azg(-1860777541));
+			flags.Insert(0, CoreList.GetItemChecked(i) ? StringTable.Get(-1860777661) : StringTable.Get(-1860777541));
 		}
 
 		// Builds a mask with one bit per core, all set; e.g. 5 items gives "11111" = 31.
@@ -807,7 +807,7 @@ public sealed partial class MainForm : Form
 
 		if (currentFlagValues != allFlagValues)
 		{
-			profile.Items.Add(CreateProfileItem(StringTable.azg(-1860778457), currentFlagValues.ToString()));
+			profile.Items.Add(CreateProfileItem(StringTable.Get(-1860778457), currentFlagValues.ToString()));
 		}
 
 		#region ID Spoofing
@@ -826,8 +826,8 @@ public sealed partial class MainForm : Form
 				deviceId = Convert.ToInt32(SpoofIdBox.Text, 16);
 				name = SpoofStatusLabel.Text;
 
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860779965), StringTable.azg(-1860777661)));
-				profile.Items.Add(CreateProfileItem(StringTable.azg(-1860779945), String.Format(StringTable.azg(-1860789767), id, deviceId, name)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860779965), StringTable.Get(-1860777661)));
+				profile.Items.Add(CreateProfileItem(StringTable.Get(-1860779945), String.Format(StringTable.Get(-1860789767), id, deviceId, name)));
 			}
 		}
 

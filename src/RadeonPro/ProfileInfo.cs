@@ -105,9 +105,9 @@ namespace RadeonPro
         {
             List<string> triggers = new List<string>();
             triggers.Add(Path.GetFileName(Executable.Replace('\\', '/')));
-            string extra = GetProperty(StringTable.azg(-1860777692));
+            string extra = GetProperty(StringTable.Get(-1860777692));
             if (!string.IsNullOrEmpty(extra))
-                foreach (string key in extra.Split(new string[] { StringTable.azg(-1860776369) }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (string key in extra.Split(new string[] { StringTable.Get(-1860776369) }, StringSplitOptions.RemoveEmptyEntries))
                     triggers.Add(key.Substring(key.LastIndexOf('\\') + 1));
             return string.Join(", ", triggers.ToArray());
         }

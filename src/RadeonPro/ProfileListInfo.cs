@@ -26,7 +26,7 @@ namespace RadeonPro
             if (!File.Exists(this._file))
             {
                 XmlDocument document = new XmlDocument();
-                document.AppendChild(document.CreateXmlDeclaration(StringTable.azg(-1860779009), StringTable.azg(-1860779127), null));
+                document.AppendChild(document.CreateXmlDeclaration(StringTable.Get(-1860779009), StringTable.Get(-1860779127), null));
                 document.AppendChild(document.CreateElement(this._elementName));
                 document.Save(this._file);
             }
@@ -45,20 +45,20 @@ namespace RadeonPro
                 // Cleared only after the file parsed, so an unreadable file leaves the current
                 // entries untouched.
                 base.Clear();
-                foreach (XmlNode node in document.SelectNodes(string.Format(StringTable.azg(-1860770853), this._elementName)))
+                foreach (XmlNode node in document.SelectNodes(string.Format(StringTable.Get(-1860770853), this._elementName)))
                 {
                     // Falls back to the current time when the stored timestamp is missing or not
                     // valid hex.
                     DateTime lastPlayed = DateTime.Now;
                     try
                     {
-                        lastPlayed = DateTime.FromBinary(Convert.ToInt64(node.Attributes[StringTable.azg(-1860770836)].Value, 0x10));
+                        lastPlayed = DateTime.FromBinary(Convert.ToInt64(node.Attributes[StringTable.Get(-1860770836)].Value, 0x10));
                     }
                     catch
                     {
                     }
                     // A duplicate key throws and ends the load at that node.
-                    base.Add(node.Attributes[StringTable.azg(-1860770818)].Value, new ProfileListInfoItem(node.Attributes[StringTable.azg(-1860779086)].Value, node.Attributes[StringTable.azg(-1860770936)].Value, lastPlayed));
+                    base.Add(node.Attributes[StringTable.Get(-1860770818)].Value, new ProfileListInfoItem(node.Attributes[StringTable.Get(-1860779086)].Value, node.Attributes[StringTable.Get(-1860770936)].Value, lastPlayed));
                 }
             }
             catch
@@ -69,16 +69,16 @@ namespace RadeonPro
         public void Save()
         {
             XmlDocument document = new XmlDocument();
-            document.AppendChild(document.CreateXmlDeclaration(StringTable.azg(-1860779009), StringTable.azg(-1860779127), null));
+            document.AppendChild(document.CreateXmlDeclaration(StringTable.Get(-1860779009), StringTable.Get(-1860779127), null));
             XmlNode root = document.AppendChild(document.CreateElement(this._elementName));
             foreach (string str in base.Keys)
             {
-                XmlNode entry = root.AppendChild(document.CreateElement(StringTable.azg(-1860770919)));
-                entry.Attributes.Append(document.CreateAttribute(StringTable.azg(-1860770818))).Value = str;
-                entry.Attributes.Append(document.CreateAttribute(StringTable.azg(-1860779086))).Value = base[str].Name;
-                entry.Attributes.Append(document.CreateAttribute(StringTable.azg(-1860770936))).Value = base[str].Executable;
+                XmlNode entry = root.AppendChild(document.CreateElement(StringTable.Get(-1860770919)));
+                entry.Attributes.Append(document.CreateAttribute(StringTable.Get(-1860770818))).Value = str;
+                entry.Attributes.Append(document.CreateAttribute(StringTable.Get(-1860779086))).Value = base[str].Name;
+                entry.Attributes.Append(document.CreateAttribute(StringTable.Get(-1860770936))).Value = base[str].Executable;
                 // Time is written as DateTime.ToBinary, which Load reads back as a base-16 Int64.
-                entry.Attributes.Append(document.CreateAttribute(StringTable.azg(-1860770836))).Value = base[str].LastPlayedTime.ToBinary().ToString(StringTable.azg(-1860770908));
+                entry.Attributes.Append(document.CreateAttribute(StringTable.Get(-1860770836))).Value = base[str].LastPlayedTime.ToBinary().ToString(StringTable.Get(-1860770908));
             }
             document.Save(this._file);
         }

@@ -42,7 +42,7 @@ namespace RadeonPro
             {
                 return string.Empty;
             }
-            return string.Format(StringTable.azg(-1860790406), this.Name, this.Key);
+            return string.Format(StringTable.Get(-1860790406), this.Name, this.Key);
         }
     }
 }
