@@ -354,7 +354,7 @@ public sealed class ApplicationScanner
             if (mchInfo != null)
             {
                 gi.DisplayName = mchInfo.Groups["valor"].Value;
-                gi.Name = StripInvalidChars(gi.DisplayName);
+                gi.Name = StripParenthesisedDigits(gi.DisplayName);
 
                 if (gi.Name.Length == 0)
                 {
@@ -433,7 +433,7 @@ public sealed class ApplicationScanner
     /// Removes parenthesised digit runs such as "(2004)", so "Doom (2004)" becomes "Doom " with the
     /// trailing space kept.
     /// </summary>
-    internal static string StripInvalidChars(string value)
+    internal static string StripParenthesisedDigits(string value)
     {
         Regex regYear = new Regex(@"(\([0-9]*\))");
         return regYear.Replace(value, string.Empty);
@@ -540,11 +540,11 @@ public sealed class ApplicationScanner
 
                             DirectoryInfo dirinfo_games = new DirectoryInfo(Path.Combine(_basePath, "Shared"));
 
-                            List<string> subGames = GetSubgamesList(StripInvalidChars(currentGame.Name));
+                            List<string> subGames = GetSubgamesList(StripParenthesisedDigits(currentGame.Name));
 
                             // Candidate order is install folder "_Alt", install folder, then the
                             // name variants, and the first match wins.
-                            subGames.Insert(0, StripInvalidChars(installFolder));
+                            subGames.Insert(0, StripParenthesisedDigits(installFolder));
                             subGames.Insert(0, subGames[0] + "_Alt");
 
                             string[] possiblesubgames = subGames.ToArray();
