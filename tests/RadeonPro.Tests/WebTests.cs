@@ -118,7 +118,8 @@ namespace RadeonPro.Tests
         {
             StartSite();
             BaseForm window = Start();
-            string[] offered = null;
+            string[] offered = null, captions = null;
+            string finalText = null;
             OnDialog<DriverPathForm>(f =>
             {
                 Field<Button>(f, "btnManualInstall").PerformClick();
@@ -128,14 +129,17 @@ namespace RadeonPro.Tests
             {
                 CheckedListBox list = Field<CheckedListBox>(f, "cbAvailableUpdates");
                 offered = list.Items.Cast<object>().Select(i => i.ToString()).ToArray();
+                captions = new[] { "lbAvailableLabel", "btnUpdate", "btnCancel" }.Select(n => f.Controls[n].Text).ToArray();
                 list.SetItemChecked(0, true);
                 Field<Button>(f, "btnUpdate").PerformClick();
             });
-            OnProgressFinished();
+            OnProgressFinished(text => finalText = text);
 
             Invoke(window, "link_manage_drivers_Click", null, EventArgs.Empty);
 
             Assert.Equal(new[] { "NAME: /drivers/Driver-1.0.zip" }, offered);
+            Assert.Equal(new[] { "Available:", "Download and install", "Cancel" }, captions);
+            Assert.Equal("Extracting files...", finalText);
             Assert.True(File.Exists(Path.Combine(DataFolder, "Updates", "Driver-1.0", "atiadlxx.dll")));
             Assert.Contains("Driver-1.0", File.ReadAllText(Path.Combine(DataFolder, "drivers")));
         }
@@ -278,7 +282,7 @@ namespace RadeonPro.Tests
         /// <summary>
         /// Presses the progress form's Close button once it shows it and the worker waits for it.
         /// </summary>
-        private static void OnProgressFinished()
+        private static void OnProgressFinished(Action<string> finalText = null)
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 50;
@@ -288,6 +292,8 @@ namespace RadeonPro.Tests
                 if (form == null || !Equals(Field<Button>(form, "closeBtn").Tag, 1) || !form.continueEvent.WaitOne(0))
                     return;
                 timer.Dispose();
+                if (finalText != null)
+                    finalText(Field<Label>(form, "statusLabel").Text);
                 Field<Button>(form, "closeBtn").PerformClick();
             };
             timer.Start();
